@@ -1,0 +1,43 @@
+/*
+ * Chooses a pet's next move. While the player lives it follows the object that
+ * Utility.GetMinPosition returns; otherwise, or when nothing is found, it gets a CommandPetMove
+ * with no target.
+ */
+using UnityEngine;
+
+public class AIPet : AIBase
+{
+    public static Character cha;
+
+    public AIPet(Monster character)
+        : base(character)
+    {
+    }
+    public override CommandBase GetNextCommand()
+    {
+        GameObject obj=Utility.GetMinPosition(theCharacter);
+       
+        if(obj!=null)
+        {
+
+            // cha is static, so it is shared by all pets and holds the character of the object
+            // found most recently.
+            cha = Utility.GetTopCharacterObject(obj);
+
+        if (!GameManager.Instance.CurrentPlayer.IsDead())
+        {
+            return new CommandPetMove(obj, theCharacter);
+        }
+        else
+        {
+
+            return new CommandPetMove(theCharacter);
+        }
+
+        }
+        else
+        {
+            return new CommandPetMove(theCharacter);
+        }       
+    }
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+
+/// <summary>
+/// 扇型子弹
+/// </summary>
+public class BFXBFBGun : EquipGun
+{
+    //子弹角度平均分配
+    public float AngleSpan = 10.0f;
+    //装备一次发射子弹数
+    private int bulletCountOneShoot;
+
+	void Start(){
+		bulletCountOneShoot = (int)EquipManager.Instance.GetEquipConfig (GameManager.Instance.currentEquipType).Levels [GameManager.Instance.currentEquipLevel];
+	}
+
+    protected override void Fire()
+    {
+		bool isSuccess = GameManager.Instance.OnEquipShoot ();
+
+		if(isSuccess == false)
+		{
+			enableFire = false;
+			return;
+		}
+        float currentAngle = -0.5f * AngleSpan * ( bulletCountOneShoot - 1);
+        for (int i = 0; i < bulletCountOneShoot; i++)
+        {
+            float trueAngle = currentAngle + i * AngleSpan;
+            Quaternion rotiation = Quaternion.identity;
+            rotiation.eulerAngles = new Vector3(0.0f, trueAngle, 0.0f);
+            Vector3 direction = rotiation * FireDirection.forward;
+            FireBullet(direction);
+        }
+    }
+
+    private void FireBullet(Vector3 direction)
+    {
+        GameObject bulletObject = GameObject.Instantiate(bulletTemplate) as GameObject;
+        bulletObject.transform.position = FirePoint.transform.position;
+        Bullet bullet = bulletObject.GetComponent<Bullet>();
+        bullet.StartFly(direction, this);
+    }
+}

@@ -1,0 +1,46 @@
+/*
+ * Animates the boss warning each time it is enabled: it slides in from the left, then rocks back
+ * and forth while a warning sound plays three times.
+ */
+using UnityEngine;
+using System.Collections;
+
+public class BossTips : MonoBehaviour {
+
+    // Use this for initialization
+	void Start () {
+	
+	}
+
+    private void OnEnable()
+    {
+        transform.localPosition = new Vector3(-100, 40, 0);
+        TweenPosition.Begin(gameObject, 0.5f, new Vector3(100, 40, 0));
+        // Unity stops these coroutines when the object is deactivated, so both restart on the next
+        // enable.
+        StartCoroutine(Action());
+        StartCoroutine(Actionsound());
+    }
+    IEnumerator Action()
+    {
+        yield return new WaitForSeconds(0.5f);
+        TweenRotation.Begin(gameObject, 0.1f,new Quaternion(0, 0, 0.2f, 1));
+        yield return new WaitForSeconds(0.1f);
+        TweenRotation.Begin(gameObject, 0.1f,new Quaternion(0, 0, 0, 0));
+        yield return new WaitForSeconds(0.1f);
+        TweenRotation.Begin(gameObject, 0.1f, new Quaternion(0, 0, 0.2f, 1));
+        yield return new WaitForSeconds(0.1f);
+        TweenRotation.Begin(gameObject, 0.1f,new Quaternion(0, 0, 0, 0));
+        // Restarts itself, so the rocking repeats for as long as the object stays active.
+        StartCoroutine(Action());
+    }
+    IEnumerator Actionsound()
+    {
+        SoundManager.Instance.PlayM(26);
+        yield return new WaitForSeconds(1.1f);
+        SoundManager.Instance.PlayM(26);
+        yield return new WaitForSeconds(1.1f);
+        SoundManager.Instance.PlayM(26);
+        yield return new WaitForSeconds(1.1f);
+    }
+}

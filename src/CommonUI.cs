@@ -1,0 +1,30 @@
+/*
+ * Shows the saved gold and kill totals from DataCenter, refreshing them on every enable or when
+ * UpdateGoldAndSkillLabel is called.
+ */
+using UnityEngine;
+
+public class CommonUI : MonoBehaviour
+{
+
+    public UILabel goldLabel;
+    public UILabel killNumberLabel;
+
+    void Start()
+    {
+
+    }
+
+    void OnEnable()
+    {
+        UpdateGoldAndSkillLabel();
+    }
+
+    public void UpdateGoldAndSkillLabel()
+    {
+        goldLabel.text = DataCenter.Instance.Gold.ToString();
+        killNumberLabel.text = DataCenter.Instance.KillNumber.ToString();
+    }
+
+
+}

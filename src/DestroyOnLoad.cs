@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DestroyOnLoad : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+        Destroy(gameObject);
+    }
+}

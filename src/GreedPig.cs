@@ -1,0 +1,56 @@
+using UnityEngine;
+
+public class GreedPig : Monster
+{
+	public static GreedPig Instance;
+	int doublegold = 0;
+	void Start()
+	{
+		doublegold = 0;
+		PigGoldNumber = doublegold;
+		GameManager.Instance.NotDoubleGold = false;
+		UIManager.Instance.gameUI.PropGoldobj.SetActive(true);
+		SetLayer(9);
+
+
+		transform.position = RandomPositionGenerator.Instance.GetPlayerAroundRandomPosition();
+	}
+	
+	public override void Damage (int damage, Vector3 direction)
+	{
+		if (doublegold != 0)
+		{
+			Life -= damage;
+			AnimColor(Color.white * 0.5f, 0.3f);
+			if (Life <= 0 || GameManager.Instance.CurrentPlayer.IsDead())
+			{
+				GameManager.Instance.NotDoubleGold = true;
+				UIManager.Instance.gameUI.PropGoldobj.SetActive(false);
+				GameManager.Instance.AddGold(doublegold);
+				doublegold = 0;
+				Destroy(gameObject);
+			}
+		}
+	}
+
+	public override void OnTriggerEnter(Collider other)
+	{
+	}
+	void OnDestroy()
+	{
+		GameManager.Instance.NotDoubleGold = true;
+	}
+	
+	public int PigGoldNumber
+	{
+		set
+		{
+			doublegold = value;
+			UIManager.Instance.gameUI.PropGold.text = doublegold.ToString() ;
+		}
+		get
+		{
+			return doublegold;
+		}
+	}
+}

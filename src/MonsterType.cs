@@ -1,0 +1,8 @@
+/// <summary>
+/// Two monster categories with the fixed numeric values zero and one.
+/// </summary>
+public enum MonsterType
+{
+    JiXieLei = 0,
+    ShengWuLei = 1
+}

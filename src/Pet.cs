@@ -1,0 +1,72 @@
+using UnityEngine;
+public class Pet : Monster
+{
+    private float Starttime;
+    /// <summary>
+    /// 伤害时间
+    /// </summary>
+    float DamageTime;
+    /// <summary>
+    /// 伤害计时器
+    /// </summary>
+    float DamageTimer;
+    private Pets pets;
+    void Start()
+    {
+        UIManager.Instance.gameUI.Timedown.SetActive(true);
+        UIManager.Instance.gameUI.Timedown.GetComponent<UISlider>().value = 1;
+        AI = new AIManager(this, aiType);
+        SetLayer(15);
+        InitAgent();
+        CreateShadow();
+        Starttime =Time.time;
+        DamageTimer = Starttime;
+        InvokeRepeating("PetTime", 0, 0.01f);
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        DamageTime = Time.time - DamageTimer;
+        if (other.gameObject.layer == 9)
+        {
+            Character cha = Utility.GetTopCharacterObject(other.gameObject);
+            cha = AIPet.cha;
+            if (cha && (DamageTime > 1f/PetManager.Instance.GetConfig().pets[DataCenter.Instance.SelectedPet].AttackSpeed))
+            {
+                DamageTimer = Time.time;
+                PlayAnimtion(CharacterStatus.Attack);
+                cha.Damage(PetManager.Instance.GetConfig().pets[DataCenter.Instance.SelectedPet].AttackPower, -transform.position - cha.transform.position);
+            }
+        }
+    }
+
+    void OnTriggerStay(Collider other)
+    {
+        OnTriggerEnter(other);
+    }
+
+
+    private void PetTime()
+    {
+        float Time1 = PetManager.Instance.GetAliveTimes(DataCenter.Instance.SelectedPet);
+        Time1 += GameManager.Instance.PetAddTime;
+        UIManager.Instance.gameUI.Timedown.GetComponent<UISlider>().value = (Time1 - Time.time + Starttime) / Time1;
+        if (Time.time-Starttime> Time1)
+        {
+            UIManager.Instance.gameUI.Timedown.SetActive(false);
+            GameManager.Instance.PetAddTime = 0;
+            SoundManager.Instance.PlayM(9);
+            Destroy(gameObject);
+        }
+    }
+    protected override void CreateShadow()
+    {
+        Bounds bound = Utility.GetCombineRenderBound(gameObject);
+        float baseScale = (bound.size.x + bound.size.z) * 0.5f;
+
+        GameObject shadow = Instantiate(ResourcesManager.Instance.zhuanhuan) as GameObject;
+        shadow.transform.parent = transform;
+        shadow.transform.localPosition = new Vector3(0, -mAgent.baseOffset, 0);
+        shadow.transform.localScale = Vector3.one * baseScale * 1 / transform.localScale.x;
+    }
+}

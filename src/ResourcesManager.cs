@@ -1,0 +1,95 @@
+using UnityEngine;
+
+/// <summary>
+/// 角色资源管理.
+/// </summary>
+public class ResourcesManager : MonoBehaviour
+{
+
+	public static  ResourcesManager Instance;
+	public GameObject[] AllPlayers;
+	public GameObject[] AllMonsters;
+	public GameObject[] AllWeapons;
+	public GameObject[] AllPets;
+	public GameObject[] AllEquips;
+
+	public GameObject[] AllEquipSceneProps;
+	public GameObject FakerGO;
+	public GameObject SmallMine;
+	public GameObject BigMine;
+	public GameObject SpiderWeb;
+	public GameObject GreedPig;
+	public GameObject shadowGo;
+	public GameObject RuneGO;
+	public GameObject ZJ_JN_shifang;
+	public GameObject PropUse;
+	public GameObject gold;
+	public GameObject TongyongShouji;
+	public GameObject zhuanhuan;
+	public GameObject shiqujinbi;
+	public GameObject[] AllDethPlay;
+	void Start () {
+		Instance = this;
+	}
+	
+	public void CreateFaker()
+	{
+		GameObject obj = Instantiate(FakerGO) as GameObject;
+	}
+	
+	public void CreateSpiderWeb()
+	{
+		GameObject obj = Instantiate(SpiderWeb) as GameObject;
+	}
+	
+	public void CreateSmallMine()
+	{
+		GameObject obj = Instantiate(SmallMine) as GameObject;
+	}
+	
+	public void CreateBigMine()
+	{
+		GameObject obj = Instantiate(BigMine) as GameObject;
+	}
+	public void CreateGreedPig()
+	{
+		GameObject obj = Instantiate(GreedPig) as GameObject;
+		GameManager.Instance.GreedPigobj = obj.GetComponent<GreedPig>();
+	}
+
+	/// <summary>
+	/// 创建点击道具特效
+	/// </summary>
+	public void CreatePropUse()
+	{
+		GameObject obj = Instantiate(PropUse) as GameObject;
+		obj.GetComponent<Timer>().timer = 0.5f;
+		obj.SetActive(true);
+	}
+	public GameObject CreateShadow()
+	{
+		GameObject obj = Instantiate(shadowGo) as GameObject;
+		return obj;
+	}
+	/// <summary>
+	/// 生成人物移动金币数
+	/// </summary>
+	public void Createshiqujinbi()
+	{
+		GameObject shiqujinbis = Instantiate(shiqujinbi) as GameObject;
+		shiqujinbis.transform.localPosition = GameManager.Instance.CurrentPlayer.transform.position;
+	}
+
+	public void CreateZJ_JN_shifang(float time)
+	{
+		GameObject obj = Instantiate(ZJ_JN_shifang) as GameObject;
+		obj.GetComponent<Timer>().timer = time;
+		obj.SetActive(true);
+	}
+
+	public GameObject DethPlay(MonsterType monstertype)
+	{
+		GameObject obj = Instantiate(AllDethPlay[(int)monstertype]) as GameObject;
+		return obj;
+	}
+}

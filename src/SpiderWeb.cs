@@ -1,0 +1,29 @@
+using UnityEngine;
+using System.Collections;
+
+public class SpiderWeb : MonoBehaviour {
+    public static SpiderWeb Instance;
+
+    private float timee=4;
+	// Use this for initialization
+	void Start () {
+        Instance = this;
+
+        transform.position = GameManager.Instance.CurrentPlayer.transform.position;
+        StartCoroutine(BomUpdate());
+	}
+    void OnTriggerEnter(Collider other)
+    {
+
+        if (other.gameObject.layer == (int)(Layers.LAYER_MONSTER))
+        {
+            Monster m = other.gameObject.GetComponent<Monster>();
+            m.AI.PushCommand(new CommandStopMonster(m, timee));
+        }
+    }
+    IEnumerator BomUpdate()
+    {
+        yield return new WaitForSeconds(timee);
+        Destroy(gameObject, 0.1f);
+    }
+}

@@ -1,0 +1,208 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class UIManager : MonoBehaviour 
+{
+	public static UIManager Instance;
+    //程序最初设定的分辨率，后续可根据当前屏幕的分辨率，动态调整其他物件大小
+	public Vector2 ReferenceResolution;
+	public Camera UICamera;
+	public MainUI mainUI;
+	public GameUI gameUI;
+	public SelectLevelUI selectLevelUI;
+	public SkillUI skillUI;
+	public EquipUI equipUI;
+	public CommonUI commonUI;
+	public PropUI propUI;
+	public StartUI startUI;
+	public PetUI petUI;
+	public TaskUI taskUI;
+	public SignUI signUI;
+	public GameObject payUI;
+	public GameObject ThreeUI1;
+	public GameObject ThreeUI2;
+	public GameObject xuanzhong1;
+	public GameObject xuanzhong2;
+	public GameObject Reture;
+	public GameObject Beijing1;
+	public GameObject Beijing2;
+	public GameObject giftUI;//礼包界面
+	//主界面显示的字体
+	public Font newFont;
+	//游戏界面BUtton，只放主界面上的，所以除了SettingUI
+	List<GameObject> AllUIs = new List<GameObject>();
+    
+	void Start () 
+	{
+		Instance = this;
+        AllUIs.Add(mainUI.gameObject);
+		AllUIs.Add(gameUI.gameObject);
+        AllUIs.Add(selectLevelUI.gameObject);
+        AllUIs.Add(skillUI.gameObject);
+        AllUIs.Add(equipUI.gameObject);
+        AllUIs.Add(propUI.gameObject);
+        AllUIs.Add(startUI.gameObject);
+        AllUIs.Add(petUI.gameObject);
+        AllUIs.Add(taskUI.gameObject);
+        AllUIs.Add(signUI.gameObject);
+        AllUIs.Add(payUI.gameObject);
+        AllUIs.Add(giftUI.gameObject);
+        ShowUI(UIType.StartUI);
+        ReferenceResolution = new Vector2(1024, 614);
+	}
+	public void ShowUI(UIType type)
+	{
+		SoundManager.Instance.PlayOpenUISound(false);
+        if (type == UIType.StartUI)
+        {
+            Beijing1.SetActive(false);
+            Beijing2.SetActive(true);
+            Reture.SetActive(false);
+            ThreeUI1.SetActive(false);
+            ThreeUI2.SetActive(false);
+            commonUI.gameObject.SetActive(false);
+            startUI.resetEnterMainFlag();
+        }
+        else if (type == UIType.Main)
+        {
+            Beijing1.SetActive(true);
+            Beijing2.SetActive(false);
+            ThreeUI1.SetActive(true);
+            ThreeUI2.SetActive(false);
+            Reture.SetActive(false);
+            commonUI.gameObject.SetActive(true);
+            xuanzhong1.SetActive(false);
+            xuanzhong2.SetActive(false);
+        }
+		else if (type == UIType.Game)
+		{
+            commonUI.gameObject.SetActive(false);
+            Beijing1.SetActive(false);
+            Reture.SetActive(false);
+		}
+		else if (type == UIType.SelectLevel)
+		{
+			//选关界面的返回按钮需要显示出来
+			Reture.SetActive(true);
+			ThreeUI1.SetActive(false);
+			ThreeUI2.SetActive(false);
+        }
+		else if (type == UIType.Skill)
+		{
+            ThreeUI1.SetActive(true);
+            ThreeUI2.SetActive(false);
+			Reture.SetActive(true);
+			commonUI.gameObject.SetActive(true);//技能设置主界面显示金币和牡丹
+			//技能设置的选中状态的图片调的远些
+			xuanzhong1.transform.localPosition = new Vector3 (207, -32, 0);
+            xuanzhong1.SetActive(true);
+        }
+		else if (type == UIType.SignUI)
+		{
+            ThreeUI1.SetActive(false);
+            ThreeUI2.SetActive(false);
+			Reture.SetActive(true);
+			//签到界面的选中状态的图片调的远些
+			xuanzhong1.transform.localPosition = new Vector3 (350, -32, 0);
+            xuanzhong1.SetActive(true);
+
+        }
+        else if (type == UIType.TaskUI)
+        {
+            ThreeUI1.SetActive(false);
+            ThreeUI2.SetActive(false);
+            Reture.SetActive(true);
+			//任务界面的选中状态的图片调的远些
+			xuanzhong1.transform.localPosition = new Vector3 (350, -32, 0);
+            xuanzhong1.SetActive(true);
+        }
+        else if (type == UIType.Prop)
+		{
+			ThreeUI1.SetActive(false);
+			ThreeUI2.SetActive(true);
+			Reture.SetActive(true);
+			//道具界面的选中状态的图片调的远些
+			xuanzhong2.transform.localPosition = new Vector3 (65, -32, 0);
+			xuanzhong2.SetActive(true);
+		}
+		else if (type == UIType.Equip)
+		{
+            ThreeUI1.SetActive(false);
+            ThreeUI2.SetActive(true);
+			Reture.SetActive(true);
+			//装备界面的选中状态的图片调的远些
+			xuanzhong2.transform.localPosition = new Vector3 (207, -32, 0);
+            xuanzhong2.SetActive(true);
+        }
+		else if (type == UIType.PetUI)
+		{
+            ThreeUI1.SetActive(false);
+            ThreeUI2.SetActive(true);
+			Reture.SetActive(true);
+			//宠物养成界面的选中状态的图片调的远些
+			xuanzhong2.transform.localPosition = new Vector3 (350, -32, 0);
+            xuanzhong2.SetActive(true);
+        }
+		else if (type == UIType.PayUI)
+		{
+            ThreeUI1.SetActive(false);
+            ThreeUI2.SetActive(false);
+            commonUI.gameObject.SetActive(true);
+			Reture.SetActive(true);
+        }
+		else if (type == UIType.GiftUI)
+		{
+            
+            ThreeUI1.SetActive(false);
+            giftUI.SetActive(true);
+			Reture.SetActive(false);
+            commonUI.gameObject.SetActive(false);
+        }
+        foreach (var a in AllUIs)
+        {
+            a.SetActive(false);
+        }
+        AllUIs[(int)type].SetActive(true);
+	}
+	public float GetReferenceAspectRatio(){
+		return ReferenceResolution.x/ReferenceResolution.y;
+	}
+	public void EnterMain()
+	{
+        Instance.mainUI.soundbool = false;
+        Instance.ShowUI(UIType.Main);
+    }
+	public void EnterSkill()
+	{
+		Instance.ShowUI(UIType.Skill);
+    }
+	public void EnterTaskUI()
+	{
+		Instance.ShowUI(UIType.SignUI);
+
+	}
+	public void EnterProp()
+	{		
+
+		Instance.ShowUI(UIType.Prop);
+    }
+	public void EnterEquip()
+	{
+
+        Instance.ShowUI(UIType.Equip);
+    }
+	public void EnterPetUI()
+	{
+        Instance.ShowUI(UIType.PetUI);
+    }
+	public void EnterPayUI()
+	{
+        Instance.ShowUI(UIType.PayUI);
+    }
+	public void EnterGiftUI()
+	{
+
+		Instance.ShowUI(UIType.GiftUI);
+	}
+
+}
