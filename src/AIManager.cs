@@ -18,7 +18,7 @@ public class  AIManager
         theCharacter = character;
 
         // Only AIMoveAttack and AIPet are built here; any other type leaves theAI unset.
-        if (aiType == AIType.AIMoveAttack)
+        if (aiType == AIType.MonsterAI)
         {
             theAI = new AIMoveAttack(character);
         }

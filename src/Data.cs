@@ -82,7 +82,7 @@ public class Data
         MapDifficulty = new int[16];
         for (int item = 0; item < HiSScore.Length; item++)
         {
-            HiSScore[item] = 0;
+            HiSScore[item] = -1;
             MapDifficulty[item] = 0;
         }
         HiSScore[0] = 0;

@@ -220,6 +220,7 @@ public class DataCenter
         if (GetData().OwnEquipsLevel[(int)equipType] >= 0)
         {
             GetData().OwnEquipsLevel[(int)equipType]++;
+            SetUpEquipCount();
             SaveData();
         }
     }

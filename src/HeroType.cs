@@ -4,6 +4,7 @@
 /// </summary>
 public enum HeroType
 {
+    None = 0,
     Hero0 = 0,
     Hero1 = 1,
     Hero2 = 2,
@@ -27,4 +28,12 @@ public enum HeroType
     Hero20 = 20,
     Hero21 = 21,
     HeroCount = 22
+}
+
+/// <summary>
+/// Heroes named by their own equipment type: lvjuren owns Type3.
+/// </summary>
+public enum playerType
+{
+    lvjuren = 3
 }

@@ -1,15 +1,10 @@
 /*
  * An enemy bullet moved each frame at the fixed velocity set by Shoot, not by physics. On the
- * player, a Damage bullet slows them for 3 seconds and a ReduceMagic bullet cuts the game's Magic
- * to a quarter. The two flags decide whether player and scenery hits remove it.
+ * player, a SlowDown bullet slows them for 3 seconds, a ReduceMagic bullet cuts the game's Magic
+ * to a quarter and a Damage bullet costs a life. The two flags decide whether player and scenery hits remove it.
  */
 using UnityEngine;
 
-public enum MonsterBulletBehaviour
-{
-    Damage,
-    ReduceMagic
-}
 public class MonsterShootBullet : MonsterBullet
 {
     public MonsterBulletBehaviour BulletBehaviour = MonsterBulletBehaviour.Damage;
@@ -35,7 +30,7 @@ public class MonsterShootBullet : MonsterBullet
     protected override void OnHitPlayer()
     {
         Player player = GameManager.Instance.CurrentPlayer;
-        if (BulletBehaviour == MonsterBulletBehaviour.Damage)
+        if (BulletBehaviour == MonsterBulletBehaviour.SlowDown)
         {
             player.SetSlowDownTime(3f);
         }

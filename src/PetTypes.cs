@@ -3,6 +3,7 @@
 /// </summary>
 public enum PetTypes
 {
+    None = 0,
     type0 = 0,
     type1 = 1,
     type2 = 2,

@@ -61,7 +61,7 @@ public class PropManager : MonoBehaviour
 		if (CanUseProp())
 		{
 			//替身
-			if (prop == PropType.PlayerFaker)
+			if (prop == PropType.Faker)
 			{
 				ResourcesManager.Instance.CreateFaker();
 			}

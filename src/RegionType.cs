@@ -1,8 +1,9 @@
 /// <summary>
-/// Two region kinds, Fire and Radial, stored as 0 and 1.
+/// Three region kinds, Fire, Radial and Magic, stored as 0 to 2.
 /// </summary>
 public enum RegionType
 {
     Fire = 0,
-    Radial = 1
+    Radial = 1,
+    Magic = 2
 }

@@ -47,7 +47,7 @@ public class SignItem : MonoBehaviour {
             {
                 DataCenter.Instance.SignCount = SignTime;
                 DataCenter.Instance.SignTime = Sign;
-                if (SignTime == 7)
+                if (SignTime == 6)
                 {
                     DataCenter.Instance.SignCount = -1;
                 }

@@ -3,6 +3,7 @@
 /// </summary>
 public enum SkillType
 { 
+    None = 0,
     MagicExplode = 0,
     MagicRebirth = 1,
     AutoAimRange = 2,

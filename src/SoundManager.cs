@@ -287,3 +287,17 @@ public class SoundManager : MonoBehaviour
         AllBackGroundSounds.Clear();
     }
 }
+
+/// <summary>
+/// Fire sounds: Fire1 plus the gun's FireSound (0-7 equipment, 17/18 the heroes' own guns) is the clip index.
+/// </summary>
+public enum MusicAudioType
+{
+    Fire1 = 44
+}
+
+public static class SoundType
+{
+    // The score screen's track.
+    public const int GameOverUI = 7;
+}
