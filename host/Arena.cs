@@ -40,6 +40,12 @@ public static class Arena
         for (int i = 0; i < 4; i++)
             Vis("Foliage" + i, t, new Vector3(i % 2 == 0 ? -12 : 12, 1, i < 2 ? -12 : 12)).AddComponent<BillboardLaub>();
 
+        // A bullet dies on any collider but a character's or one on the pass layer: the aim sphere that
+        // follows the hero takes that layer, and the pickup capsule (radius from the pickup skill) stays
+        // below the bullets' flight height (y > 1.1).
+        AutoAimManager.Instance.gameObject.layer = Pass;
+        var pick = PickupTrigger.Instance.collider as CapsuleCollider;
+        pick.center = new Vector3(0, System.Math.Min(0, 1 - PickupTrigger.Instance.BaseRange - SkillManager.Instance.GetPickupRangeAdd()), 0);
         root.SetActive(true);
     }
 }

@@ -34,52 +34,18 @@ public class Game
 
     public string Run(string command)
     {
+        if (Quit) return "";
         var a = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        if (a.Length == 0 || Quit) return "";
-        string Path(int tail) => string.Join(" ", a.Skip(1).Take(a.Length - 1 - tail));
-        float Num(int fromEnd) => float.Parse(a[a.Length - fromEnd], CultureInfo.InvariantCulture);
         var o = new StringBuilder();
-        GameObject go = null;
-        bool Find(int tail)
+        if (a.Length > 0)
         {
-            go = Resolve(Path(tail));
-            if (go == null) o.AppendLine("no active object at '" + Path(tail) + "' (try show)");
-            return go != null;
-        }
-        try
-        {
-            switch (a[0].ToLowerInvariant())
+            try { Do(a, o); }
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is NullReferenceException)
             {
-                case "click": if (Find(0)) go.SendMessage("OnClick"); break;
-                case "press":
-                    if (!Find(0)) break;
-                    UICamera.lastTouchPosition = UIManager.Instance.UICamera.WorldToScreenPoint(go.transform.position);
-                    go.SendMessage("OnPress", true);
-                    break;
-                case "release": if (Find(0)) go.SendMessage("OnPress", false); break;
-                case "drag":
-                    if (!Find(2)) break;
-                    var d = new Vector2(Num(2), Num(1));
-                    UICamera.lastTouchPosition += d;
-                    go.SendMessage("OnDrag", d);
-                    break;
-                case "slide":
-                    if (Find(1)) go.GetComponent<UIProgressBar>().value = Num(1);
-                    break;
-                case "pick": if (Find(1)) go.GetComponent<UIPopupList>().value = a[a.Length - 1]; break;
-                case "key": Input.Press(Enum.Parse<KeyCode>(a[1], true)); break;
-                case "wait": Frames((int)Math.Round(Num(1) * Fps)); break;
-                case "show": Show(a.Length > 1 ? Resolve(Path(0)) : UIManager.Instance.gameObject, o); break;
-                case "world": World(o); break;
-                case "quit": quit = true; break;
-                default: o.AppendLine("unknown command '" + a[0] + "': click press release drag slide pick key wait show world quit"); break;
+                o.AppendLine("cannot do '" + command + "': " + e.Message);
             }
+            if (!quit) Frames(Fps / 10);
         }
-        catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is NullReferenceException)
-        {
-            o.AppendLine("cannot do '" + command + "': " + e.Message);
-        }
-        if (!quit) Frames(Fps / 10);
         if (Engine.ExceptionCount > exceptions)
         {
             exceptions = Engine.ExceptionCount;
@@ -91,6 +57,43 @@ public class Game
             o.AppendLine("saved; the game has ended");
         }
         return o.ToString();
+    }
+
+    void Do(string[] a, StringBuilder o)
+    {
+        string Path(int tail) => string.Join(" ", a.Skip(1).Take(a.Length - 1 - tail));
+        float Num(int fromEnd) => float.Parse(a[a.Length - fromEnd], CultureInfo.InvariantCulture);
+        GameObject go = null;
+        bool Find(int tail)
+        {
+            go = Resolve(Path(tail));
+            if (go == null) o.AppendLine("no active object at '" + Path(tail) + "' (try show)");
+            return go != null;
+        }
+        switch (a[0].ToLowerInvariant())
+        {
+            case "click": if (Find(0)) go.SendMessage("OnClick"); break;
+            case "press":
+                if (!Find(0)) break;
+                UICamera.lastTouchPosition = UIManager.Instance.UICamera.WorldToScreenPoint(go.transform.position);
+                go.SendMessage("OnPress", true);
+                break;
+            case "release": if (Find(0)) go.SendMessage("OnPress", false); break;
+            case "drag":
+                if (!Find(2)) break;
+                var d = new Vector2(Num(2), Num(1));
+                UICamera.lastTouchPosition += d;
+                go.SendMessage("OnDrag", d);
+                break;
+            case "slide": if (Find(1)) go.GetComponent<UIProgressBar>().value = Num(1); break;
+            case "pick": if (Find(1)) go.GetComponent<UIPopupList>().value = a[a.Length - 1]; break;
+            case "key": Input.Press(Enum.Parse<KeyCode>(a[1], true)); break;
+            case "wait": Frames((int)Math.Round(Num(1) * Fps)); break;
+            case "show": if (a.Length == 1) Show(UIManager.Instance.gameObject, o); else if (Find(0)) Show(go, o); break;
+            case "world": World(o); break;
+            case "quit": quit = true; break;
+            default: o.AppendLine("unknown command '" + a[0] + "': click press release drag slide pick key wait show world quit"); break;
+        }
     }
 
     // Active children with the names players type: same-named siblings get [n], n counted among those.
@@ -135,7 +138,6 @@ public class Game
 
     static void Show(GameObject top, StringBuilder o)
     {
-        if (top == null) { o.AppendLine("no such active object"); return; }
         void Walk(GameObject go, string path)
         {
             var s = "";
@@ -157,7 +159,7 @@ public class Game
             foreach (var (k, n) in Kids(go.transform)) Walk(k, path + "/" + n);
         }
         Walk(top, PathOf(top));
-        foreach (var l in Engine.GuiLabels) o.AppendLine("gui: " + l);
+        if (top == UIManager.Instance.gameObject) foreach (var l in Engine.GuiLabels) o.AppendLine("gui: " + l);
     }
 
     static string At(Component c) => string.Format(CultureInfo.InvariantCulture, "at ({0:0.0}, {1:0.0})", c.transform.position.x, c.transform.position.z);

@@ -213,9 +213,10 @@ public static class MenuScene
         var skill = Button(t, "Skill", g, "UseSpecialSkill", 400, -80);
         g.skillCD = Sprite(skill.transform, "CD", "cd");
         Button(t, "Pause", g, "OnPause", 470, 270);
-        g.Heartsbg = Row<UISprite>(Child(t, "HeartsBg", -400, 270).transform, "Bg", 4, 40).Select(s => s.gameObject).ToArray();
-        g.Hearts = Row<UISprite>(Child(t, "Hearts", -400, 270).transform, "Heart", 4, 40).Select(s => s.gameObject).ToArray();
-        g.Runes = Row<UISprite>(Child(t, "Runes", -400, 230).transform, "Rune", 3, 40).Select(s => { s.gameObject.SetActive(false); return s.gameObject; }).ToArray();
+        g.Heartsbg = Icons(t, "HeartsBg", 270, "Bg", "heartbg", 4);
+        g.Hearts = Icons(t, "Hearts", 270, "Heart", "heart", 4);
+        g.Runes = Icons(t, "Runes", 230, "Rune", "rune", 3);
+        foreach (var r in g.Runes) r.SetActive(false);
         g.killNumber = Label(t, "Kills", "0", -100, 270);
         g.goldNumber = Label(t, "Gold", "0", 100, 270);
         g.Mpbar = Slider(t, "Magic");
@@ -265,6 +266,9 @@ public static class MenuScene
         Button(p, "BuyCoin", g, "showBuyCoin");
         return g;
     }
+
+    static GameObject[] Icons(Transform t, string row, float y, string name, string sprite, int n)
+        => Row<UISprite>(Child(t, row, -400, y).transform, name, n, 40).Select(s => { s.spriteName = sprite; return s.gameObject; }).ToArray();
 
     static SelectLevelUI LevelUI(Transform c)
     {

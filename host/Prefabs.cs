@@ -70,7 +70,7 @@ public static class Prefabs
         return go;
     }
 
-    static T Shot<T>(string name, float r = 0.2f) where T : Component
+    static T Shot<T>(string name, float r = 0.25f) where T : Component
     {
         var go = BattleBuild.Vis(name, root, default, BattleBuild.Pass);
         BattleBuild.Sphere(go, r);
@@ -81,7 +81,7 @@ public static class Prefabs
     {
         var go = BattleBuild.Vis(name, parent);
         var gun = go.AddComponent<T>();
-        gun.FirePoint = BattleBuild.Obj("FirePoint", go.transform, new Vector3(0, 0, 0.9f)).transform;
+        gun.FirePoint = BattleBuild.Obj("FirePoint", go.transform, new Vector3(0, 0, 0.4f)).transform;
         gun.bulletTemplate = bullet;
         return gun;
     }
@@ -187,34 +187,34 @@ public static class Prefabs
     {
         var J = MonsterType.JiXieLei; var S = MonsterType.ShengWuLei;
         var m = new Monster[10];
-        m[0] = Chara<Monster>("SmallRobot", 6, 3, 0.4f, 1.6f, J, 1);
-        m[1] = Chara<Monster>("SmallBeast", 8, 2.5f, 0.4f, 1.6f, S, 1);
+        m[0] = Chara<Monster>("SmallRobot", 4, 2.2f, 0.4f, 1.6f, J, 1);
+        m[1] = Chara<Monster>("SmallBeast", 5, 2, 0.4f, 1.6f, S, 1);
         SpeedUp(m[1]);
-        m[2] = Chara<Monster>("MiddleRobot", 15, 2.5f, 0.5f, 2, J, 1);
+        m[2] = Chara<Monster>("MiddleRobot", 10, 1.8f, 0.5f, 2, J, 1);
         Shooter(m[2], ShootBullet("Shell", MonsterBulletBehaviour.Damage), 4);
         Splitter(m[2], 0, 3);
-        m[3] = Chara<Monster>("MiddleBeast", 15, 2.5f, 0.5f, 2, S, 1);
+        m[3] = Chara<Monster>("MiddleBeast", 10, 1.8f, 0.5f, 2, S, 1);
         Rusher(m[3]);
         Shooter(m[3], ShootBullet("SlowSpit", MonsterBulletBehaviour.SlowDown), 5);
         Leaver(m[3], RegionType.Radial);
-        m[4] = Chara<Monster>("BigRobot", 40, 2, 0.7f, 2.5f, J, 1.2f);
+        m[4] = Chara<Monster>("BigRobot", 24, 1.5f, 0.7f, 2.5f, J, 1.2f);
         m[4].CanBreak = false;
         m[4].KillNumber = 3;
         Thrower(m[4], Thrown<IronStone>("IronStone"));
-        m[5] = Chara<Monster>("BigBeast", 40, 2, 0.7f, 2.5f, S, 1.2f);
+        m[5] = Chara<Monster>("BigBeast", 24, 1.5f, 0.7f, 2.5f, S, 1.2f);
         m[5].KillNumber = 3;
         var web = Thrown<MonsterWebBullet>("WebBall");
         web.GetComponent<MonsterWebBullet>().StopTime = 1.5f;
         Thrower(m[5], web);
         Leaver(m[5], RegionType.Magic);
-        m[6] = Chara<MoneyMonster>("MoneyRobot", 10, 4, 0.4f, 1.5f, J, 1);
-        m[7] = Chara<MoneyMonster>("MoneyBeast", 12, 3.5f, 0.4f, 1.5f, S, 1);
+        m[6] = Chara<MoneyMonster>("MoneyRobot", 6, 3, 0.4f, 1.5f, J, 1);
+        m[7] = Chara<MoneyMonster>("MoneyBeast", 8, 2.5f, 0.4f, 1.5f, S, 1);
         SpeedUp(m[7]);
-        m[8] = Chara<Monster>("BossRobot", 150, 2.5f, 0.8f, 3, J, 1.5f);
+        m[8] = Chara<Monster>("BossRobot", 80, 1.8f, 0.8f, 3, J, 1.5f);
         Caller(m[8], 0);
         Shooter(m[8], ShootBullet("ManaDrain", MonsterBulletBehaviour.ReduceMagic), 3);
         Rusher(m[8]);
-        m[9] = Chara<Monster>("BossBeast", 180, 2.5f, 0.8f, 3, S, 1.5f);
+        m[9] = Chara<Monster>("BossBeast", 100, 1.8f, 0.8f, 3, S, 1.5f);
         Caller(m[9], 1);
         Thrower(m[9], Thrown<IronStone>("BossStone"));
         SpeedUp(m[9]);
@@ -324,13 +324,13 @@ public static class Prefabs
             var h = BattleBuild.Vis("Hero" + i, root, default, LayerManager.PlayerLayer);
             h.AddComponent<Animator>();
             var cc = h.AddComponent<CharacterController>();
-            cc.radius = 0.5f;
+            cc.radius = 0.3f;
             cc.height = 2;
             cc.center = new Vector3(0, 1, 0);
             var p = h.AddComponent<Player>();
             p.PlayerID = i;
-            p.WeaponPoint = BattleBuild.Obj("WeaponPoint", h.transform, new Vector3(0.3f, 1.2f, 0.2f), LayerManager.PlayerLayer).transform;
-            p.LeftWeaponPoint = BattleBuild.Obj("LeftWeaponPoint", h.transform, new Vector3(-0.3f, 1.2f, 0.2f), LayerManager.PlayerLayer).transform;
+            p.WeaponPoint = BattleBuild.Obj("WeaponPoint", h.transform, new Vector3(0.1f, 1.3f, 0.2f), LayerManager.PlayerLayer).transform;
+            p.LeftWeaponPoint = BattleBuild.Obj("LeftWeaponPoint", h.transform, new Vector3(-0.1f, 1.3f, 0.2f), LayerManager.PlayerLayer).transform;
             HeroSkill(h, i, heroBullet);
             rm.AllPlayers[i] = h;
             var gun = MakeGun<Gun>("Gun" + i, heroBullet, root);
@@ -348,7 +348,7 @@ public static class Prefabs
         gamaShot.GamaBomb = gama;
         var iceShot = Shot<IceBullet>("IceShot");
         iceShot.IceEffect = ice;
-        var webShot = Shot<SpiderManEquipBullet>("WebShot", 0.3f);
+        var webShot = Shot<SpiderManEquipBullet>("WebShot");
         webShot.SpiderWebEffect = Fx("WebStick");
         webShot.Life = 1.5f;
         rm.AllEquips = new GameObject[]
@@ -360,7 +360,7 @@ public static class Prefabs
             Equip<EquipGun>(4, Shot<StickBullet>("SplitShot").gameObject).gameObject,
             Equip<EquipGun>(5, iceShot.gameObject).gameObject,
             Equip<EquipGun>(6, webShot.gameObject).gameObject,
-            Equip<EquipGun>(7, Shot<LeishenEquipBullet>("ThunderShot", 0.3f).gameObject).gameObject,
+            Equip<EquipGun>(7, Shot<LeishenEquipBullet>("ThunderShot").gameObject).gameObject,
         };
         rm.AllEquips[2].GetComponent<BFXBFBGun>().AngleSpan = 10;
         rm.AllEquips[4].GetComponent<EquipGun>().bulletTemplate.GetComponent<StickBullet>().SplitAngle = 15;

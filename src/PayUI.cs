@@ -37,7 +37,7 @@ public class PayUI : MonoBehaviour
 		GameManager.DoBillToJave(11);
 	}
 
-	public void onBuyGift1(string go)
+	public void onBuyGift1()
 	{
 		Debug.Log("btn click onBuyGift1");
 		GameManager.DoBillToJave(1);

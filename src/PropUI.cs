@@ -18,7 +18,8 @@ public class PropUI : MonoBehaviour
 
 	void OnEnable()
 	{
-		OnSelectItem(AllPropItmes[(int)DataCenter.Instance.GetUsedProp()]);
+		PropType used = DataCenter.Instance.GetUsedProp();
+		OnSelectItem(AllPropItmes[used == PropType.PropNone ? 0 : (int)used]);
 		UpdateUI();
 	}
 	

@@ -32,7 +32,7 @@ public class UIProgressBar : MonoBehaviour
             value = Math.Clamp(value, 0f, 1f);
             if (mValue == value) return;
             mValue = value;
-            EventDelegate.Execute(onChange);
+            if (gameObject.activeInHierarchy) EventDelegate.Execute(onChange);
         }
     }
 }
