@@ -70,7 +70,7 @@ public static class Prefabs
         return go;
     }
 
-    static T Shot<T>(string name, float r = 0.25f) where T : Component
+    static T Shot<T>(string name, float r = 0.3f) where T : Component
     {
         var go = BattleBuild.Vis(name, root, default, BattleBuild.Pass);
         BattleBuild.Sphere(go, r);
@@ -137,11 +137,11 @@ public static class Prefabs
 
     static void Shooter(Monster m, GameObject bullet, float cd)
     {
-        var s = Skill<MonsterShootSkill>(m, 2, 10, cd);
+        var s = Skill<MonsterShootSkill>(m, 2, 7, cd);
         s.Bullet = bullet;
         s.ShootPoint = Point(m);
-        s.BulletSpeed = 8;
-        s.HoldTime = 0.3f;
+        s.BulletSpeed = 6;
+        s.HoldTime = 0.5f;
         s.HoldEffectPrefab = Fx("ShootHold");
     }
 
@@ -187,13 +187,13 @@ public static class Prefabs
     {
         var J = MonsterType.JiXieLei; var S = MonsterType.ShengWuLei;
         var m = new Monster[10];
-        m[0] = Chara<Monster>("SmallRobot", 4, 2.2f, 0.4f, 1.6f, J, 1);
-        m[1] = Chara<Monster>("SmallBeast", 5, 2, 0.4f, 1.6f, S, 1);
+        m[0] = Chara<Monster>("SmallRobot", 4, 2.2f, 0.5f, 2, J, 1);
+        m[1] = Chara<Monster>("SmallBeast", 5, 2, 0.5f, 2, S, 1);
         SpeedUp(m[1]);
-        m[2] = Chara<Monster>("MiddleRobot", 10, 1.8f, 0.5f, 2, J, 1);
-        Shooter(m[2], ShootBullet("Shell", MonsterBulletBehaviour.Damage), 4);
+        m[2] = Chara<Monster>("MiddleRobot", 10, 1.8f, 0.6f, 2.2f, J, 1);
+        Shooter(m[2], ShootBullet("Shell", MonsterBulletBehaviour.Damage), 6);
         Splitter(m[2], 0, 3);
-        m[3] = Chara<Monster>("MiddleBeast", 10, 1.8f, 0.5f, 2, S, 1);
+        m[3] = Chara<Monster>("MiddleBeast", 10, 1.8f, 0.6f, 2.2f, S, 1);
         Rusher(m[3]);
         Shooter(m[3], ShootBullet("SlowSpit", MonsterBulletBehaviour.SlowDown), 5);
         Leaver(m[3], RegionType.Radial);
@@ -207,8 +207,8 @@ public static class Prefabs
         web.GetComponent<MonsterWebBullet>().StopTime = 1.5f;
         Thrower(m[5], web);
         Leaver(m[5], RegionType.Magic);
-        m[6] = Chara<MoneyMonster>("MoneyRobot", 6, 3, 0.4f, 1.5f, J, 1);
-        m[7] = Chara<MoneyMonster>("MoneyBeast", 8, 2.5f, 0.4f, 1.5f, S, 1);
+        m[6] = Chara<MoneyMonster>("MoneyRobot", 6, 3, 0.5f, 2, J, 1);
+        m[7] = Chara<MoneyMonster>("MoneyBeast", 8, 2.5f, 0.5f, 2, S, 1);
         SpeedUp(m[7]);
         m[8] = Chara<Monster>("BossRobot", 80, 1.8f, 0.8f, 3, J, 1.5f);
         Caller(m[8], 0);
@@ -324,13 +324,13 @@ public static class Prefabs
             var h = BattleBuild.Vis("Hero" + i, root, default, LayerManager.PlayerLayer);
             h.AddComponent<Animator>();
             var cc = h.AddComponent<CharacterController>();
-            cc.radius = 0.3f;
+            cc.radius = 0.25f;
             cc.height = 2;
             cc.center = new Vector3(0, 1, 0);
             var p = h.AddComponent<Player>();
             p.PlayerID = i;
-            p.WeaponPoint = BattleBuild.Obj("WeaponPoint", h.transform, new Vector3(0.1f, 1.3f, 0.2f), LayerManager.PlayerLayer).transform;
-            p.LeftWeaponPoint = BattleBuild.Obj("LeftWeaponPoint", h.transform, new Vector3(-0.1f, 1.3f, 0.2f), LayerManager.PlayerLayer).transform;
+            p.WeaponPoint = BattleBuild.Obj("WeaponPoint", h.transform, new Vector3(0.05f, 1.35f, 0.2f), LayerManager.PlayerLayer).transform;
+            p.LeftWeaponPoint = BattleBuild.Obj("LeftWeaponPoint", h.transform, new Vector3(-0.05f, 1.35f, 0.2f), LayerManager.PlayerLayer).transform;
             HeroSkill(h, i, heroBullet);
             rm.AllPlayers[i] = h;
             var gun = MakeGun<Gun>("Gun" + i, heroBullet, root);
