@@ -43,8 +43,7 @@ namespace UnityEngine
             Time.Advance(dt);
             Input.NextFrame();
             objects.RemoveAll(g => g.destroyed); behaviours.RemoveAll(b => b.destroyed); builtins.RemoveAll(c => c.destroyed);
-            for (var pending = Starting(); pending.Count > 0; pending = Starting())
-                foreach (var b in pending) if (b.on && !b.started) { b.started = true; if (Call(b, "Start") is IEnumerator e) Run(b, e, null); }
+            StartPending();
             Each("Update");
             foreach (var c in routines.ToList()) if (!c.done) { if (c.b.destroyed || !c.b.go.live) c.done = true; else if (Ready(c)) Step(c); }
             routines.RemoveAll(c => c.done);
@@ -55,6 +54,7 @@ namespace UnityEngine
                     Call(i.b, i.name);
                 }
             invokes.RemoveAll(i => i.b.destroyed);
+            StartPending(); // as in Unity, a behaviour made this frame starts before its first physics step
             if (Time.deltaTime > 0) Each("FixedUpdate");
             foreach (var c in builtins.ToList()) if (!c.destroyed && c.go.live && (!(c is Behaviour b) || b.en)) c.Step(dt);
             if (Time.deltaTime > 0) Physics.Contacts();
@@ -66,6 +66,12 @@ namespace UnityEngine
             foreach (var d in due) Kill(d.o);
             var l = load; load = null;
             l?.Invoke();
+        }
+
+        static void StartPending()
+        {
+            for (var pending = Starting(); pending.Count > 0; pending = Starting())
+                foreach (var b in pending) if (b.on && !b.started) { b.started = true; if (Call(b, "Start") is IEnumerator e) Run(b, e, null); }
         }
 
         static List<MonoBehaviour> Starting() => behaviours.Where(b => b.on && !b.started).ToList();

@@ -149,7 +149,15 @@ namespace UnityEngine
     {
         public static Vector3 gravity => new Vector3(0, -9.81f, 0);
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
-        internal static void Reset() => touching.Clear();
+        static readonly HashSet<(int, int)> ignored = new HashSet<(int, int)>();
+        internal static void Reset() { touching.Clear(); ignored.Clear(); }
+
+        // The project's layer collision matrix: pairs of layers whose colliders never meet.
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        {
+            var k = (Math.Min(layer1, layer2), Math.Max(layer1, layer2));
+            if (ignore) ignored.Add(k); else ignored.Remove(k);
+        }
 
         // Sphere tracing along the ray against every live collider in the mask.
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
@@ -196,7 +204,7 @@ namespace UnityEngine
                 {
                     var (a, ab) = cs[i];
                     var (b, bb) = cs[j];
-                    if (a.go == b.go || ab.min.y > bb.max.y || bb.min.y > ab.max.y || ab.min.z > bb.max.z || bb.min.z > ab.max.z
+                    if (a.go == b.go || ignored.Contains((Math.Min(a.go.layer, b.go.layer), Math.Max(a.go.layer, b.go.layer))) || ab.min.y > bb.max.y || bb.min.y > ab.max.y || ab.min.z > bb.max.z || bb.min.z > ab.max.z
                         || !Touch(a, b, ab.center, out var p)) continue;
                     var key = a.id < b.id ? (a, b) : (b, a);
                     now.Add(key);
