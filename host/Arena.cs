@@ -39,13 +39,6 @@ public static class Arena
             Obj("Prop" + i, scene.PropBornRootPosition, new Vector3(i % 2 == 0 ? -6 : 6, 0, i < 2 ? -6 : 6));
         for (int i = 0; i < 4; i++)
             Vis("Foliage" + i, t, new Vector3(i % 2 == 0 ? -12 : 12, 1, i < 2 ? -12 : 12)).AddComponent<BillboardLaub>();
-
-        // A bullet dies on any collider but a character's or one on the pass layer: the aim sphere that
-        // follows the hero takes that layer, and the pickup capsule (its radius comes from the pickup
-        // skill) keeps its top at y 1, under the shots (y 1.35 +- 0.3).
-        AutoAimManager.Instance.gameObject.layer = Pass;
-        var pick = PickupTrigger.Instance.collider as CapsuleCollider;
-        pick.center = new Vector3(0, System.Math.Min(0, 1 - PickupTrigger.Instance.BaseRange - SkillManager.Instance.GetPickupRangeAdd()), 0);
         root.SetActive(true);
     }
 }

@@ -21,6 +21,11 @@ public class Game
         GameManager.sBuyIndex = -1;
         PlayerPrefs.Load(saveFile);
         Engine.LoadLevelByIndex = Arena.Build;
+        // The project's layer collision matrix: hero shots and the aim sphere meet neither the hero, its
+        // decoy copy (layer 0), pets, each other nor the pickup trigger; monsters do not meet each other.
+        foreach (int l in new[] { 0, BattleBuild.Shot, LayerManager.PlayerLayer, LayerManager.PetLayer, LayerManager.PickupLayer })
+            Physics.IgnoreLayerCollision(BattleBuild.Shot, l);
+        Physics.IgnoreLayerCollision(LayerManager.MonsterLayer, LayerManager.MonsterLayer);
         MenuScene.Make();
         var g = new Game();
         g.Frames(Fps / 10);

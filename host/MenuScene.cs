@@ -41,9 +41,10 @@ public static class MenuScene
         Mgr<MonsterManager>(main);
         Mgr<RandomPositionGenerator>(main).gameObject.AddComponent<NavMeshAgent>();
         Mgr<FpsCounter>(main);
-        // The auto-aim sphere and, under it, the pickup trigger (layer 17) move with the hero.
+        // The auto-aim sphere (on the hero shots' layer: it meets monsters only) and, under it, the
+        // pickup trigger (layer 17) move with the hero.
         var aim = Mgr<AutoAimManager>(main);
-        aim.gameObject.layer = 2;
+        aim.gameObject.layer = BattleBuild.Shot;
         var sphere = aim.gameObject.AddComponent<SphereCollider>();
         sphere.isTrigger = true;
         sphere.radius = 3;

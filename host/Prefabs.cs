@@ -1,11 +1,12 @@
 // Start (host): builds in code the battle prefabs that the game's prefab files held (blank art) and
 // fills ResourcesManager. Projectiles and sensors sit on LayerManager.EnemyHandLayer ("Pass"), which
-// bullets of both sides ignore, so they do not destroy each other.
+// bullets of both sides ignore, so they do not destroy each other; hero shots on their own layer (Shot).
 using UnityEngine;
 
 public static class BattleBuild
 {
     public const int Pass = LayerManager.EnemyHandLayer;
+    public const int Shot = 8;
 
     public static GameObject Obj(string name, Transform parent, Vector3 pos = default, int layer = 0)
     {
@@ -56,13 +57,18 @@ public static class Prefabs
         return go;
     }
 
-    static T Pass<T>(string name, float r = 0.3f) where T : Component => Pass(name, r).AddComponent<T>();
+    static T Pass<T>(string name, float r = 0.3f) where T : Component
+    {
+        var go = Pass(name, r);
+        if (typeof(Bullet).IsAssignableFrom(typeof(T))) go.layer = BattleBuild.Shot;
+        return go.AddComponent<T>();
+    }
 
     // A hero skill's area: hands the monsters it touches to the skill.
     static GameObject SkillArea(string name, float r) => Pass<SpecialSkillScript>(name, r).gameObject;
 
     // Shots start 0.6 in front of the hero at height 1.35: clear of the hero's own capsule (radius 0.25),
-    // inside a monster standing on the hero, and above the pickup and camera-follow capsules (top y 1).
+    // inside a monster standing on the hero, and above the camera-follow capsule (top y 1).
     static T MakeGun<T>(string name, GameObject bullet, float y = 0) where T : Gun
     {
         var go = BattleBuild.Vis(name, root);

@@ -1,7 +1,8 @@
 /*
  * An enemy bullet moved each frame at the fixed velocity set by Shoot, not by physics. On the
  * player, a SlowDown bullet slows them for 3 seconds, a ReduceMagic bullet cuts the game's Magic
- * to a quarter and a Damage bullet costs a life. The two flags decide whether player and scenery hits remove it.
+ * to a quarter and a Damage bullet costs a life. The two flags decide whether player and scenery
+ * hits remove it.
  */
 using UnityEngine;
 
