@@ -16,17 +16,6 @@ public class BattleGearTests : BattlePlay
         return d.magnitude;
     }
 
-    // The battle with only the monsters a test places (no waves, no drops).
-    void Quiet(int hero = 0, Action save = null)
-    {
-        Battle(hero, save: save);
-        MonsterManager.Instance.End();
-    }
-
-    // Walks that many seconds with the stick dragged by (dx, dz) (each command runs 0.1 s on).
-    void Walk(float dx, float dz, float seconds) =>
-        Do("press GameUI/Stick", Invariant($"drag GameUI/Stick {dx} {dz}"), Invariant($"wait {seconds - 0.2f}"), "release GameUI/Stick");
-
     // Walks straight to that ground point (the stick turns with the camera's pitch; 5 m/s).
     void WalkTo(Vector3 p)
     {
@@ -34,9 +23,6 @@ public class BattleGearTests : BattlePlay
         var f = Scene.CurrentScene.sceneCamera.transform.forward;
         Walk(d.x * 10, d.z * 10 / Mathf.Sqrt(f.x * f.x + f.z * f.z), Mathf.Sqrt(d.x * d.x + d.z * d.z) / 5);
     }
-
-    // A floating note (Main.ShowTips) saying this.
-    void Note(string text) => Assert.Contains("Tips: \"" + text + "\"", Do("show"));
 
     [Fact]
     public void EachCarriedPropWorksInBattle()

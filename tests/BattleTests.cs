@@ -10,8 +10,6 @@ public class BattleTests : BattlePlay
 
     static float Yaw => Hero.transform.rotation.eulerAngles.y;
 
-    static GameObject Root(string name) => Engine.Roots.FirstOrDefault(r => r.name == name && r.activeSelf);
-
     static void Face(Component c)
     {
         var d = c.transform.position - Hero.transform.position;
@@ -134,7 +132,7 @@ public class BattleTests : BattlePlay
     {
         Quiet(2);
         Do("click GameUI/Skill");
-        var turret = Root("Turret(Clone)");
+        var turret = Engine.Roots.First(r => r.name == "Turret(Clone)");
         var d = Hero.transform.position - turret.transform.position;
         d *= 4 / d.magnitude;
         var m = Near(0, d.x, d.z); // the turret shoots it through the hero
@@ -191,7 +189,7 @@ public class BattleTests : BattlePlay
         Do("wait 0.1");
         Assert.True(boss == null);
         NotSee("GameUI", "BossWarning");
-        Assert.Equal(1, mm.CurrentWave); // the next wave: two monsters a second, one more middle allowed
+        Assert.Equal(1, mm.CurrentWave); // the next wave
     }
 
     // Each skill kind, as the host's prefabs spread them among the monster kinds (host/Prefabs.cs Monsters).
