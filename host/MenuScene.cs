@@ -301,7 +301,7 @@ public static class MenuScene
         l.DifficultySprite = pop.gameObject.AddComponent<UISprite>();
         l.DifficultySprite.spriteName = "difficulty";
         l.Difficultybutton = Box(pop, 100);
-        l.diffculabel = Label(pop.transform, "Label");
+        l.diffculabel = pop.textLabel = Label(pop.transform, "Label");
         Button(t, "OK", l, "OK", 400, -250);
         // The loading curtain lies over the game screen too, so it sits beside the screens.
         l.loadp = Child(c, "Loading", active: false);

@@ -174,7 +174,7 @@ public class BattleTests : BattlePlay
         Do("press GameUI/Fire", "wait 1", "release GameUI/Fire");
         for (int i = 0; i < 20 && mm.bigMonsters.Count == 0; i++) Do("wait 0.5");
         Assert.Contains("Big Money", Kinds(Do("world")));
-        Assert.Equal(1, mm.bigMonsters.Count);
+        Assert.Single(mm.bigMonsters);
         Assert.InRange(mm.moneyMonsters.Count, 1, 2);
         Assert.InRange(mm.smallMonsters.Count + mm.middleMonsters.Count + mm.bigMonsters.Count, 1, 20);
         NotSee("GameUI", "BossWarning");

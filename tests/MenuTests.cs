@@ -123,6 +123,7 @@ public class MenuTests : MenuPlay
         NotSee("SelectLevelUI/List/Grid/Level(Clone)[1]", "Lock");
         Do("pick SelectLevelUI/Difficulty/Popup 困难");
         Assert.Equal(1, UIManager.Instance.selectLevelUI.difficulty);
+        See("SelectLevelUI/Difficulty", "Popup/Label: \"困难\"");
         See("SelectLevelUI/List/Grid/Level(Clone)[1]", "Star2");
         Do("click SelectLevelUI/OK", "wait 0.5");
         See("Loading", "Loading/Bar");
@@ -138,7 +139,7 @@ public class MenuTests : MenuPlay
         D.MapDifficulty[0] = 0; // SelectLevelUI.Start opens every difficulty on purpose
         Do("pick SelectLevelUI/Difficulty/Popup 困难");
         Tip("您还没有解锁该难度！");
-        See("SelectLevelUI/Difficulty", "value 简单 of");
+        See("SelectLevelUI/Difficulty", "value 简单 of", "Popup/Label: \"简单\"");
         Assert.Equal(0, UIManager.Instance.selectLevelUI.difficulty);
         Do("click SelectLevelUI/List/Grid/Level(Clone)[2]", "click SelectLevelUI/Unlock");
         Tip("杀敌数不够！");

@@ -45,6 +45,7 @@ public class UIPopupList : MonoBehaviour
 {
     public List<string> items = new List<string>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
+    public UILabel textLabel; // shows the chosen entry
     string mValue;
     bool firing;
 
@@ -56,6 +57,7 @@ public class UIPopupList : MonoBehaviour
         {
             if (mValue == value) return;
             mValue = value;
+            if (textLabel != null) textLabel.text = value;
             if (firing) return;
             firing = true;
             try { EventDelegate.Execute(onChange); }
