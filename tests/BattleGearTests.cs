@@ -38,6 +38,7 @@ public class BattleGearTests : BattlePlay
             Do("click GameUI/Prop");
             See("GameUI/Prop", "Count: \"" + (take - 1) + "\"");
             Assert.Equal(4, D.OwnProps[p]);
+            Assert.Equal(1, D.Taskbool[(int)TaskType.Gold2]); // the first prop used
             switch ((PropType)p)
             {
                 case PropType.Faker: // monsters go for the decoy where the hero stood, not the hero walking off
@@ -178,6 +179,7 @@ public class BattleGearTests : BattlePlay
         var w = Do("world");
         Assert.Contains("pet Pet0(Clone)", w);
         Assert.Contains("runes 0", w);
+        Assert.Equal(1, D.Taskbool[(int)TaskType.SignMoth1]); // the first pet called
         See("GameUI", "PetTime: value 0.9");
         Do("wait 3");
         Assert.True(m == null);

@@ -81,7 +81,7 @@ public class BattleTests : BattlePlay
     [Fact]
     public void StickMovesTheHeroAndFireTurnsToTheNearestMonsterAndShootsItDead()
     {
-        Quiet();
+        Quiet(save: () => D.KillM = 8);
         Walk(0, 50, 1); // up: away from the camera
         Assert.InRange(Hero.transform.position.z, 4.5f, 5.5f);
         Assert.InRange(Hero.transform.position.x, -0.01f, 0.01f);
@@ -100,6 +100,7 @@ public class BattleTests : BattlePlay
         Do("wait 1");
         Assert.True(far == null);
         See("GameUI/Kills", "Kills: \"2\"");
+        Assert.Equal(1, D.Taskbool[(int)TaskType.KillBoss10Complete]); // the tenth kill ever
     }
 
     // The stick turns with the camera; firing with nothing aimed backs off; the aim range grows with its skill; a
