@@ -10,7 +10,7 @@ public class EquipItem : MonoBehaviour
 	public UISprite bg;
 	public UISprite Lock;
 
-	void Start ()
+	void OnEnable ()
 	{
 		showlock ();
 	}

@@ -140,6 +140,9 @@ public class EquipUI : MonoBehaviour
 		if (EquipManager.Instance.CanEquip (currentSelectItem.type, currentEquipSlot.SlotIndex)) {
 			DataCenter.Instance.UseEquip (DataCenter.Instance.SelectedHero, currentSelectItem.type, currentEquipSlot.SlotIndex);
 			currentEquipSlot.UpdateUI ();
+			foreach (EquipItem item in allEquipItems) {
+				item.showlock ();
+			}
 			UpdateEquipMessageBoard (currentSelectItem.type);
 		}
 	}

@@ -25,7 +25,7 @@ public class SkillItem : MonoBehaviour
     /// </summary>
     public void UpdateUI()
     {
-        int skillLevel = DataCenter.Instance.GetData().HeroSkillsLevel[(int)DataCenter.Instance.SelectedHero][(int)skillType];
+        int skillLevel = DataCenter.Instance.GetData().HeroSkillsLevel[(int)UIManager.Instance.skillUI.CurrentSelectHero][(int)skillType];
 
         skillLevelLabel.text = skillLevel.ToString();
     }

@@ -37,6 +37,7 @@ public class SkillUI : MonoBehaviour
 
     void OnEnable()
     {
+        CurrentSelectHero = DataCenter.Instance.SelectedHero;
         if (!kaiguan)
         {
             UpdateUI();

@@ -149,7 +149,9 @@ public class MenuTests : MenuPlay
     [Fact]
     public void SkillScreenUpgradesAndResetsASkill()
     {
-        Boot("click StartUI/Enter", "click Tabs1/Skill", "click SkillUI/Heroes/Hero(Clone)[1]", "click SkillUI/Skills/Skill[2]", "click SkillUI/Upgrade");
+        Boot();
+        D.HeroSkillsLevel[0][2] = 2; // the selected hero's, which the screen's chosen hero 1 must not show
+        Do("click StartUI/Enter", "click Tabs1/Skill", "click SkillUI/Heroes/Hero(Clone)[1]", "click SkillUI/Skills/Skill[2]", "click SkillUI/Upgrade");
         Assert.Equal(1, D.HeroSkillsLevel[1][2]);
         Assert.Equal(1900, D.Gold);
         Assert.Equal(1, D.Taskbool[(int)TaskType.SkillUpGrade1]);
@@ -157,7 +159,11 @@ public class MenuTests : MenuPlay
         Do("click SkillUI/Reset");
         Tip("确认重置技能点");
         Assert.Equal(0, D.HeroSkillsLevel[1][2]);
-        See("SkillUI", "Level: \"目前等级：0\"", "Hero(Clone)[1]/Points: \"10\"");
+        See("SkillUI", "Level: \"目前等级：0\"", "Skill[2]/Level: \"0\"", "Hero(Clone)[1]/Points: \"10\"");
+        // Opened again, the screen follows the hero chosen on the hero screen.
+        Do("click SkillUI/Back", "click MainUI/List/Grid/Hero(Clone)[2]", "click Tabs1/Skill", "click SkillUI/Upgrade");
+        Assert.Equal(1, D.HeroSkillsLevel[2][0]);
+        See("SkillUI", "Level: \"目前等级：1\"", "Skill[0]/Level: \"1\"");
     }
 
     [Fact]
@@ -195,7 +201,12 @@ public class MenuTests : MenuPlay
         See("EquipUI", "Level: \"当前等级：2\"", "Cost: \"升级需300金币\"");
         Do("click EquipUI/Slots/Slot[1]", "click EquipUI/Equip");
         Assert.Equal(new[] { 0, 2 }, D.AllHeroUsedEquips[0]);
-        See("EquipUI", "Slot[1]/Name: \"散射枪\"", "Slot[0]/Name: \"激光炮\"");
+        See("EquipUI", "Slot[1]/Name: \"散射枪\"", "Slot[0]/Name: \"激光炮\"", "Item[2]/Lock: [111]");
+        NotSee("EquipUI", "Item[4]/Lock");
+        // Opened for another hero, the marks are that hero's.
+        Do("click Back", "click MainUI/List/Grid/Hero(Clone)[1]", "click MainUI/Equip");
+        See("EquipUI", "Item[4]/Lock: [111]");
+        NotSee("EquipUI", "Item[2]/Lock");
     }
 
     [Fact]
