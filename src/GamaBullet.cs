@@ -7,9 +7,11 @@ using UnityEngine;
 public class GamaBullet : Bullet
 {
     public GameObject GamaBomb;
+    float level;
 
     void Start()
     {
+        level = EquipManager.Instance.GetEquipConfig(GameManager.Instance.currentEquipType).Levels[GameManager.Instance.currentEquipLevel];
     }
 
     bool hasBombed;
@@ -26,7 +28,7 @@ public class GamaBullet : Bullet
         locBomb.transform.position = monster.transform.position;
         locBomb.transform.Translate(new Vector3(0f, 0.1f, 0f));
         // The radius is (1 + level value) × 2, so a level value of 1.5 gives 5.
-        float range = (1f + EquipManager.Instance.GetEquipConfig(GameManager.Instance.currentEquipType).Levels[GameManager.Instance.currentEquipLevel]) * 2f;
+        float range = (1f + level) * 2f;
         (locBomb.collider as SphereCollider).radius = range;
         base.OnHitMonster(monster);
     }

@@ -77,10 +77,8 @@ public class GameUI : MonoBehaviour
 		if (DataCenter.Instance.GetUsedProp () == PropType.PropNone) {
 			PropTakeCount.transform.gameObject.SetActive (false);
 			PropTakeIcon.spriteName = "GameUI12";
-			// Returns here when no prop is carried, so the heart-background setup below runs only
-			// when a prop is equipped.
-			return;
 		} else {
+			PropTakeCount.transform.gameObject.SetActive (true);
 			int actulTake = PropManager.Instance.GetPropMaxTake (DataCenter.Instance.GetUsedProp ());
 			int propTake = DataCenter.Instance.GetPropNumber (DataCenter.Instance.GetUsedProp ());
 			// The carried count is the smaller of the prop's take limit and the owned amount: a

@@ -7,14 +7,15 @@ using UnityEngine;
 public class IceBullet : Bullet
 {
     public GameObject IceEffect;
+    float level;
     void Start()
     {
-
+        level = EquipManager.Instance.GetEquipConfig(GameManager.Instance.currentEquipType).Levels[GameManager.Instance.currentEquipLevel];
     }
     protected override void OnHitMonster(Character monster)
     {
         GameObject locIceEffect = Instantiate(IceEffect) as GameObject;
-        var radiusScale = 1f + EquipManager.Instance.GetEquipConfig(GameManager.Instance.currentEquipType).Levels[GameManager.Instance.currentEquipLevel];
+        var radiusScale = 1f + level;
         var pictureOri = (locIceEffect.collider as CapsuleCollider).radius;
         (locIceEffect.collider as CapsuleCollider).radius = pictureOri * radiusScale;
         locIceEffect.transform.position = monster.transform.position;

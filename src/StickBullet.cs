@@ -77,7 +77,7 @@ public class StickBullet : Bullet
         // 10° one way and 10° the other.
         Vector3 dir1 = rotation * dir;
         FireBullet(dir1, skipMonster);
-        FireBullet(flyDirection, skipMonster);
+        FireBullet(dir, skipMonster);
         rotation.eulerAngles = new Vector3(0, -SplitAngle, 0);
         Vector3 dir2 = rotation * dir;
         FireBullet(dir2, skipMonster);

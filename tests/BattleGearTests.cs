@@ -101,8 +101,13 @@ public class BattleGearTests : BattlePlay
         Quiet(save: () => D.CurrentPropUsed = (int)PropType.PropNone);
         See("GameUI/Prop", "Icon: [GameUI12]");
         NotSee("GameUI/Prop", "Count");
+        NotSee("GameUI/HeartsBg", "Bg[3]"); // three slots for three lives
         Do("click GameUI/Prop");
         Note("没有携带任何道具！");
+        // A prop carried again shows its count in the next battle of the same run.
+        Do("click GameUI/Pause", "click GameUI/PausePanel/End", "wait 1", "click MainUI/Prop", "click PropUI/Carry", "click Back",
+            "click MainUI/Play", "click SelectLevelUI/OK", "wait 2");
+        See("GameUI/Prop", "Count: \"");
     }
 
     [Fact]
@@ -314,6 +319,22 @@ public class BattleGearTests : BattlePlay
                     break;
             }
         }
+        // The last gamma or ice shot still hits with its gun's level after the gun has switched back.
+        foreach (int k in new[] { 3, 5 })
+        {
+            MonsterManager.Instance.End();
+            var f = Hero.transform.forward * 8; // ahead, out of the aim range
+            Monster a = Near(0, f.x, f.z);
+            Lay(k);
+            Do("wait 0.1");
+            G.currentEquipLeftBullet = 1;
+            Do("press GameUI/Fire", "wait 0.7", "release GameUI/Fire");
+            Assert.Contains("equip EquipNone", Do("world"));
+            var at = a.transform.position;
+            Do("wait 0.1");
+            if (k == 3) Assert.Equal(1.1f, a.GetNavAgent().speed); // slowed by the bomb
+            else Assert.Equal(at, a.transform.position); // held by the ice
+        }
     }
 
     [Fact]
@@ -341,8 +362,9 @@ public class BattleGearTests : BattlePlay
                     Do("wait 0.1");
                     Assert.Equal(60, Bits());
                     break;
-                case 4: // the split shoots a second fan backwards
+                case 4: // the split shoots a second fan backwards, and only three copies fly on ahead
                     Assert.True(b.Life < 4);
+                    Assert.Equal(3, Engine.Roots.Count(r => r.name == "SplitShot(Clone)" && r.transform.position.z > 3));
                     break;
                 case 5: // the ice holds for 3 s
                     var at = a.transform.position;
