@@ -26,11 +26,11 @@ public class BossTips : MonoBehaviour {
         yield return new WaitForSeconds(0.5f);
         TweenRotation.Begin(gameObject, 0.1f,new Quaternion(0, 0, 0.2f, 1));
         yield return new WaitForSeconds(0.1f);
-        TweenRotation.Begin(gameObject, 0.1f,new Quaternion(0, 0, 0, 0));
+        TweenRotation.Begin(gameObject, 0.1f,Quaternion.identity);
         yield return new WaitForSeconds(0.1f);
         TweenRotation.Begin(gameObject, 0.1f, new Quaternion(0, 0, 0.2f, 1));
         yield return new WaitForSeconds(0.1f);
-        TweenRotation.Begin(gameObject, 0.1f,new Quaternion(0, 0, 0, 0));
+        TweenRotation.Begin(gameObject, 0.1f,Quaternion.identity);
         // Restarts itself, so the rocking repeats for as long as the object stays active.
         StartCoroutine(Action());
     }

@@ -90,7 +90,7 @@ public class Character : MonoBehaviour
             StopCoroutine("_AnimColor");
         }
         StopCoroutine("DamageColor");
-        StartCoroutine(DamageColor(time));
+        StartCoroutine("DamageColor", time);
     }
     IEnumerator DamageColor(float time)
     {

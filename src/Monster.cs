@@ -155,7 +155,7 @@ public class Monster : Character
             Character cha = Utility.GetTopCharacterObject(other.gameObject);
             if (cha is Player)
             {
-                cha.Damage(1, -transform.position - cha.transform.position);
+                cha.Damage(1, cha.transform.position - transform.position);
             }
         }
     }

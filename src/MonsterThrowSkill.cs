@@ -66,10 +66,10 @@ public class MonsterThrowSkill : MonsterSkillBase
 		
 		float flyTime = dis / BulletSpeed;
 		
-		currentBullet.rigidbody.AddForce(v * rigidbody.mass * BulletSpeed, ForceMode.Impulse);
+		currentBullet.rigidbody.AddForce(v * currentBullet.rigidbody.mass * BulletSpeed, ForceMode.Impulse);
 
 		float addHeight = Mathf.Abs(Physics.gravity.y) * 0.5f * flyTime;
-		currentBullet.rigidbody.AddForce(Vector3.up  * rigidbody.mass * addHeight, ForceMode.Impulse);
+		currentBullet.rigidbody.AddForce(Vector3.up  * currentBullet.rigidbody.mass * addHeight, ForceMode.Impulse);
 	}
 
 	public override void BreakSkill()

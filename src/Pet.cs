@@ -35,7 +35,7 @@ public class Pet : Monster
             {
                 DamageTimer = Time.time;
                 PlayAnimtion(CharacterStatus.Attack);
-                cha.Damage(PetManager.Instance.GetConfig().pets[DataCenter.Instance.SelectedPet].AttackPower, -transform.position - cha.transform.position);
+                cha.Damage(PetManager.Instance.GetConfig().pets[DataCenter.Instance.SelectedPet].AttackPower, cha.transform.position - transform.position);
             }
         }
     }

@@ -249,21 +249,21 @@ public class Player : Character
                 ProtectTimer = Time.time;
                 ProtectedTimer = time;
                 StopCoroutine("_StartProtect");
-                StartCoroutine(_StartProtect(time));
+                StartCoroutine("_StartProtect", time);
             }
             else
             {
                 ProtectTimer = Time.time;
                 ProtectedTimer = time + ProtectedTimer - (Time.time - ProtectTimer);
                 StopCoroutine("_StartProtect");
-                StartCoroutine(_StartProtect(time + ProtectedTimer - (Time.time - ProtectTimer)));
+                StartCoroutine("_StartProtect", time + ProtectedTimer - (Time.time - ProtectTimer));
             }
 
         }
         else
         {
             StopCoroutine("_StartProtect");
-            StartCoroutine(_StartProtect(time));
+            StartCoroutine("_StartProtect", time);
 
         }
     }

@@ -38,7 +38,7 @@ public class RandomPositionGenerator : MonoBehaviour
 				return Vector3.zero;
 			}
 			
-			float angle = Random.Range(0.0f, 3.142f);
+			float angle = Random.Range(0.0f, 2 * Mathf.PI);
 			Vector3 dir = new Vector3(Mathf.Cos(angle), 0, Mathf.Sin(angle));
 
 			float radom = Random.Range(minR, MaxR);
@@ -48,6 +48,10 @@ public class RandomPositionGenerator : MonoBehaviour
 			bool ok = Physics.Raycast(new Ray(pos, -Vector3.up), out hit, Mathf.Infinity, 1 << 19);
 			if (!ok)
 			{
+				if (--currSearchCount <= 0)
+				{
+					break;
+				}
 				continue;
 			}
 			

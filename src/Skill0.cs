@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 public class Skill0 : SkillBase
 {
@@ -8,7 +9,8 @@ public class Skill0 : SkillBase
     public GameObject gangtiexiaEffect;
     int damage;
     GameObject LaserGO;
-    float damageTime;
+    // Each monster in the area is hurt once a damageSpan.
+    Dictionary<Monster, float> damageTimes = new Dictionary<Monster, float>();
 
     // Use this for initialization
     void Start()
@@ -46,7 +48,7 @@ public class Skill0 : SkillBase
         player.isFire = true;
 
         StartCoroutine("SkillProducre");
-        damageTime = Time.realtimeSinceStartup - 1;
+        damageTimes.Clear();
     }
 
     public override void EndSkill()
@@ -69,10 +71,11 @@ public class Skill0 : SkillBase
 
     public override void OnTriggerStayMonster(Monster monster)
     {
-        if (Time.realtimeSinceStartup - damageTime > damageSpan)
+        float damageTime;
+        if (!damageTimes.TryGetValue(monster, out damageTime) || Time.realtimeSinceStartup - damageTime > damageSpan)
         {
             monster.Damage(damage, Vector3.zero);
-            damageTime = Time.realtimeSinceStartup;
+            damageTimes[monster] = Time.realtimeSinceStartup;
         }
     }
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 public class Skill5 : SkillBase
 {
@@ -14,7 +15,8 @@ public class Skill5 : SkillBase
 
     int damage;
     GameObject EffectGO;
-    float damageTime;
+    // Each monster in the area is hurt once a damageSpan.
+    Dictionary<Monster, float> damageTimes = new Dictionary<Monster, float>();
 
     // Use this for initialization
     void Start()
@@ -79,10 +81,11 @@ public class Skill5 : SkillBase
 
     public override void OnTriggerStayMonster(Monster monster)
     {
-        if (Time.realtimeSinceStartup - damageTime > damageSpan)
+        float damageTime;
+        if (!damageTimes.TryGetValue(monster, out damageTime) || Time.realtimeSinceStartup - damageTime > damageSpan)
         {
             monster.Damage(damage, Vector3.zero);
-            damageTime = Time.realtimeSinceStartup;
+            damageTimes[monster] = Time.realtimeSinceStartup;
         }
     }
 }

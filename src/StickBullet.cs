@@ -45,9 +45,8 @@ public class StickBullet : Bullet
             return;
         Character locMon = Utility.GetTopCharacterObject(other.gameObject);
         // Returning here also skips destruction, so copies pass through the monster they split
-        // from. An original has a null skipMonster, so a collider with no character also returns
-        // here and the original keeps flying.
-        if (skipMonster == locMon)
+        // from.
+        if (locMon != null && skipMonster == locMon)
         {
             return;
         }

@@ -119,8 +119,10 @@ public class BattleGearTests : BattlePlay
             // Where each skill meets it: laser ahead, strike circling 3 m round, turret, blast, copy, wind starting
             // on the hero, web growing out, flashes within 4 m; unless stopped it walks into the hero.
             var m = Near(0, h == 1 ? -3 : 0, h == 2 ? 5 : h == 5 ? 1 : h == 6 ? 5 : 3);
+            var n = h == 0 || h == 5 ? Near(0, 0, h == 0 ? 4 : -1) : null; // a second one in the laser or wind
             int cost = HeroManager.Instance.GetHeroConfig(h).SkillCost;
             Do("click GameUI/Skill");
+            if (n) Assert.True(m.Life < 4 && n.Life < 4, "both hurt at once, hero " + h);
             See("GameUI/Skill", "CD: [cd] fill 0.9");
             Assert.Contains(Invariant($"magic {6 - cost}/6"), Do("world"));
             switch (h)
@@ -181,6 +183,7 @@ public class BattleGearTests : BattlePlay
         Do("click GameUI/Prop");
         var pet = Engine.Roots.Select(r => r.GetComponent<Pet>()).First(c => c != null);
         Assert.InRange(Flat(pet, Hero), 1, 2.1f); // called next to the hero
+        Assert.Contains(Enumerable.Range(0, 20), _ => RandomPositionGenerator.Instance.GetPlayerAroundRandomPosition().z < Hero.transform.position.z); // on any side
         var w = Do("world");
         Assert.Contains("pet Pet0(Clone)", w);
         Assert.Contains("runes 0", w);
@@ -335,6 +338,16 @@ public class BattleGearTests : BattlePlay
             if (k == 3) Assert.Equal(1.1f, a.GetNavAgent().speed); // slowed by the bomb
             else Assert.Equal(at, a.transform.position); // held by the ice
         }
+        // A split shot stops at a wall (terrain) in its way.
+        MonsterManager.Instance.End();
+        var wall = new GameObject("Wall") { layer = LayerManager.TerrainLayer };
+        wall.transform.position = Hero.transform.position + new Vector3(0, 1, 2);
+        wall.transform.localScale = new Vector3(4, 3, 0.5f);
+        wall.AddComponent<BoxCollider>();
+        Monster c = Near(0, 0, 4.5f);
+        Lay(4);
+        Do("wait 0.1", "press GameUI/Fire", "release GameUI/Fire", "wait 0.3");
+        Assert.Equal(4, c.Life);
     }
 
     [Fact]

@@ -269,7 +269,7 @@ public class BattleTests : BattlePlay
     }
 
     // A touch costs a life and protects the hero 3 s; hits within 3 s + the protection skill's level of the last
-    // one miss (the avoid skill's miss: a "Miss" note); the avoid skill's level lowers the chance of a hit.
+    // one miss (the avoid skill's miss: a "Miss" note) and protect 3 s again; the avoid skill's level lowers the chance of a hit.
     [Fact]
     public void ATouchingMonsterCostsALifeThenTheHeroIsProtectedAndHitsSoonAfterMiss()
     {
@@ -283,6 +283,8 @@ public class BattleTests : BattlePlay
         Note("Miss"); // within 5 s of the last hit
         Assert.Equal(2, Hero.Life);
         Do("wait 2");
+        Assert.Equal(2, Hero.Life); // the miss protects for 3 s, past the hit's 5 s
+        Do("wait 1");
         Assert.Equal(1, Hero.Life);
         Quiet(save: () => D.HeroSkillsLevel[0][5] = 20); // 5 % less per level
         Near(0, 1);
