@@ -91,7 +91,7 @@ public class Score : MonoBehaviour {
 		}
 		for(int j = 0;j<awardnumber;j++)
 		{
-			int number = Random.Range(0,7);
+			int number = Random.Range(0,8);
 			if(number==1&&DataCenter.Instance.SelectedPet!=5)
 			{
 				j--;

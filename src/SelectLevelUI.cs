@@ -182,7 +182,7 @@ public class SelectLevelUI : MonoBehaviour
             DataCenter.Instance.Selectedlevel = currentSelect;
             ButtonObj.SetActive(false);
             Difficultyobj.SetActive(true);
-            allLevelItems[currentSelect].UpdateUI(difficulty);
+            UpdateUI();
         }
         else
         {
@@ -219,7 +219,7 @@ public class SelectLevelUI : MonoBehaviour
         float boxWidthSize = allLevelItems[0].GetComponent<BoxCollider>().size.x;
         int currentLevel = DataCenter.Instance.Selectedlevel;
         int row = currentLevel / 4;
-        int curnum = (row - 1) * 4 + currentLevel % 4 + 1;
+        int curnum = row == 0 ? 0 : (row - 1) * 4 + currentLevel % 4 + 1;
         float distance = curnum * boxWidthSize;
         LevelScrollViewPanel.transform.localPosition += new Vector3(-distance, 0, 0);
         LevelScrollViewPanel.clipOffset += new Vector2(distance, 0);

@@ -98,6 +98,7 @@ public class SoundManager : MonoBehaviour
         // Linear rolloff fades the clip to silence with distance from the listener instead of
         // following Unity's default logarithmic curve.
         newAudioSource.rolloffMode = AudioRolloffMode.Linear;
+        newAudioSource.volume = DataCenter.Instance.SoundValue;
         newAudioSource.Play();
 
         // Removing the object after playback is left to SoundLifeTime.
@@ -119,6 +120,7 @@ public class SoundManager : MonoBehaviour
         AudioSource newAudioSource = soundGameObject.AddComponent<AudioSource>();
         newAudioSource.clip = AllAudioClips[soundIndex];
         newAudioSource.rolloffMode = AudioRolloffMode.Linear;
+        newAudioSource.volume = DataCenter.Instance.SoundValue;
         newAudioSource.Play();
 
         soundGameObject.AddComponent<SoundLifeTime>();
@@ -281,9 +283,16 @@ public class SoundManager : MonoBehaviour
 
     public void StopGameSound()
     {
-        // Only the current level's track is destroyed; Clear then forgets every other entry, so
-        // later calls create new sources for those indices.
+        // The current level's track and every other tracked sound are destroyed, so later calls
+        // create new sources for those indices.
         StopPlayGameMusic();
+        foreach (AudioSource source in AllBackGroundSounds.Values)
+        {
+            if (source != null)
+            {
+                Destroy(source.gameObject);
+            }
+        }
         AllBackGroundSounds.Clear();
     }
 }

@@ -26,6 +26,9 @@ public class BattleTests : BattlePlay
 
     static int Count(string name) => Engine.Roots.Count(r => r.name == name && r.activeSelf);
 
+    static AudioSource[] Sounds(int clip) => Engine.Roots.Select(r => r.GetComponent<AudioSource>())
+        .Where(a => a != null && a.isPlaying && a.clip == SoundManager.Instance.AllAudioClips[clip]).ToArray();
+
     // Shot dead at once (its life set to 1), facing it.
     void Kill(Monster m)
     {
@@ -81,7 +84,7 @@ public class BattleTests : BattlePlay
     [Fact]
     public void StickMovesTheHeroAndFireTurnsToTheNearestMonsterAndShootsItDead()
     {
-        Quiet(save: () => D.KillM = 8);
+        Quiet(save: () => { D.KillM = 8; D.Soundvalue = 0.5f; });
         Walk(0, 50, 1); // up: away from the camera
         Assert.InRange(Hero.transform.position.z, 4.5f, 5.5f);
         Assert.InRange(Hero.transform.position.x, -0.01f, 0.01f);
@@ -94,6 +97,7 @@ public class BattleTests : BattlePlay
         Assert.InRange(near.Life, 1, 3);
         Do("wait 0.5");
         Assert.True(near == null);
+        Assert.Equal(0.5f, Sounds(5).Single().volume); // its death sound at the sound setting
         Assert.InRange(Yaw, 170, 190);
         Assert.Contains("kills 1", Do("world"));
         See("GameUI/Kills", "Kills: \"1\"");
@@ -357,6 +361,7 @@ public class BattleTests : BattlePlay
     public void PauseFreezesContinueResumesAndEndBanksTheBattleAndFadesBackToTheHeroScreen()
     {
         Battle(save: () => { D.Gold = 100; D.Kill = 5; D.HiSScore[0] = 50; });
+        Do("click GameUI/Skill"); // the laser's sound loops while it lasts
         Do("click GameUI/Pause");
         See("GameUI/PausePanel", "Continue", "End");
         var w = Do("world");
@@ -374,6 +379,7 @@ public class BattleTests : BattlePlay
         See("", "MainUI/Play", "CommonUI/Gold: \"150\"", "CommonUI/Kills: \"35\"");
         Assert.Equal(130, D.HiSScore[0]); // kills + 2 x gold
         Assert.Contains("no battle running", Do("world"));
+        Assert.Empty(Sounds(15)); // the laser's sound ended with the battle
         Do("click MainUI/Play", "click SelectLevelUI/OK", "wait 2");
         Assert.Contains("kills 0  gold 0", Do("world"));
         Assert.Contains("hero Hero0(Clone) at (0.0, 0.0) lives 3", Do("world"));
