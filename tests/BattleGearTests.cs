@@ -118,8 +118,8 @@ public class BattleGearTests : BattlePlay
             Quiet(h);
             // Where each skill meets it: laser ahead, strike circling 3 m round, turret, blast, copy, wind starting
             // on the hero, web growing out, flashes within 4 m; unless stopped it walks into the hero.
-            var m = Near(0, h == 1 ? -3 : 0, h == 2 ? 5 : h == 5 ? 1 : h == 6 ? 5 : 3);
-            var n = h == 0 || h == 5 ? Near(0, 0, h == 0 ? 4 : -1) : null; // a second one in the laser or wind
+            var m = Near(0, h == 1 ? -3 : 0, h == 2 ? 5 : h == 5 ? 0.5f : h == 6 ? 5 : 3);
+            var n = h == 0 || h == 5 ? Near(0, 0, h == 0 ? 4 : -0.5f) : null; // a second one in the laser or wind
             int cost = HeroManager.Instance.GetHeroConfig(h).SkillCost;
             Do("click GameUI/Skill");
             if (n) Assert.True(m.Life < 4 && n.Life < 4, "both hurt at once, hero " + h);
