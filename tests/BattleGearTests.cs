@@ -340,8 +340,7 @@ public class BattleGearTests : BattlePlay
         }
         // A split shot stops at a wall (terrain) in its way.
         MonsterManager.Instance.End();
-        var wall = new GameObject("Wall") { layer = LayerManager.TerrainLayer };
-        wall.transform.position = Hero.transform.position + new Vector3(0, 1, 2);
+        var wall = BattleBuild.Obj("Wall", null, Hero.transform.position + new Vector3(0, 1, 2), LayerManager.TerrainLayer);
         wall.transform.localScale = new Vector3(4, 3, 0.5f);
         wall.AddComponent<BoxCollider>();
         Monster c = Near(0, 0, 4.5f);
