@@ -338,9 +338,9 @@ public static class Prefabs
         web.Life = 1.5f;
         rm.AllEquips = new[]
         {
-            Equip<GTXJGP>(heroBullet),
+            Equip<LaserCannon>(heroBullet),
             Equip<EquipGun>(Pass<DunBullet>("ShieldShot").gameObject),
-            Equip<BFXBFBGun>(heroBullet),
+            Equip<ScatterGun>(heroBullet),
             Equip<EquipGun>(gama.gameObject),
             Equip<EquipGun>(Pass<StickBullet>("SplitShot").gameObject),
             Equip<EquipGun>(ice.gameObject),

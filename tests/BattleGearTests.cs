@@ -270,7 +270,7 @@ public class BattleGearTests : BattlePlay
         Lay(2);
         Do("wait 0.1");
         Assert.Contains("equip Type2", Do("world"));
-        Assert.IsType<BFXBFBGun>(Hero.GetComponentsInChildren<Weapon>().Single());
+        Assert.IsType<ScatterGun>(Hero.GetComponentsInChildren<Weapon>().Single());
         Assert.Equal(30, Bits());
         Do("press GameUI/Fire", "release GameUI/Fire");
         Assert.Equal(29, Bits());

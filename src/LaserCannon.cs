@@ -4,7 +4,7 @@
  */
 using UnityEngine;
 
-public class GTXJGP : EquipGun
+public class LaserCannon : EquipGun
 {
     public int AddDamage
     {

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// 扇型子弹
 /// </summary>
-public class BFXBFBGun : EquipGun
+public class ScatterGun : EquipGun
 {
     //子弹角度平均分配
     public float AngleSpan = 10.0f;
@@ -27,9 +27,9 @@ public class BFXBFBGun : EquipGun
         for (int i = 0; i < bulletCountOneShoot; i++)
         {
             float trueAngle = currentAngle + i * AngleSpan;
-            Quaternion rotiation = Quaternion.identity;
-            rotiation.eulerAngles = new Vector3(0.0f, trueAngle, 0.0f);
-            Vector3 direction = rotiation * FireDirection.forward;
+            Quaternion rotation = Quaternion.identity;
+            rotation.eulerAngles = new Vector3(0.0f, trueAngle, 0.0f);
+            Vector3 direction = rotation * FireDirection.forward;
             FireBullet(direction);
         }
     }
