@@ -1,6 +1,6 @@
 /*
  * Shows the saved gold and kill totals from DataCenter, refreshing them on every enable or when
- * UpdateGoldAndSkillLabel is called.
+ * UpdateGoldAndKillLabel is called.
  */
 using UnityEngine;
 
@@ -17,10 +17,10 @@ public class CommonUI : MonoBehaviour
 
     void OnEnable()
     {
-        UpdateGoldAndSkillLabel();
+        UpdateGoldAndKillLabel();
     }
 
-    public void UpdateGoldAndSkillLabel()
+    public void UpdateGoldAndKillLabel()
     {
         goldLabel.text = DataCenter.Instance.Gold.ToString();
         killNumberLabel.text = DataCenter.Instance.KillNumber.ToString();

@@ -12,7 +12,7 @@ public class DataCenter
         {
             GetData().Gold = value;
             SoundManager.Instance.PlayM(1);
-            UIManager.Instance.commonUI.UpdateGoldAndSkillLabel();
+            UIManager.Instance.commonUI.UpdateGoldAndKillLabel();
             SaveData();
         }
     }
@@ -25,7 +25,7 @@ public class DataCenter
         set
         {
             GetData().Kill = value;
-            UIManager.Instance.commonUI.UpdateGoldAndSkillLabel();
+            UIManager.Instance.commonUI.UpdateGoldAndKillLabel();
             SaveData();
         }
     }
@@ -78,12 +78,12 @@ public class DataCenter
             SaveData();
         }
     }
-    public int GetHisScore(int i)
+    public int GetHighScore(int i)
     {
         return GetData().HiSScore[i];
     }
 
-    public void SetHisScore(int i, int j)
+    public void SetHighScore(int i, int j)
     {
         GetData().HiSScore[i] = j;
         TaskUI.UnlockTask1();
@@ -98,7 +98,7 @@ public class DataCenter
         return GetData().MapDifficulty[(int)level];
     }
 
-    public void SetMapDifficulty(LevelType level)
+    public void RaiseMapDifficulty(LevelType level)
     {
         GetData().MapDifficulty[(int)level]++; ;
         SaveData();
@@ -158,18 +158,18 @@ public class DataCenter
     #endregion
 
     #region 英雄技能接口
-    public bool CanSkillUpdate(HeroType hero, SkillType skillType)
+    public bool CanSkillUpgrade(HeroType hero, SkillType skillType)
     {
         return (GetData().HeroSkillsLevel[(int)hero][(int)skillType] < SkillManager.Instance.GetSkillMaxLevel(skillType)) && HeroManager.Instance.GetHeroOwnSkillPoint(hero) > 0;
        
     }
 
-    public void UpgrateSkill(HeroType hero, SkillType skillType)
+    public void UpgradeSkill(HeroType hero, SkillType skillType)
     {
-        if (CanSkillUpdate(hero, skillType))
+        if (CanSkillUpgrade(hero, skillType))
         {
             GetData().HeroSkillsLevel[(int)hero][(int)skillType]++;
-            SetUpSkillCount();
+            AddUpSkillCount();
             TaskUI.UnlockTask9(skillType, GetData().HeroSkillsLevel[(int)hero][(int)skillType], 0);
             SaveData();
         }
@@ -215,12 +215,12 @@ public class DataCenter
         TaskUI.UnlockTask2();
     }
 
-    public void UpdgradeEquip(EquipType equipType)
+    public void UpgradeEquip(EquipType equipType)
     {
         if (GetData().OwnEquipsLevel[(int)equipType] >= 0)
         {
             GetData().OwnEquipsLevel[(int)equipType]++;
-            SetUpEquipCount();
+            AddUpEquipCount();
             SaveData();
         }
     }
@@ -240,7 +240,7 @@ public class DataCenter
         }
     }
 
-   public int LockEquip(EquipType equip)
+   public int GetEquipLevel(EquipType equip)
     {
         return GetData().OwnEquipsLevel[(int)equip];
     }
@@ -272,16 +272,16 @@ public class DataCenter
             SaveData();
         }
     }
-    public int GetPetsUnlock(int i)
+    public int GetPetLevel(int i)
     {
         return GetData().PetsUnlock[i];
     }
     #endregion
-    public int GetTaskbool(int i)
+    public int GetTaskState(int i)
     {
         return GetData().Taskbool[i];
     }
-    public void SetUnlockProp()
+    public void AddUnlockProp()
     {
         GetData().UnlockProp++;
         if(GetData().UnlockProp>1000)
@@ -290,7 +290,7 @@ public class DataCenter
         }
         TaskUI.UnlockTask4(GetData().UnlockProp);
     }
-    public void SetKillM()
+    public void AddKillM()
     {
         GetData().KillM++;
         if(GetData().KillM>50000)
@@ -299,7 +299,7 @@ public class DataCenter
         }
         TaskUI.UnlockTask5(GetData().KillM);
     }
-    public void SetUpEquipCount()
+    public void AddUpEquipCount()
     {
         GetData().UpEquipCount++;
         if(GetData().UpEquipCount>50)
@@ -308,7 +308,7 @@ public class DataCenter
         }
         TaskUI.UnlockTask7(GetData().UpEquipCount);
     }
-    public void SetUpSkillCount()
+    public void AddUpSkillCount()
     {
         GetData().UpSkillCount++;
         if(GetData().UpSkillCount>50)
@@ -317,7 +317,7 @@ public class DataCenter
         }
         TaskUI.UnlockTask9(SkillType.MagicExplode, 0, GetData().UpSkillCount);
     }
-    public void SetUsePropCount()
+    public void AddUsePropCount()
     {
         GetData().UsePropCount++;
         if(GetData().UsePropCount>1000)
@@ -326,7 +326,7 @@ public class DataCenter
         }
         TaskUI.UnlockTask10(GetData().UsePropCount);
     }
-    public void SetCallPetCount()
+    public void AddCallPetCount()
     {
         GetData().CallPetCount++;
         if(GetData().CallPetCount>500)

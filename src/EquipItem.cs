@@ -24,7 +24,7 @@ public class EquipItem : MonoBehaviour
 	public void showlock ()
 	{
 
-		if (DataCenter.Instance.LockEquip (type) != -1) {
+		if (DataCenter.Instance.GetEquipLevel (type) != -1) {
 			// The marker is shown and the loop stops at the first used slot holding this type;
 			// each earlier non-matching slot hides it.
 			for (int i = 0; i < DataCenter.Instance.GetData ().AllHeroUsedEquips [(int)DataCenter.Instance.SelectedHero].Length; i++) {

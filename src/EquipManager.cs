@@ -28,7 +28,7 @@ public class EquipManager : MonoBehaviour
         return allEquipConfig[(int)equipType];
     }
 
-    public bool CanUpdgrade(EquipType equip)
+    public bool CanUpgrade(EquipType equip)
     {
         EquipConfig config = GetEquipConfig(equip);
         int currentEquipLevel = DataCenter.Instance.GetData().OwnEquipsLevel[(int)equip];
@@ -37,7 +37,7 @@ public class EquipManager : MonoBehaviour
 
     public int GetEquipUpgradePrice(EquipType equip)
     {
-        if (CanUpdgrade(equip))
+        if (CanUpgrade(equip))
         {
             EquipConfig config = GetEquipConfig(equip);
             int currentEquipLevel = DataCenter.Instance.GetData().OwnEquipsLevel[(int)equip];

@@ -75,7 +75,7 @@ public class EquipUI : MonoBehaviour
 		}
 
 		buyEquipButton.SetActive (currentLevel == -1);
-		bool canUpgrade = EquipManager.Instance.CanUpdgrade (equip);
+		bool canUpgrade = EquipManager.Instance.CanUpgrade (equip);
 		upgradeButton.SetActive (canUpgrade);
 		equipUpgradeDesc.text = string.Empty;
 		if (canUpgrade) {
@@ -126,7 +126,7 @@ public class EquipUI : MonoBehaviour
 		int upgradePrice = EquipManager.Instance.GetEquipConfig (currentSelectItem.type).UpgradePrice [1 + DataCenter.Instance.GetData ().OwnEquipsLevel [(int)currentSelectItem.type]];
 		if (upgradePrice <= DataCenter.Instance.Gold) {
 			DataCenter.Instance.Gold -= upgradePrice;
-			DataCenter.Instance.UpdgradeEquip (currentSelectItem.type);
+			DataCenter.Instance.UpgradeEquip (currentSelectItem.type);
 			UpdateEquipMessageBoard (currentSelectItem.type);
 		} else {
 			Main.Instance.ShowTips ("金钱不足！", "知道了", Color.yellow);

@@ -218,7 +218,7 @@ public class GameManager : MonoBehaviour
 
     IEnumerator CallPet()
     {
-        DataCenter.Instance.SetCallPetCount();
+        DataCenter.Instance.AddCallPetCount();
         SoundManager.Instance.PlayM(6);
         Runes = 0;
         Vector3 randPos = RandomPositionGenerator.Instance.GetPlayerAroundRandomPosition();
@@ -392,32 +392,32 @@ public class GameManager : MonoBehaviour
         {
             DataCenter.Instance.GetData().Gold += 1000;
             DataCenter.Instance.SaveData();
-            UIManager.Instance.commonUI.UpdateGoldAndSkillLabel();
+            UIManager.Instance.commonUI.UpdateGoldAndKillLabel();
         }
         else if (sBuyIndex == 8)
         {
             DataCenter.Instance.GetData().Gold += 10000;
             DataCenter.Instance.SaveData();
-            UIManager.Instance.commonUI.UpdateGoldAndSkillLabel();
+            UIManager.Instance.commonUI.UpdateGoldAndKillLabel();
         }
         else if (sBuyIndex == 9)
         {
             DataCenter.Instance.GetData().Gold += 100000;
             DataCenter.Instance.SaveData();
-            UIManager.Instance.commonUI.UpdateGoldAndSkillLabel();
+            UIManager.Instance.commonUI.UpdateGoldAndKillLabel();
         }
         else if (sBuyIndex == 10)
         {
             DataCenter.Instance.GetData().Gold += 8888;
             DataCenter.Instance.SaveData();
-            UIManager.Instance.commonUI.UpdateGoldAndSkillLabel();
+            UIManager.Instance.commonUI.UpdateGoldAndKillLabel();
             saveBuyFlag(sBuyIndex);
         }
         else if (sBuyIndex == 11)
         {
             DataCenter.Instance.GetData().Gold += 88888;
             DataCenter.Instance.SaveData();
-            UIManager.Instance.commonUI.UpdateGoldAndSkillLabel();
+            UIManager.Instance.commonUI.UpdateGoldAndKillLabel();
             saveBuyFlag(sBuyIndex);
         }
         sBuyIndex = -1;

@@ -272,7 +272,7 @@ public class GameUI : MonoBehaviour
 		int Goldvalue = GameManager.Instance.GoldNumber;
 		// Gold counts double: 30 kills and 50 gold score 130.
 		int Totlescore = KillValue + Goldvalue * 2;
-		int hisScore = DataCenter.Instance.GetHisScore (selelevel);
+		int hisScore = DataCenter.Instance.GetHighScore (selelevel);
 		Score.Instance.TongJi [0].text = KillValue.ToString ();
 		Score.Instance.TongJi [1].text = KillValue.ToString ();
 
@@ -281,7 +281,7 @@ public class GameUI : MonoBehaviour
 		Score.Instance.TongJi [4].text = Totlescore.ToString ();
 		Score.Instance.TongJi [5].text = (Score.Instance.TongJi [5].text = (Totlescore < hisScore ? hisScore : Totlescore).ToString ());
 		hisScore = Totlescore < hisScore ? hisScore : Totlescore;
-		DataCenter.Instance.SetHisScore (selelevel, hisScore);
+		DataCenter.Instance.SetHighScore (selelevel, hisScore);
 
 		int selecthero = (int)DataCenter.Instance.SelectedHero;
 		if (HeroManager.Instance.GetHeroLevel ((HeroType)selecthero) >= 0) {
@@ -309,11 +309,11 @@ public class GameUI : MonoBehaviour
 		Score.Instance.ProduceAwardProp (Totlescore);
 		//判断地图难度是否变化
 		if (Totlescore >= LevelManager.Instance.GetLevelConfig ((LevelType)selelevel).StarScore1 && DataCenter.Instance.GetMapDifficulty ((LevelType)selelevel) == UIManager.Instance.selectLevelUI.difficulty) {
-			DataCenter.Instance.SetMapDifficulty ((LevelType)selelevel);
+			DataCenter.Instance.RaiseMapDifficulty ((LevelType)selelevel);
 			Main.Instance.ShowTips ("恭喜您解锁本地图的困难难度！", "知道了", Color.yellow);
 		}
 		if (Totlescore >= LevelManager.Instance.GetLevelConfig ((LevelType)selelevel).StarScore2 && DataCenter.Instance.GetMapDifficulty ((LevelType)selelevel) == UIManager.Instance.selectLevelUI.difficulty) {
-			DataCenter.Instance.SetMapDifficulty ((LevelType)selelevel);
+			DataCenter.Instance.RaiseMapDifficulty ((LevelType)selelevel);
 			Main.Instance.ShowTips ("恭喜您解锁本地图的噩梦难度！", "知道了", Color.yellow);
 		}
 	}
@@ -327,9 +327,9 @@ public class GameUI : MonoBehaviour
 		int KillValue = GameManager.Instance.KillNumber;
 		int Goldvalue = GameManager.Instance.GoldNumber;
 		int Totlescore = KillValue + Goldvalue * 2;
-		int hisScore = DataCenter.Instance.GetHisScore (selelevel);
+		int hisScore = DataCenter.Instance.GetHighScore (selelevel);
 		hisScore = Totlescore < hisScore ? hisScore : Totlescore;
-		DataCenter.Instance.SetHisScore (selelevel, hisScore);
+		DataCenter.Instance.SetHighScore (selelevel, hisScore);
 
 
 		SoundManager.Instance.gameoverbool = false;
@@ -413,7 +413,7 @@ public class GameUI : MonoBehaviour
 			ResourcesManager.Instance.CreatePropUse ();
 			RealityTake--;
 			PropTakeCount.text = RealityTake.ToString ();
-			DataCenter.Instance.SetUsePropCount ();
+			DataCenter.Instance.AddUsePropCount ();
 		} else {
 			Main.Instance.ShowTips (1, "该道具不足！", Color.red);
 		}

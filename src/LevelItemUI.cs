@@ -26,7 +26,7 @@ public class LevelItemUI : MonoBehaviour
 		star1.SetActive(false);
 		star2.SetActive(false);
 		star3.SetActive(false);
-		if(DataCenter.Instance.GetHisScore(LevelIndex)>=0)
+		if(DataCenter.Instance.GetHighScore(LevelIndex)>=0)
 		{
 			if(i==0)
 				star1.SetActive(true);

@@ -141,7 +141,7 @@ public class Monster : Character
             Main.Instance.ShowTips("X2", transform.localPosition);
         }
         GameManager.Instance.KillNumber += KillNumber * shuzhi;
-        DataCenter.Instance.SetKillM();
+        DataCenter.Instance.AddKillM();
         if (CanBreak == false)
         {
             MoneyMonster.ThrowGold(MoneyMonster.GetGoldNumber(), transform.position);

@@ -48,7 +48,7 @@ public class Pet : Monster
 
     private void PetTime()
     {
-        float Time1 = PetManager.Instance.GetAliveTimes(DataCenter.Instance.GetPetsUnlock(DataCenter.Instance.SelectedPet));
+        float Time1 = PetManager.Instance.GetAliveTimes(DataCenter.Instance.GetPetLevel(DataCenter.Instance.SelectedPet));
         Time1 += GameManager.Instance.PetAddTime;
         UIManager.Instance.gameUI.Timedown.GetComponent<UISlider>().value = (Time1 - Time.time + Starttime) / Time1;
         if (Time.time-Starttime> Time1)

@@ -32,7 +32,7 @@ public class PetUI : MonoBehaviour {
 
 		for(int i  = 0 ; i<5;i++)
 		{
-			if(DataCenter.Instance.GetPetsUnlock(i)>=0)
+			if(DataCenter.Instance.GetPetLevel(i)>=0)
 			{
 				Lockobj[i].gameObject.SetActive(false);
 				petIcon[i].GetComponent<UISprite>().color = Color.white;
@@ -84,7 +84,7 @@ public class PetUI : MonoBehaviour {
 	{
 		SoundManager.Instance.PlayOpenUISound(true);
 		//p宠物购买
-		if(DataCenter.Instance.GetPetsUnlock(takePet) == -1)
+		if(DataCenter.Instance.GetPetLevel(takePet) == -1)
 		{
 			if(PetManager.Instance.GetPetPrice(takePet) <= DataCenter.Instance.Gold)
 			{
@@ -99,14 +99,14 @@ public class PetUI : MonoBehaviour {
 		//宠物升级
 		else
 		{
-			int upgradeCost = PetManager.Instance.GetUpgradeCost(DataCenter.Instance.GetPetsUnlock(takePet));
+			int upgradeCost = PetManager.Instance.GetUpgradeCost(DataCenter.Instance.GetPetLevel(takePet));
 			if(upgradeCost<0)
 			{
 				Main.Instance.ShowTips("宠物已经最高级！", "知道了", Color.yellow);
 			}
 			else if(upgradeCost <= DataCenter.Instance.Gold)
 			{
-				DataCenter.Instance.Gold = DataCenter.Instance.Gold - PetManager.Instance.GetUpgradeCost(DataCenter.Instance.GetPetsUnlock(takePet));
+				DataCenter.Instance.Gold = DataCenter.Instance.Gold - PetManager.Instance.GetUpgradeCost(DataCenter.Instance.GetPetLevel(takePet));
 				DataCenter.Instance.UpgradePet((PetTypes)takePet);
 				Start();
 			}else
@@ -119,7 +119,7 @@ public class PetUI : MonoBehaviour {
 	public void TakePet()
 	{
 		SoundManager.Instance.PlayOpenUISound(true);
-		if(DataCenter.Instance.GetPetsUnlock(takePet) >= 0)
+		if(DataCenter.Instance.GetPetLevel(takePet) >= 0)
 		{
 			DataCenter.Instance.SelectedPet = takePet;
 			Start();
@@ -131,27 +131,27 @@ public class PetUI : MonoBehaviour {
 	private void ShowPetEx(int i)
 	{
 		ExName.text = PetManager.Instance.GetPetName(i);
-		if(DataCenter.Instance.GetPetsUnlock(i) == -1)
+		if(DataCenter.Instance.GetPetLevel(i) == -1)
 		{
 			Exlevel.text = "未解锁";
 			Exmaxlevel.text = "最高等级：未知";
 		}
 		else
 		{
-			Exlevel.text = "当前等级："+(DataCenter.Instance.GetPetsUnlock(i)+1);
+			Exlevel.text = "当前等级："+(DataCenter.Instance.GetPetLevel(i)+1);
 			Exmaxlevel.text = "最高等级："+PetManager.Instance.GetPetMaxLevel();
 		}
 		ExEX.text = PetManager.Instance.GetPetExplain(i);
 		if(DataCenter.Instance.PetCanUpgrade((PetTypes)i))
 		{
-			if(DataCenter.Instance.GetPetsUnlock(i) == -1)
+			if(DataCenter.Instance.GetPetLevel(i) == -1)
 			{
 				Exmoney.text = "[购买需要"+PetManager.Instance.GetPetPrice(i)+"金币]";
 				BuyorUp.text = "购买";
 			}
 			else
 			{
-				Exmoney.text = "[升级需要"+PetManager.Instance.GetUpgradeCost(DataCenter.Instance.GetPetsUnlock(i))+"金币]";
+				Exmoney.text = "[升级需要"+PetManager.Instance.GetUpgradeCost(DataCenter.Instance.GetPetLevel(i))+"金币]";
 				BuyorUp.text = "升级";
 			}
 		}else{

@@ -57,7 +57,7 @@ public class PropUI : MonoBehaviour
 			{
 				DataCenter.Instance.AddProp(currentProp.type,1);
 				DataCenter.Instance.Gold-=PropManager.Instance.GetPropPrice(currentProp.type);
-				DataCenter.Instance.SetUnlockProp();
+				DataCenter.Instance.AddUnlockProp();
 			}
 			else
 			{

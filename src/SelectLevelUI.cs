@@ -126,11 +126,11 @@ public class SelectLevelUI : MonoBehaviour
         currentLevelDesc.text = LevelConfig.levelName;
         MapExplain.text = LevelConfig.MapExplain;
         ////简单状态    解锁状态//////////////////////////
-        if (DataCenter.Instance.GetHisScore(currentSelect) < LevelManager.Instance.GetLevelConfig((LevelType)(currentSelect)).StarScore1)
+        if (DataCenter.Instance.GetHighScore(currentSelect) < LevelManager.Instance.GetLevelConfig((LevelType)(currentSelect)).StarScore1)
         {
             currentLevelDesc2.text = "解锁困难难度需要在简单难度下得到" + LevelManager.Instance.GetLevelConfig((LevelType)(currentSelect)).StarScore1 + "分";
         }
-        else if (DataCenter.Instance.GetHisScore(currentSelect) < LevelManager.Instance.GetLevelConfig((LevelType)(currentSelect)).StarScore2)
+        else if (DataCenter.Instance.GetHighScore(currentSelect) < LevelManager.Instance.GetLevelConfig((LevelType)(currentSelect)).StarScore2)
         {
             currentLevelDesc2.text = "解锁噩梦难度需要在困难难度下得到" + LevelManager.Instance.GetLevelConfig((LevelType)(currentSelect)).StarScore2 + "分";
         }
@@ -151,7 +151,7 @@ public class SelectLevelUI : MonoBehaviour
         {
             item.UpdateUI(difficulty);
         }
-        if (DataCenter.Instance.GetHisScore(currentSelect) != -1)
+        if (DataCenter.Instance.GetHighScore(currentSelect) != -1)
         {
             ButtonObj.SetActive(false);
             Difficultyobj.SetActive(true);
@@ -178,7 +178,7 @@ public class SelectLevelUI : MonoBehaviour
         if (LevelManager.Instance.GetLevelConfig((LevelType)currentSelect).UnlockTake <= DataCenter.Instance.KillNumber)
         {
             DataCenter.Instance.KillNumber -= LevelManager.Instance.GetLevelConfig((LevelType)currentSelect).UnlockTake;
-            DataCenter.Instance.SetHisScore(currentSelect, 0);
+            DataCenter.Instance.SetHighScore(currentSelect, 0);
             DataCenter.Instance.Selectedlevel = currentSelect;
             ButtonObj.SetActive(false);
             Difficultyobj.SetActive(true);
@@ -204,7 +204,7 @@ public class SelectLevelUI : MonoBehaviour
             item.LevelIndex = i;
             allLevelItems[i] = item;
             item.UpdateUI(difficulty);
-            if (DataCenter.Instance.GetHisScore(i) == -1)
+            if (DataCenter.Instance.GetHighScore(i) == -1)
             {
                 item.Lock.SetActive(true);
             }
@@ -229,8 +229,8 @@ public class SelectLevelUI : MonoBehaviour
     {
         for (int i = 0; i < 8; i++)
         {
-            DataCenter.Instance.SetMapDifficulty((LevelType)i);
-            DataCenter.Instance.SetMapDifficulty((LevelType)i);
+            DataCenter.Instance.RaiseMapDifficulty((LevelType)i);
+            DataCenter.Instance.RaiseMapDifficulty((LevelType)i);
         }
     }
 

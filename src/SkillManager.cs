@@ -48,7 +48,7 @@ public class SkillManager : MonoBehaviour
 
     public int GetSkillUpgradePrice(HeroType hero, SkillType skillType)
     {
-        if (DataCenter.Instance.CanSkillUpdate(hero, skillType))
+        if (DataCenter.Instance.CanSkillUpgrade(hero, skillType))
         {
             int level = DataCenter.Instance.GetData().HeroSkillsLevel[(int)hero][(int)skillType];
             return allSkillConfig[(int)skillType].UpgradePrice[level];

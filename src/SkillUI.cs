@@ -109,14 +109,14 @@ public class SkillUI : MonoBehaviour
     }
     public void UpgradeCurrentSkill()
     {
-        if (currentSkillType != null && DataCenter.Instance.CanSkillUpdate(CurrentSelectHero, currentSkillType.skillType))////可以继续加点
+        if (currentSkillType != null && DataCenter.Instance.CanSkillUpgrade(CurrentSelectHero, currentSkillType.skillType))////可以继续加点
         {
             int needGold = SkillManager.Instance.GetSkillUpgradePrice(CurrentSelectHero, currentSkillType.skillType);////需要金币
             if (DataCenter.Instance.Gold >= needGold)////金币够
             {
                 DataCenter.Instance.Gold -= needGold;
                 DataCenter.Instance.SaveData();
-                DataCenter.Instance.UpgrateSkill(CurrentSelectHero, currentSkillType.skillType);
+                DataCenter.Instance.UpgradeSkill(CurrentSelectHero, currentSkillType.skillType);
                 allheroItems[(int)CurrentSelectHero].UpdateUI();
                 UpdateUI();
 
@@ -157,7 +157,7 @@ public class SkillUI : MonoBehaviour
     private void UpdateUI()
     {
 
-        if (DataCenter.Instance.CanSkillUpdate(CurrentSelectHero, currentSkillType.skillType))////可以继续加点
+        if (DataCenter.Instance.CanSkillUpgrade(CurrentSelectHero, currentSkillType.skillType))////可以继续加点
         {
             currentUpgradeInfo.text = "升级需要" + SkillManager.Instance.GetSkillUpgradePrice(CurrentSelectHero, currentSkillType.skillType);
         }
@@ -173,7 +173,7 @@ public class SkillUI : MonoBehaviour
         currentSkillDesc.text = config.SkillDesc;
         skillInfo.text = "目前等级：" + DataCenter.Instance.GetData().HeroSkillsLevel[(int)CurrentSelectHero][(int)currentSkillType.skillType].ToString();
         skillInfo2.text = "最高等级：" + SkillManager.Instance.GetSkillMaxLevel(currentSkillType.skillType);
-        upgradeButton.SetActive(DataCenter.Instance.CanSkillUpdate(CurrentSelectHero, currentSkillType.skillType));
+        upgradeButton.SetActive(DataCenter.Instance.CanSkillUpgrade(CurrentSelectHero, currentSkillType.skillType));
         resetSkillButton.SetActive(DataCenter.Instance.GetData().HeroSkillsLevel[(int)CurrentSelectHero][(int)currentSkillType.skillType] >= 1);
     }
 }

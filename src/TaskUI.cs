@@ -57,7 +57,7 @@ public class TaskUI : MonoBehaviour
         SoundManager.Instance.PlayOpenUISound(true);
         for (int i = 0; i < 100; i++)
         {
-            if (DataCenter.Instance.GetTaskbool(i) == 1)
+            if (DataCenter.Instance.GetTaskState(i) == 1)
             {
                 GetTheAward((TaskType)i);
                 DataCenter.Instance.GetData().Taskbool[i]++;
@@ -82,7 +82,7 @@ public class TaskUI : MonoBehaviour
         int Levelcount=0;
         for (int i = 0; i < 16; i++)
         {
-            if (DataCenter.Instance.GetHisScore(i) >= 0)
+            if (DataCenter.Instance.GetHighScore(i) >= 0)
             {
                 Levelcount++;
             }
@@ -109,7 +109,7 @@ public class TaskUI : MonoBehaviour
         //武器类型数量
         for (int i = 0; i < DataCenter.Instance.GetData().OwnEquipsLevel.Length; i++)
         {
-            if (DataCenter.Instance.LockEquip((EquipType)i) > -1)
+            if (DataCenter.Instance.GetEquipLevel((EquipType)i) > -1)
             {
                 Equipcount++;
             }
@@ -134,7 +134,7 @@ public class TaskUI : MonoBehaviour
         //宠物数量
         for (int i = 0; i < DataCenter.Instance.GetData().PetsUnlock.Length; i++)
         {
-            if (DataCenter.Instance.GetPetsUnlock(i) > -1)
+            if (DataCenter.Instance.GetPetLevel(i) > -1)
             {
                 Petcount++;
             }

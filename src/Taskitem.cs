@@ -34,7 +34,7 @@ public class Taskitem : MonoBehaviour
         {
             bool1 = false;
             bool2 = false;
-            int a = DataCenter.Instance.GetTaskbool((int)tasktype[i]);
+            int a = DataCenter.Instance.GetTaskState((int)tasktype[i]);
             if (a == 0)
             {
                 buttonlabel.text = "未完成";
