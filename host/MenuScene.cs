@@ -440,14 +440,14 @@ public static class MenuScene
     {
         var k = Add<TaskUI>(c, "TaskUI", active: false);
         var t = k.transform;
-        k.UIGrid = Add<UIGrid>(Child(t, "List").transform, "Grid").gameObject;
+        k.grid = Add<UIGrid>(Child(t, "List").transform, "Grid").gameObject;
         var it = Add<Taskitem>(t, "Task", active: false);
         it.Tasksp = Sprite(it.transform, "Icon", "");
         it.Taskname = Label(it.transform, "Name");
         it.Tip = Label(it.transform, "Tip");
         it.Award = Label(it.transform, "Award");
         it.buttonlabel = LabelButton(it.transform, "Claim", it, "GetAward");
-        k.taskitem = it.gameObject;
+        k.taskItemTemplate = it.gameObject;
         Button(t, "ClaimAll", k, "GetAllAward");
         Button(t, "Sign", k, "ShowSignUI");
         return k;

@@ -86,7 +86,7 @@ public class DataCenter
     public void SetHighScore(int i, int j)
     {
         GetData().HiSScore[i] = j;
-        TaskUI.UnlockTask1();
+        TaskUI.UnlockStageTasks();
         SaveData();
     }
 
@@ -170,7 +170,7 @@ public class DataCenter
         {
             GetData().HeroSkillsLevel[(int)hero][(int)skillType]++;
             AddUpSkillCount();
-            TaskUI.UnlockTask9(skillType, GetData().HeroSkillsLevel[(int)hero][(int)skillType], 0);
+            TaskUI.UnlockSkillTasks(skillType, GetData().HeroSkillsLevel[(int)hero][(int)skillType], 0);
             SaveData();
         }
     }
@@ -212,7 +212,7 @@ public class DataCenter
             GetData().OwnEquipsLevel[(int)equipType] = 0;
             SaveData();
         }
-        TaskUI.UnlockTask2();
+        TaskUI.UnlockEquipCountTasks();
     }
 
     public void UpgradeEquip(EquipType equipType)
@@ -256,7 +256,7 @@ public class DataCenter
     {
         GetData().PetsUnlock[(int)type] =0;
         SaveData();
-        TaskUI.UnlockTask3();
+        TaskUI.UnlockPetCountTasks();
     }
     public bool PetCanUpgrade(PetTypes type)
     {
@@ -268,7 +268,7 @@ public class DataCenter
         if (PetCanUpgrade(type))
         {
             GetData().PetsUnlock[(int)type]++;
-            TaskUI.UnlockTask8(type, GetData().PetsUnlock[(int)type]);
+            TaskUI.UnlockPetLevelTasks(type, GetData().PetsUnlock[(int)type]);
             SaveData();
         }
     }
@@ -288,7 +288,7 @@ public class DataCenter
         {
             return;
         }
-        TaskUI.UnlockTask4(GetData().UnlockProp);
+        TaskUI.UnlockPropBuyTasks(GetData().UnlockProp);
     }
     public void AddKillM()
     {
@@ -297,7 +297,7 @@ public class DataCenter
         {
             return;
         }
-        TaskUI.UnlockTask5(GetData().KillM);
+        TaskUI.UnlockKillTasks(GetData().KillM);
     }
     public void AddUpEquipCount()
     {
@@ -306,7 +306,7 @@ public class DataCenter
         {
             return;
         }
-        TaskUI.UnlockTask7(GetData().UpEquipCount);
+        TaskUI.UnlockEquipUpgradeTasks(GetData().UpEquipCount);
     }
     public void AddUpSkillCount()
     {
@@ -315,7 +315,7 @@ public class DataCenter
         {
             return;
         }
-        TaskUI.UnlockTask9(SkillType.MagicExplode, 0, GetData().UpSkillCount);
+        TaskUI.UnlockSkillTasks(SkillType.MagicExplode, 0, GetData().UpSkillCount);
     }
     public void AddUsePropCount()
     {
@@ -324,7 +324,7 @@ public class DataCenter
         {
             return;
         }
-        TaskUI.UnlockTask10(GetData().UsePropCount);
+        TaskUI.UnlockPropUseTasks(GetData().UsePropCount);
     }
     public void AddCallPetCount()
     {
@@ -333,7 +333,7 @@ public class DataCenter
         {
             return;
         }
-        TaskUI.UnlockTask11(GetData().CallPetCount);
+        TaskUI.UnlockPetCallTasks(GetData().CallPetCount);
     }
     #endregion
     #region 数据控制

@@ -83,7 +83,7 @@ public class HeroManager : MonoBehaviour
         }
         
         DataCenter.Instance.GetData().HerosLevel[((int)hero)]++;
-        TaskUI.UnlockTask6(hero);
+        TaskUI.UnlockHeroCountTasks(hero);
         DataCenter.Instance.SelectedHero = hero;
         DataCenter.Instance.SaveData();
     }

@@ -109,7 +109,7 @@ public enum TaskType
     Task99 = 99,
     TaskCount = 100,
 
-    // The task screen's names, in TaskUI.TaskID's groups.
+    // The task screen's names, in TaskUI.taskGroupStarts's groups.
     Stage2Complete = 0,
     Stage3Complete = 1,
     Stage4Complete = 2,

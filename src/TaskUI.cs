@@ -4,27 +4,27 @@ using System.Collections.Generic;
 public class TaskUI : MonoBehaviour
 {
     public static TaskUI Instance;
-    public GameObject taskitem;
-    public GameObject UIGrid;
+    public GameObject taskItemTemplate;
+    public GameObject grid;
     List<Taskitem> alltaskitem = new List<Taskitem>();
     //按类别数组脚标
-    int[] TaskID = new int[] {0,7,14,20,24,32,42,50,55,64,69,70,71,72,73,74,75,76,77,78,85,92};
-    bool boooo;
+    int[] taskGroupStarts = new int[] {0,7,14,20,24,32,42,50,55,64,69,70,71,72,73,74,75,76,77,78,85,92};
+    bool started;
     // Use this for initialization
     void Start()
     {
         Instance = this;
-        Creattaskitem();
+        CreateTaskItems();
         for (int i = 0; i < alltaskitem.Count; i++)
         {
             alltaskitem[i].UpdateUI();
         }
-        boooo = true;
+        started = true;
 
     }
     void OnEnable()
     {
-        if (boooo)
+        if (started)
         {
             for (int i = 0; i < alltaskitem.Count; i++)
             {
@@ -36,26 +36,26 @@ public class TaskUI : MonoBehaviour
     {
         UIManager.Instance.ShowUI(UIType.SignUI);
     }
-    void Creattaskitem()
+    void CreateTaskItems()
     {
-        for (int i = 0; i < TaskID.Length - 1; i++)
+        for (int i = 0; i < taskGroupStarts.Length - 1; i++)
         {
-            GameObject a = Instantiate(taskitem) as GameObject;
-            a.transform.parent = UIGrid.transform;
-            a.transform.localScale = Vector3.one;
-            Taskitem b = a.GetComponent<Taskitem>();
-            for (int j = TaskID[i]; j < TaskID[i + 1]; j++)
+            GameObject go = Instantiate(taskItemTemplate) as GameObject;
+            go.transform.parent = grid.transform;
+            go.transform.localScale = Vector3.one;
+            Taskitem item = go.GetComponent<Taskitem>();
+            for (int j = taskGroupStarts[i]; j < taskGroupStarts[i + 1]; j++)
             {
-                b.tasktype.Add((TaskType)j);
+                item.tasktype.Add((TaskType)j);
             }
-            a.SetActive(true);
-            alltaskitem.Add(b);
+            go.SetActive(true);
+            alltaskitem.Add(item);
         }
     }
     public void GetAllAward()
     {
         SoundManager.Instance.PlayOpenUISound(true);
-        for (int i = 0; i < 100; i++)
+        for (int i = 0; i < (int)TaskType.TaskCount; i++)
         {
             if (DataCenter.Instance.GetTaskState(i) == 1)
             {
@@ -64,23 +64,23 @@ public class TaskUI : MonoBehaviour
                 DataCenter.Instance.SaveData();
             }
         }
-        for (int i = 0; i < TaskID.Length - 1; i++)
+        for (int i = 0; i < taskGroupStarts.Length - 1; i++)
         {
             alltaskitem[i].UpdateUI();
         }
     }
     public void GetTheAward(TaskType taskid)
     {
-        TaskConfig a = TaskManager.Instance.GetTaskConfig(taskid);
-        DataCenter.Instance.Gold += a.AwardGold;
-        DataCenter.Instance.KillNumber += a.AwardKill;
-        DataCenter.Instance.AddProp((PropType)a.PropID, a.PropCount);
+        TaskConfig config = TaskManager.Instance.GetTaskConfig(taskid);
+        DataCenter.Instance.Gold += config.AwardGold;
+        DataCenter.Instance.KillNumber += config.AwardKill;
+        DataCenter.Instance.AddProp((PropType)config.PropID, config.PropCount);
     }
 
-    public static void UnlockTask1()
+    public static void UnlockStageTasks()
     {
         int Levelcount=0;
-        for (int i = 0; i < 16; i++)
+        for (int i = 0; i < (int)LevelType.LevelCount; i++)
         {
             if (DataCenter.Instance.GetHighScore(i) >= 0)
             {
@@ -103,7 +103,7 @@ public class TaskUI : MonoBehaviour
             DataCenter.Instance.GetData().Taskbool[(int)TaskType.Stage2Complete]++;
         DataCenter.Instance.SaveData();
     }
-    public static void UnlockTask2()
+    public static void UnlockEquipCountTasks()
     {
         int Equipcount = 0;
         //武器类型数量
@@ -128,7 +128,7 @@ public class TaskUI : MonoBehaviour
             DataCenter.Instance.GetData().Taskbool[(int)TaskType.Equip3Complete]++;
         DataCenter.Instance.SaveData();
     }
-    public static void UnlockTask3()
+    public static void UnlockPetCountTasks()
     {
         int Petcount = 0;
         //宠物数量
@@ -150,7 +150,7 @@ public class TaskUI : MonoBehaviour
         DataCenter.Instance.SaveData();
 
     }
-    public static void UnlockTask4(int Count)
+    public static void UnlockPropBuyTasks(int Count)
     {
         if (Count == 1000)
             DataCenter.Instance.GetData().Taskbool[(int)TaskType.KillMonster8Complete]++;
@@ -170,7 +170,7 @@ public class TaskUI : MonoBehaviour
             DataCenter.Instance.GetData().Taskbool[(int)TaskType.KillMonster1Complete]++;
         DataCenter.Instance.SaveData();
     }
-    public static void UnlockTask5(int Count)
+    public static void UnlockKillTasks(int Count)
     {
         if(Count == 50000)
             DataCenter.Instance.GetData().Taskbool[(int)TaskType.KillBoss8Complete]++;
@@ -194,32 +194,32 @@ public class TaskUI : MonoBehaviour
             DataCenter.Instance.GetData().Taskbool[(int)TaskType.KillBoss10Complete]++;
         DataCenter.Instance.SaveData();
     }
-    public static void UnlockTask6(HeroType heroid)
+    public static void UnlockHeroCountTasks(HeroType heroid)
     {
 
-        int Equipcount = 0;
+        int heroCount = 0;
         for (int i = 0; i < DataCenter.Instance.GetData().HerosLevel.Length; i++)
         {
             if (DataCenter.Instance.GetData().HerosLevel[i] >= 0)
             {
-                Equipcount++;
+                heroCount++;
             }
         }
-        if (Equipcount == 8)
+        if (heroCount == 8)
             DataCenter.Instance.GetData().Taskbool[(int)TaskType.HeroCount8Complete]++;
-        else if (Equipcount == 7)
+        else if (heroCount == 7)
             DataCenter.Instance.GetData().Taskbool[(int)TaskType.HeroCount7Complete]++;
-        else if (Equipcount == 6)
+        else if (heroCount == 6)
             DataCenter.Instance.GetData().Taskbool[(int)TaskType.HeroCount6Complete]++;
-        else if (Equipcount == 5)
+        else if (heroCount == 5)
             DataCenter.Instance.GetData().Taskbool[(int)TaskType.HeroCount5Complete]++;
-        else if (Equipcount == 4)
+        else if (heroCount == 4)
             DataCenter.Instance.GetData().Taskbool[(int)TaskType.HeroCount4Complete]++;
-        else if (Equipcount == 3)
+        else if (heroCount == 3)
             DataCenter.Instance.GetData().Taskbool[(int)TaskType.HeroCount3Complete]++;
-        else if (Equipcount == 2)
+        else if (heroCount == 2)
             DataCenter.Instance.GetData().Taskbool[(int)TaskType.HeroCount2Complete]++;
-        if (heroid == HeroType.None)
+        if (heroid == HeroType.Hero0)
             DataCenter.Instance.GetData().Taskbool[(int)TaskType.HeroNoneComplete]++;
         else if (heroid == HeroType.Hero1)
             DataCenter.Instance.GetData().Taskbool[(int)TaskType.Hero1Complete]++;
@@ -237,7 +237,7 @@ public class TaskUI : MonoBehaviour
             DataCenter.Instance.GetData().Taskbool[(int)TaskType.Hero7Complete]++;
         DataCenter.Instance.SaveData();
     }
-    public static void UnlockTask7(int Count)
+    public static void UnlockEquipUpgradeTasks(int Count)
     {
         if (Count == 50)
             DataCenter.Instance.GetData().Taskbool[(int)TaskType.KillHero5Complete]++;
@@ -251,7 +251,7 @@ public class TaskUI : MonoBehaviour
             DataCenter.Instance.GetData().Taskbool[(int)TaskType.KillHero1Complete]++;
         DataCenter.Instance.SaveData();
     }
-    public static void UnlockTask8(PetTypes petid, int level)
+    public static void UnlockPetLevelTasks(PetTypes petid, int level)
     {
         if (level == 5)
         {
@@ -265,7 +265,7 @@ public class TaskUI : MonoBehaviour
                 DataCenter.Instance.GetData().Taskbool[(int)TaskType.Pet2MaxLevel]++;
             else if (petid == PetTypes.type1)
                 DataCenter.Instance.GetData().Taskbool[(int)TaskType.Pet1MaxLevel]++;
-            else if (petid == PetTypes.None)
+            else if (petid == PetTypes.type0)
                 DataCenter.Instance.GetData().Taskbool[(int)TaskType.Pet0MaxLevel]++;
         }
         else if (level == 4)
@@ -282,7 +282,7 @@ public class TaskUI : MonoBehaviour
         }
         DataCenter.Instance.SaveData();
     }
-    public static void UnlockTask9(SkillType SkillId, int level, int skillcount)
+    public static void UnlockSkillTasks(SkillType SkillId, int level, int skillcount)
     {
         if (skillcount == 0)
         {
@@ -296,7 +296,7 @@ public class TaskUI : MonoBehaviour
                     DataCenter.Instance.GetData().Taskbool[(int)TaskType.SkillEvade]++;
                 else if (SkillId == SkillType.InvincibleTime)
                     DataCenter.Instance.GetData().Taskbool[(int)TaskType.SkillHelloFree]++;
-                else if (SkillId == SkillType.None)
+                else if (SkillId == SkillType.MagicExplode)
                     DataCenter.Instance.GetData().Taskbool[(int)TaskType.SkillMaxDrift]++;
                 else if (SkillId == SkillType.MagicRebirth)
                     DataCenter.Instance.GetData().Taskbool[(int)TaskType.SkillMagicRebirth]++;
@@ -331,7 +331,7 @@ public class TaskUI : MonoBehaviour
         }
         DataCenter.Instance.SaveData();
     }
-    public static void UnlockTask10(int Count)
+    public static void UnlockPropUseTasks(int Count)
     {
         if (Count == 1000)
             DataCenter.Instance.GetData().Taskbool[(int)TaskType.Gold8]++;
@@ -349,7 +349,7 @@ public class TaskUI : MonoBehaviour
             DataCenter.Instance.GetData().Taskbool[(int)TaskType.Gold2]++;
         DataCenter.Instance.SaveData();
     }
-    public static void UnlockTask11(int Count)
+    public static void UnlockPetCallTasks(int Count)
     {
         if (Count == 500)
             DataCenter.Instance.GetData().Taskbool[(int)TaskType.SignMoth8]++;

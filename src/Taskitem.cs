@@ -8,7 +8,7 @@ public class Taskitem : MonoBehaviour
     public UILabel Tip;
     public UILabel buttonlabel;
     public UISprite Tasksp;
-    bool bool1, bool2;
+    bool isCompleted, isClaimed;
     public List<TaskType> tasktype=new List<TaskType>();
     int CurrentTask = -1;
     // Use this for initialization
@@ -32,26 +32,26 @@ public class Taskitem : MonoBehaviour
         
         for (int i = 0; i < tasktype.Count; i++)
         {
-            bool1 = false;
-            bool2 = false;
-            int a = DataCenter.Instance.GetTaskState((int)tasktype[i]);
-            if (a == 0)
+            isCompleted = false;
+            isClaimed = false;
+            int state = DataCenter.Instance.GetTaskState((int)tasktype[i]);
+            if (state == 0)
             {
                 buttonlabel.text = "未完成";
                 showtask(tasktype[i]);
                 CurrentTask = i;
                 break;
             }
-            else if (a == 1)
+            else if (state == 1)
             {
                 buttonlabel.text = "已完成";
                 showtask(tasktype[i]);
-                bool1 = true;
+                isCompleted = true;
                 CurrentTask = i;
                 break;
             }
-            bool1 = true;
-            bool2 = true;
+            isCompleted = true;
+            isClaimed = true;
             showtask(tasktype[i]);
             buttonlabel.text = "已领取";
         }
@@ -61,9 +61,9 @@ public class Taskitem : MonoBehaviour
         if (CurrentTask != -1)
         {
             SoundManager.Instance.PlayOpenUISound(true);
-            if (bool1)
+            if (isCompleted)
             {
-                if (bool2)
+                if (isClaimed)
                 {
                     Main.Instance.ShowTips("你已经领过该任务奖励！", "知道了", Color.yellow);
                 }
