@@ -70,8 +70,8 @@ public static class MenuScene
         um.UICamera = cam;
         um.ReferenceResolution = new Vector2(1024, 614);
         var c = camGo.transform;
-        um.Beijing1 = Background(c, "Bg1");
-        um.Beijing2 = Background(c, "Bg2");
+        um.background1 = Background(c, "Bg1");
+        um.background2 = Background(c, "Bg2");
 
         var m = main.AddComponent<Main>();
         m.camera = camGo;
@@ -100,9 +100,9 @@ public static class MenuScene
         common.killNumberLabel = Label(common.transform, "Kills", "", 420);
         Button(common.transform, "Buy", um, "EnterPayUI", 360);
         um.commonUI = common;
-        (um.ThreeUI1, um.xuanzhong1) = Tabs(c, "Tabs1", um, ("Hero", "EnterMain"), ("Skill", "EnterSkill"), ("Sign", "EnterTaskUI"));
-        (um.ThreeUI2, um.xuanzhong2) = Tabs(c, "Tabs2", um, ("Prop", "EnterProp"), ("Equip", "EnterEquip"), ("Pet", "EnterPetUI"));
-        um.Reture = Button(c, "Back", um, "EnterMain", -470, 270, false);
+        (um.tabs1, um.tabs1Selected) = Tabs(c, "Tabs1", um, ("Hero", "EnterMain"), ("Skill", "EnterSkill"), ("Sign", "EnterSignUI"));
+        (um.tabs2, um.tabs2Selected) = Tabs(c, "Tabs2", um, ("Prop", "EnterProp"), ("Equip", "EnterEquip"), ("Pet", "EnterPetUI"));
+        um.backButton = Button(c, "Back", um, "EnterMain", -470, 270, false);
 
         main.SetActive(true);
         ui.SetActive(true);
@@ -320,8 +320,8 @@ public static class MenuScene
         var t = k.transform;
         k.skillName = Label(t, "Name");
         k.currentSkillDesc = Label(t, "Desc");
-        k.skillInfo = Label(t, "Level");
-        k.skillInfo2 = Label(t, "Max");
+        k.levelLabel = Label(t, "Level");
+        k.maxLevelLabel = Label(t, "Max");
         k.currentUpgradeInfo = Label(t, "Cost");
         k.SkillItems = Row<SkillItem>(Child(t, "Skills").transform, "Skill", 8);
         for (int i = 0; i < 8; i++)
@@ -341,9 +341,9 @@ public static class MenuScene
         h.bg = h.gameObject.AddComponent<UISprite>();
         h.bg.spriteName = "2";
         h.heroSprite = Sprite(h.transform, "Icon", "");
-        h.uis = Sprite(h.transform, "Star", "");
-        h.lab = Label(h.transform, "Points");
-        k.heroInfo = h.gameObject;
+        h.starSprite = Sprite(h.transform, "Star", "");
+        h.skillPointLabel = Label(h.transform, "Points");
+        k.heroItemTemplate = h.gameObject;
         return k;
     }
 
@@ -352,8 +352,8 @@ public static class MenuScene
         var e = Add<EquipUI>(c, "EquipUI", active: false);
         var t = e.transform;
         e.equipName = Label(t, "Name");
-        e.equipInfo = Label(t, "Level");
-        e.equipInfo2 = Label(t, "Max");
+        e.levelLabel = Label(t, "Level");
+        e.maxLevelLabel = Label(t, "Max");
         e.equipDesc = Label(t, "Desc");
         e.equipUpgradeDesc = Label(t, "Cost");
         e.equipList = Child(t, "Items", 0, 100);

@@ -36,11 +36,11 @@ public class BossTips : MonoBehaviour {
     }
     IEnumerator Actionsound()
     {
-        SoundManager.Instance.PlayM(26);
+        SoundManager.Instance.PlayUISoundIfEnabled(26);
         yield return new WaitForSeconds(1.1f);
-        SoundManager.Instance.PlayM(26);
+        SoundManager.Instance.PlayUISoundIfEnabled(26);
         yield return new WaitForSeconds(1.1f);
-        SoundManager.Instance.PlayM(26);
+        SoundManager.Instance.PlayUISoundIfEnabled(26);
         yield return new WaitForSeconds(1.1f);
     }
 }

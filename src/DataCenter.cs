@@ -11,7 +11,7 @@ public class DataCenter
         set
         {
             GetData().Gold = value;
-            SoundManager.Instance.PlayM(1);
+            SoundManager.Instance.PlayUISoundIfEnabled(1);
             UIManager.Instance.commonUI.UpdateGoldAndKillLabel();
             SaveData();
         }

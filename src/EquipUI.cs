@@ -14,8 +14,8 @@ public class EquipUI : MonoBehaviour
 	public EquipItem[] allEquipItems;
 	public EquipSlot[] allEquipSlots;
 	public UILabel equipName;
-	public UILabel equipInfo;
-	public UILabel equipInfo2;
+	public UILabel levelLabel;
+	public UILabel maxLevelLabel;
 	public UILabel equipDesc;
 	public UILabel equipUpgradeDesc;
 	public GameObject upgradeButton;
@@ -67,11 +67,11 @@ public class EquipUI : MonoBehaviour
 		// -1 means not owned; owned levels are stored from 0, so a stored 0 shows as level 1.
 		int currentLevel = DataCenter.Instance.GetData ().OwnEquipsLevel [(int)equip];
 		if (currentLevel >= 0) {
-			equipInfo.text = "当前等级：" + (currentLevel + 1).ToString ();
-			equipInfo2.text = "最高等级：" + config.Levels.Length;
+			levelLabel.text = "当前等级：" + (currentLevel + 1).ToString ();
+			maxLevelLabel.text = "最高等级：" + config.Levels.Length;
 		} else {
-			equipInfo.text = "未解锁";
-			equipInfo2.text = "最高等级：未知";
+			levelLabel.text = "未解锁";
+			maxLevelLabel.text = "最高等级：未知";
 		}
 
 		buyEquipButton.SetActive (currentLevel == -1);

@@ -60,7 +60,7 @@ public class GameManager : MonoBehaviour
         }
             
 
-        SoundManager.Instance.PlayM(1);
+        SoundManager.Instance.PlayUISoundIfEnabled(1);
 
         UIManager.Instance.gameUI.UpdateKillAndGoldNumberUI();
     }
@@ -219,7 +219,7 @@ public class GameManager : MonoBehaviour
     IEnumerator CallPet()
     {
         DataCenter.Instance.AddCallPetCount();
-        SoundManager.Instance.PlayM(6);
+        SoundManager.Instance.PlayUISoundIfEnabled(6);
         Runes = 0;
         Vector3 randPos = RandomPositionGenerator.Instance.GetPlayerAroundRandomPosition();
         go = Instantiate(ResourcesManager.Instance.AllPets[DataCenter.Instance.SelectedPet]) as GameObject;

@@ -332,9 +332,9 @@ public class GameUI : MonoBehaviour
 		DataCenter.Instance.SetHighScore (selelevel, hisScore);
 
 
-		SoundManager.Instance.gameoverbool = false;
+		SoundManager.Instance.uiSoundEnabled = false;
 		DataCenter.Instance.Gold += Goldvalue;
-		SoundManager.Instance.gameoverbool = true;
+		SoundManager.Instance.uiSoundEnabled = true;
 		DataCenter.Instance.KillNumber += KillValue;
 
 		StartCoroutine ("FadeOutToMainUI");
@@ -404,7 +404,7 @@ public class GameUI : MonoBehaviour
 	public void UseProp ()
 	{
 		StartCoroutine (CloseLeaderBOOT (2));
-		SoundManager.Instance.PlayM (13);
+		SoundManager.Instance.PlayUISoundIfEnabled (13);
 		if (DataCenter.Instance.GetUsedProp () == PropType.PropNone) {
 			Main.Instance.ShowTips (1, "没有携带任何道具！", Color.red);
 		} else if (RealityTake > 0) {

@@ -58,7 +58,7 @@ public class Gun : Weapon
     protected virtual void Fire()
     {
         if (SoundManager.Instance.FireSound != 0)
-            SoundManager.Instance.PlayM((int)(MusicAudioType.Fire1 + SoundManager.Instance.FireSound));
+            SoundManager.Instance.PlayUISoundIfEnabled((int)(MusicAudioType.Fire1 + SoundManager.Instance.FireSound));
         GameObject locBullet = Instantiate(bulletTemplate) as GameObject;
         locBullet.transform.position = FirePoint.transform.position;
         locBullet.GetComponent<Bullet>().StartFly(FireDirection.forward, this);

@@ -23,7 +23,7 @@ public class MainUI : MonoBehaviour
 	public Transform HeroModelPoint;
 	private PlayerItemUI[] allPlayerItems;
 	public UISlider ProgressBar;
-	private bool kaiguan = false;
+	private bool started = false;
 	public bool soundbool = false;
 	public UIPanel HeroScrollViewPanel;
 	
@@ -33,7 +33,7 @@ public class MainUI : MonoBehaviour
 		CreateHeroListView();
 		OnSelectPlayer((int)DataCenter.Instance.SelectedHero);
 		initHeroScorView();
-		kaiguan = true;
+		started = true;
 	}
 
 	public void StartGame()
@@ -48,7 +48,7 @@ public class MainUI : MonoBehaviour
 
 	void OnEnable()
 	{
-		if(kaiguan)
+		if(started)
 		{
 		SoundManager.Instance.audioobj.SetActive(true);
 		UpdateUI();

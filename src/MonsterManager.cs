@@ -104,7 +104,7 @@ public class MonsterManager : MonoBehaviour {
         yield return StartCoroutine("WaitForTimePlayerNotDeath", 30);
         RemainBigMonster = MaxBigMonsterOneWave;
         RemainMoneyMonster = MaxMoneyMonsterOneWave;
-        SoundManager.Instance.PlayM(11);
+        SoundManager.Instance.PlayUISoundIfEnabled(11);
         //产生部分大怪和钱怪
         yield return StartCoroutine("WaitForTimePlayerNotDeath", 60);
         NewBoss();
@@ -473,7 +473,7 @@ public class MonsterManager : MonoBehaviour {
         sceneObject.transform.localRotation = Quaternion.LookRotation(-cameraForward, Vector3.up);
         
 
-        SoundManager.Instance.PlayM(2);
+        SoundManager.Instance.PlayUISoundIfEnabled(2);
         sceneObject.transform.position = PropPos;
         currentSceneProps.Add(sceneObject);
     }

@@ -55,7 +55,7 @@ public class Pet : Monster
         {
             UIManager.Instance.gameUI.Timedown.SetActive(false);
             GameManager.Instance.PetAddTime = 0;
-            SoundManager.Instance.PlayM(9);
+            SoundManager.Instance.PlayUISoundIfEnabled(9);
             Destroy(gameObject);
         }
     }

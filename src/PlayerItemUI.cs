@@ -30,7 +30,7 @@ public class PlayerItemUI : MonoBehaviour
 
 	public void OnSelectPlayer()
 	{
-		SoundManager.Instance.PlayM(3);
+		SoundManager.Instance.PlayUISoundIfEnabled(3);
 		UIManager.Instance.mainUI.OnSelectPlayer(PlayerIndex);
 	}
 }

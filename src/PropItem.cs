@@ -15,7 +15,7 @@ public class PropItem : MonoBehaviour
 	}
 	public void OnItemSelect()
 	{
-		SoundManager.Instance.PlayM(3);
+		SoundManager.Instance.PlayUISoundIfEnabled(3);
 		UIManager.Instance.propUI.OnSelectItem(this);
 	}
 }

@@ -40,7 +40,7 @@ public class SceneProp : MonoBehaviour
 			else
 			{
 				GameManager.Instance.UseEquip((EquipType)(propType - 1));
-				SoundManager.Instance.PlayM(8);
+				SoundManager.Instance.PlayUISoundIfEnabled(8);
 			}
 			MonsterManager.Instance.DestroySceneProp(this.gameObject);
 		}

@@ -28,9 +28,9 @@ public class Score : MonoBehaviour {
 
 	public void ZaiLai()
 	{
-		SoundManager.Instance.gameoverbool = false;
+		SoundManager.Instance.uiSoundEnabled = false;
 		DataCenter.Instance.Gold += GameManager.Instance.GoldNumber;
-		SoundManager.Instance.gameoverbool = true;
+		SoundManager.Instance.uiSoundEnabled = true;
 		DataCenter.Instance.KillNumber += GameManager.Instance.KillNumber;
 		foreach(GameObject a in itemclone)
 		{

@@ -41,7 +41,7 @@ public class Skill2 : SkillBase
             return;
         }
 
-        SoundManager.Instance.PlayM(17);
+        SoundManager.Instance.PlayUISoundIfEnabled(17);
         SoundManager.Instance.PlaySkillSound(24);
         zhancheGO = Instantiate(zhanche) as GameObject;
         zhancheGO.transform.position = RandomPositionGenerator.Instance.GetPlayerAroundRandomPosition();

@@ -31,7 +31,7 @@ public class Skill4 : SkillBase
             return;
         }
 
-        SoundManager.Instance.PlayM(19);
+        SoundManager.Instance.PlayUISoundIfEnabled(19);
         PlayerCopyGo = Instantiate(ResourcesManager.Instance.AllPlayers[GameManager.Instance.CurrentPlayer.PlayerID]) as GameObject;
         PlayerCopyGo.transform.position = RandomPositionGenerator.Instance.GetPlayerAroundRandomPosition();
         StartCoroutine("SkillProducre");

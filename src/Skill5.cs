@@ -43,7 +43,7 @@ public class Skill5 : SkillBase
             return;
         }
 
-        SoundManager.Instance.PlayM(20);
+        SoundManager.Instance.PlayUISoundIfEnabled(20);
         SoundManager.Instance.PlaySkillSound(23);
         EffectGO = Instantiate(WindPrefab) as GameObject;
         EffectGO.transform.position = transform.position;

@@ -36,7 +36,7 @@ public class Skill6 : SkillBase
             return;
         }
 
-        SoundManager.Instance.PlayM(21);
+        SoundManager.Instance.PlayUISoundIfEnabled(21);
         EffectGO = Instantiate(SpiderWebEffectPrefab) as GameObject;
         EffectGO.transform.position = transform.position;
         StartCoroutine("SkillProducre");

@@ -36,7 +36,7 @@ public class Skill7 : SkillBase
             return;
         }
 
-        SoundManager.Instance.PlayM(22);
+        SoundManager.Instance.PlayUISoundIfEnabled(22);
         SoundManager.Instance.PlaySkillSound(25);
         EffectGO = Instantiate(FlashEffectPrefab) as GameObject;
         EffectGO.transform.position = transform.position;

@@ -6,27 +6,27 @@ public class SkillUI : MonoBehaviour
     public UILabel currentUpgradeInfo;
     public SkillItem[] SkillItems;
     public UILabel skillName;
-    public UILabel skillInfo;
-    public UILabel skillInfo2;
+    public UILabel levelLabel;
+    public UILabel maxLevelLabel;
     public GameObject upgradeButton;
-    public GameObject heroInfo;
+    public GameObject heroItemTemplate;
     public GameObject heroRoot;
     public GameObject resetSkillButton;
     public HeroType CurrentSelectHero;
     public heroItem[] allheroItems;
-    SkillItem currentSkillType;
-    private bool kaiguan = true;
+    SkillItem currentSkillItem;
+    private bool firstStart = true;
     void Start()
     {
         Instance = this;
-        if (kaiguan)
+        if (firstStart)
         {
-            kaiguan = false;
+            firstStart = false;
             CurrentSelectHero = DataCenter.Instance.SelectedHero;
-            CreatheroItem();
+            CreateHeroItems();
             allheroItems[(int)CurrentSelectHero].gameObject.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
-            allheroItems[(int)CurrentSelectHero].lab.gameObject.SetActive(true);
-            allheroItems[(int)CurrentSelectHero].uis.spriteName = "star3";
+            allheroItems[(int)CurrentSelectHero].skillPointLabel.gameObject.SetActive(true);
+            allheroItems[(int)CurrentSelectHero].starSprite.spriteName = "star3";
 
             allheroItems[(int)DataCenter.Instance.SelectedHero].gameObject.transform.localScale = Vector3.one * 1.2f;
             allheroItems[(int)DataCenter.Instance.SelectedHero].bg.spriteName = "3";
@@ -38,12 +38,12 @@ public class SkillUI : MonoBehaviour
     void OnEnable()
     {
         CurrentSelectHero = DataCenter.Instance.SelectedHero;
-        if (!kaiguan)
+        if (!firstStart)
         {
             UpdateUI();
-            allheroItems[(int)DataCenter.Instance.SelectedHero].uis.gameObject.SetActive(true);
-            allheroItems[(int)CurrentSelectHero].lab.gameObject.SetActive(true);
-            allheroItems[(int)DataCenter.Instance.SelectedHero].uis.spriteName = "star3";
+            allheroItems[(int)DataCenter.Instance.SelectedHero].starSprite.gameObject.SetActive(true);
+            allheroItems[(int)CurrentSelectHero].skillPointLabel.gameObject.SetActive(true);
+            allheroItems[(int)DataCenter.Instance.SelectedHero].starSprite.spriteName = "star3";
 
             restart();
             allheroItems[(int)DataCenter.Instance.SelectedHero].gameObject.transform.localScale = Vector3.one * 1.2f;
@@ -63,20 +63,20 @@ public class SkillUI : MonoBehaviour
     /// <summary>
     /// 上方头像ui
     /// </summary>
-    void CreatheroItem()
+    void CreateHeroItems()
     {
         int playerCount = HeroManager.Instance.AllHeroConfigs.Length;
         allheroItems = new heroItem[playerCount];
         for (int i = 0; i < playerCount; i++)
         {
-            GameObject go = Instantiate(heroInfo) as GameObject;
+            GameObject go = Instantiate(heroItemTemplate) as GameObject;
             go.transform.parent = heroRoot.transform;
             go.transform.localScale = Vector3.one;
             go.transform.localPosition = Vector3.zero;
             go.GetComponent<heroItem>().PlayerIndex = i;
             if (HeroManager.Instance.IsHeroUnlock((HeroType)i))
             {
-                go.GetComponent<heroItem>().uis.spriteName = "star3";
+                go.GetComponent<heroItem>().starSprite.spriteName = "star3";
                 go.GetComponent<heroItem>().UpdateUI();
             }
             allheroItems[i] = go.GetComponent<heroItem>();
@@ -99,24 +99,24 @@ public class SkillUI : MonoBehaviour
 
     public void OnSelectSkill(SkillItem skillItem)
     {
-        if (currentSkillType != null)
+        if (currentSkillItem != null)
         {
-            currentSkillType.transform.localScale = Vector3.one;
+            currentSkillItem.transform.localScale = Vector3.one;
         }
-        currentSkillType = skillItem;
-        currentSkillType.transform.localScale = Vector3.one * 1.3f;
+        currentSkillItem = skillItem;
+        currentSkillItem.transform.localScale = Vector3.one * 1.3f;
         UpdateUI();
     }
     public void UpgradeCurrentSkill()
     {
-        if (currentSkillType != null && DataCenter.Instance.CanSkillUpgrade(CurrentSelectHero, currentSkillType.skillType))////可以继续加点
+        if (currentSkillItem != null && DataCenter.Instance.CanSkillUpgrade(CurrentSelectHero, currentSkillItem.skillType))////可以继续加点
         {
-            int needGold = SkillManager.Instance.GetSkillUpgradePrice(CurrentSelectHero, currentSkillType.skillType);////需要金币
+            int needGold = SkillManager.Instance.GetSkillUpgradePrice(CurrentSelectHero, currentSkillItem.skillType);////需要金币
             if (DataCenter.Instance.Gold >= needGold)////金币够
             {
                 DataCenter.Instance.Gold -= needGold;
                 DataCenter.Instance.SaveData();
-                DataCenter.Instance.UpgradeSkill(CurrentSelectHero, currentSkillType.skillType);
+                DataCenter.Instance.UpgradeSkill(CurrentSelectHero, currentSkillItem.skillType);
                 allheroItems[(int)CurrentSelectHero].UpdateUI();
                 UpdateUI();
 
@@ -145,9 +145,9 @@ public class SkillUI : MonoBehaviour
     {
         SoundManager.Instance.PlayOpenUISound(true);
 
-        SkillManager.Instance.ResetSkill((int)CurrentSelectHero, (int)currentSkillType.skillType);
+        SkillManager.Instance.ResetSkill((int)CurrentSelectHero, (int)currentSkillItem.skillType);
         allheroItems[(int)CurrentSelectHero].UpdateUI();
-        currentSkillType.UpdateUI();
+        currentSkillItem.UpdateUI();
         UpdateUI();
     }
     public void Back()
@@ -157,9 +157,9 @@ public class SkillUI : MonoBehaviour
     private void UpdateUI()
     {
 
-        if (DataCenter.Instance.CanSkillUpgrade(CurrentSelectHero, currentSkillType.skillType))////可以继续加点
+        if (DataCenter.Instance.CanSkillUpgrade(CurrentSelectHero, currentSkillItem.skillType))////可以继续加点
         {
-            currentUpgradeInfo.text = "升级需要" + SkillManager.Instance.GetSkillUpgradePrice(CurrentSelectHero, currentSkillType.skillType);
+            currentUpgradeInfo.text = "升级需要" + SkillManager.Instance.GetSkillUpgradePrice(CurrentSelectHero, currentSkillItem.skillType);
         }
         else
         {
@@ -168,12 +168,12 @@ public class SkillUI : MonoBehaviour
             else
                 currentUpgradeInfo.text = "已满级";
         }
-        SkillConfig config = SkillManager.Instance.GetSkillConfig(currentSkillType.skillType);
+        SkillConfig config = SkillManager.Instance.GetSkillConfig(currentSkillItem.skillType);
         skillName.text = config.SkillName;
         currentSkillDesc.text = config.SkillDesc;
-        skillInfo.text = "目前等级：" + DataCenter.Instance.GetData().HeroSkillsLevel[(int)CurrentSelectHero][(int)currentSkillType.skillType].ToString();
-        skillInfo2.text = "最高等级：" + SkillManager.Instance.GetSkillMaxLevel(currentSkillType.skillType);
-        upgradeButton.SetActive(DataCenter.Instance.CanSkillUpgrade(CurrentSelectHero, currentSkillType.skillType));
-        resetSkillButton.SetActive(DataCenter.Instance.GetData().HeroSkillsLevel[(int)CurrentSelectHero][(int)currentSkillType.skillType] >= 1);
+        levelLabel.text = "目前等级：" + DataCenter.Instance.GetData().HeroSkillsLevel[(int)CurrentSelectHero][(int)currentSkillItem.skillType].ToString();
+        maxLevelLabel.text = "最高等级：" + SkillManager.Instance.GetSkillMaxLevel(currentSkillItem.skillType);
+        upgradeButton.SetActive(DataCenter.Instance.CanSkillUpgrade(CurrentSelectHero, currentSkillItem.skillType));
+        resetSkillButton.SetActive(DataCenter.Instance.GetData().HeroSkillsLevel[(int)CurrentSelectHero][(int)currentSkillItem.skillType] >= 1);
     }
 }

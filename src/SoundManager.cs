@@ -30,8 +30,8 @@ public class SoundManager : MonoBehaviour
     private void Start()
     {
         FireSound = 0;
-        // PlayM plays UI sounds only while this is true.
-        gameoverbool = true;
+        // PlayUISoundIfEnabled plays UI sounds only while this is true.
+        uiSoundEnabled = true;
     }
 
     /// <summary>
@@ -65,11 +65,11 @@ public class SoundManager : MonoBehaviour
         StopBackgroundSound(36+ DataCenter.Instance.Selectedlevel);
     }
 
-    public bool gameoverbool { get; set; }
+    public bool uiSoundEnabled { get; set; }
 
-    public void PlayM(int i)
+    public void PlayUISoundIfEnabled(int i)
     {
-        if(gameoverbool)
+        if(uiSoundEnabled)
         PlayUISound(i);
     }
 

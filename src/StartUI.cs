@@ -22,8 +22,8 @@ public class StartUI : MonoBehaviour
         enterMainFlag = true;
         UIManager.Instance.mainUI.soundbool = false;
         UIManager.Instance.ShowUI(UIType.Main);
-        UIManager.Instance.ThreeUI1.SetActive(true);
-        UIManager.Instance.ThreeUI2.SetActive(false);
+        UIManager.Instance.tabs1.SetActive(true);
+        UIManager.Instance.tabs2.SetActive(false);
     }
 
 

@@ -19,13 +19,13 @@ public class UIManager : MonoBehaviour
 	public TaskUI taskUI;
 	public SignUI signUI;
 	public GameObject payUI;
-	public GameObject ThreeUI1;
-	public GameObject ThreeUI2;
-	public GameObject xuanzhong1;
-	public GameObject xuanzhong2;
-	public GameObject Reture;
-	public GameObject Beijing1;
-	public GameObject Beijing2;
+	public GameObject tabs1;
+	public GameObject tabs2;
+	public GameObject tabs1Selected;
+	public GameObject tabs2Selected;
+	public GameObject backButton;
+	public GameObject background1;
+	public GameObject background2;
 	public GameObject giftUI;//礼包界面
 	//主界面显示的字体
 	public Font newFont;
@@ -55,107 +55,107 @@ public class UIManager : MonoBehaviour
 		SoundManager.Instance.PlayOpenUISound(false);
         if (type == UIType.StartUI)
         {
-            Beijing1.SetActive(false);
-            Beijing2.SetActive(true);
-            Reture.SetActive(false);
-            ThreeUI1.SetActive(false);
-            ThreeUI2.SetActive(false);
+            background1.SetActive(false);
+            background2.SetActive(true);
+            backButton.SetActive(false);
+            tabs1.SetActive(false);
+            tabs2.SetActive(false);
             commonUI.gameObject.SetActive(false);
             startUI.resetEnterMainFlag();
         }
         else if (type == UIType.Main)
         {
-            Beijing1.SetActive(true);
-            Beijing2.SetActive(false);
-            ThreeUI1.SetActive(true);
-            ThreeUI2.SetActive(false);
-            Reture.SetActive(false);
+            background1.SetActive(true);
+            background2.SetActive(false);
+            tabs1.SetActive(true);
+            tabs2.SetActive(false);
+            backButton.SetActive(false);
             commonUI.gameObject.SetActive(true);
-            xuanzhong1.SetActive(false);
-            xuanzhong2.SetActive(false);
+            tabs1Selected.SetActive(false);
+            tabs2Selected.SetActive(false);
         }
 		else if (type == UIType.Game)
 		{
             commonUI.gameObject.SetActive(false);
-            Beijing1.SetActive(false);
-            Reture.SetActive(false);
+            background1.SetActive(false);
+            backButton.SetActive(false);
 		}
 		else if (type == UIType.SelectLevel)
 		{
 			//选关界面的返回按钮需要显示出来
-			Reture.SetActive(true);
-			ThreeUI1.SetActive(false);
-			ThreeUI2.SetActive(false);
+			backButton.SetActive(true);
+			tabs1.SetActive(false);
+			tabs2.SetActive(false);
         }
 		else if (type == UIType.Skill)
 		{
-            ThreeUI1.SetActive(true);
-            ThreeUI2.SetActive(false);
-			Reture.SetActive(true);
+            tabs1.SetActive(true);
+            tabs2.SetActive(false);
+			backButton.SetActive(true);
 			commonUI.gameObject.SetActive(true);//技能设置主界面显示金币和牡丹
 			//技能设置的选中状态的图片调的远些
-			xuanzhong1.transform.localPosition = new Vector3 (207, -32, 0);
-            xuanzhong1.SetActive(true);
+			tabs1Selected.transform.localPosition = new Vector3 (207, -32, 0);
+            tabs1Selected.SetActive(true);
         }
 		else if (type == UIType.SignUI)
 		{
-            ThreeUI1.SetActive(false);
-            ThreeUI2.SetActive(false);
-			Reture.SetActive(true);
+            tabs1.SetActive(false);
+            tabs2.SetActive(false);
+			backButton.SetActive(true);
 			//签到界面的选中状态的图片调的远些
-			xuanzhong1.transform.localPosition = new Vector3 (350, -32, 0);
-            xuanzhong1.SetActive(true);
+			tabs1Selected.transform.localPosition = new Vector3 (350, -32, 0);
+            tabs1Selected.SetActive(true);
 
         }
         else if (type == UIType.TaskUI)
         {
-            ThreeUI1.SetActive(false);
-            ThreeUI2.SetActive(false);
-            Reture.SetActive(true);
+            tabs1.SetActive(false);
+            tabs2.SetActive(false);
+            backButton.SetActive(true);
 			//任务界面的选中状态的图片调的远些
-			xuanzhong1.transform.localPosition = new Vector3 (350, -32, 0);
-            xuanzhong1.SetActive(true);
+			tabs1Selected.transform.localPosition = new Vector3 (350, -32, 0);
+            tabs1Selected.SetActive(true);
         }
         else if (type == UIType.Prop)
 		{
-			ThreeUI1.SetActive(false);
-			ThreeUI2.SetActive(true);
-			Reture.SetActive(true);
+			tabs1.SetActive(false);
+			tabs2.SetActive(true);
+			backButton.SetActive(true);
 			//道具界面的选中状态的图片调的远些
-			xuanzhong2.transform.localPosition = new Vector3 (65, -32, 0);
-			xuanzhong2.SetActive(true);
+			tabs2Selected.transform.localPosition = new Vector3 (65, -32, 0);
+			tabs2Selected.SetActive(true);
 		}
 		else if (type == UIType.Equip)
 		{
-            ThreeUI1.SetActive(false);
-            ThreeUI2.SetActive(true);
-			Reture.SetActive(true);
+            tabs1.SetActive(false);
+            tabs2.SetActive(true);
+			backButton.SetActive(true);
 			//装备界面的选中状态的图片调的远些
-			xuanzhong2.transform.localPosition = new Vector3 (207, -32, 0);
-            xuanzhong2.SetActive(true);
+			tabs2Selected.transform.localPosition = new Vector3 (207, -32, 0);
+            tabs2Selected.SetActive(true);
         }
 		else if (type == UIType.PetUI)
 		{
-            ThreeUI1.SetActive(false);
-            ThreeUI2.SetActive(true);
-			Reture.SetActive(true);
+            tabs1.SetActive(false);
+            tabs2.SetActive(true);
+			backButton.SetActive(true);
 			//宠物养成界面的选中状态的图片调的远些
-			xuanzhong2.transform.localPosition = new Vector3 (350, -32, 0);
-            xuanzhong2.SetActive(true);
+			tabs2Selected.transform.localPosition = new Vector3 (350, -32, 0);
+            tabs2Selected.SetActive(true);
         }
 		else if (type == UIType.PayUI)
 		{
-            ThreeUI1.SetActive(false);
-            ThreeUI2.SetActive(false);
+            tabs1.SetActive(false);
+            tabs2.SetActive(false);
             commonUI.gameObject.SetActive(true);
-			Reture.SetActive(true);
+			backButton.SetActive(true);
         }
 		else if (type == UIType.GiftUI)
 		{
             
-            ThreeUI1.SetActive(false);
+            tabs1.SetActive(false);
             giftUI.SetActive(true);
-			Reture.SetActive(false);
+			backButton.SetActive(false);
             commonUI.gameObject.SetActive(false);
         }
         foreach (var a in AllUIs)
@@ -176,7 +176,7 @@ public class UIManager : MonoBehaviour
 	{
 		Instance.ShowUI(UIType.Skill);
     }
-	public void EnterTaskUI()
+	public void EnterSignUI()
 	{
 		Instance.ShowUI(UIType.SignUI);
 

@@ -5,9 +5,9 @@ public class heroItem : MonoBehaviour {
     public int PlayerIndex;
 
     public UISprite heroSprite;
-    public UISprite uis;
+    public UISprite starSprite;
     public UISprite bg;
-    public UILabel lab;
+    public UILabel skillPointLabel;
 
     void Start()
     {
@@ -31,7 +31,7 @@ public class heroItem : MonoBehaviour {
 
     public void UpdateUI()
     {
-        lab.gameObject.SetActive(true);
-        lab.text = HeroManager.Instance.GetHeroOwnSkillPoint((HeroType)PlayerIndex).ToString();
+        skillPointLabel.gameObject.SetActive(true);
+        skillPointLabel.text = HeroManager.Instance.GetHeroOwnSkillPoint((HeroType)PlayerIndex).ToString();
     }
 }
