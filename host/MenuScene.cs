@@ -100,7 +100,7 @@ public static class MenuScene
         common.killNumberLabel = Label(common.transform, "Kills", "", 420);
         Button(common.transform, "Buy", um, "EnterPayUI", 360);
         um.commonUI = common;
-        (um.tabs1, um.tabs1Selected) = Tabs(c, "Tabs1", um, ("Hero", "EnterMain"), ("Skill", "EnterSkill"), ("Sign", "EnterSignUI"));
+        (um.tabs1, um.tabs1Selected) = Tabs(c, "Tabs1", um, ("Hero", "EnterMain"), ("Skill", "EnterSkill"), ("Sign", "EnterTaskUI"));
         (um.tabs2, um.tabs2Selected) = Tabs(c, "Tabs2", um, ("Prop", "EnterProp"), ("Equip", "EnterEquip"), ("Pet", "EnterPetUI"));
         um.backButton = Button(c, "Back", um, "EnterMain", -470, 270, false);
 
@@ -150,8 +150,8 @@ public static class MenuScene
         s.moregameBtn = Button(t, "MoreGames", s, "MoreGame", -400, -250);
         s.setting = Child(t, "SettingsPanel");
         var p = s.setting.transform;
-        s.Muisc = Slider(p, "Music", s, "SetMuisc");
-        s.Sound = Slider(p, "Sound", s, "SetSonud");
+        s.musicSlider = Slider(p, "Music", s, "SetMuisc");
+        s.soundSlider = Slider(p, "Sound", s, "SetSonud");
         Button(p, "Close", s, "Close");
         s.aboutBtn = Button(p, "About", s, "ShowAbout");
         s.aboutPanel = Child(t, "AboutPanel", active: false);

@@ -1,6 +1,6 @@
 /*
  * Chooses a pet's next move. While the player lives it follows the object that
- * Utility.GetMinPosition returns; otherwise, or when nothing is found, it gets a CommandPetMove
+ * Utility.GetNearestMonster returns; otherwise, or when nothing is found, it gets a CommandPetMove
  * with no target.
  */
 using UnityEngine;
@@ -15,7 +15,7 @@ public class AIPet : AIBase
     }
     public override CommandBase GetNextCommand()
     {
-        GameObject obj=Utility.GetMinPosition(theCharacter);
+        GameObject obj=Utility.GetNearestMonster(theCharacter);
        
         if(obj!=null)
         {

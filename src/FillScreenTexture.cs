@@ -7,7 +7,7 @@ public class FillScreenTexture : MonoBehaviour
 {
 
 	Vector3 vec = Vector3.one;
-	bool Startbool = true;
+	bool beforeStart = true;
 
 	void Awake ()
 	{
@@ -18,12 +18,12 @@ public class FillScreenTexture : MonoBehaviour
 	{
 		// OnEnable runs before Start, so the scaling happens only on the first enable and later
 		// enables keep that scale.
-		Startbool = false;
+		beforeStart = false;
 	}
 
 	void OnEnable ()
 	{
-		if (Startbool) {
+		if (beforeStart) {
 			float xratio = Screen.width / UIManager.Instance.ReferenceResolution.x;
 			float yratio = Screen.height / UIManager.Instance.ReferenceResolution.y;
 			float coefficient = UIManager.Instance.ReferenceResolution.y / Screen.height;

@@ -63,7 +63,7 @@ public class ResourcesManager : MonoBehaviour
 	public void CreatePropUse()
 	{
 		GameObject obj = Instantiate(PropUse) as GameObject;
-		obj.GetComponent<Timer>().timer = 0.5f;
+		obj.GetComponent<Timer>().duration = 0.5f;
 		obj.SetActive(true);
 	}
 	public GameObject CreateShadow()
@@ -83,7 +83,7 @@ public class ResourcesManager : MonoBehaviour
 	public void CreateZJ_JN_shifang(float time)
 	{
 		GameObject obj = Instantiate(ZJ_JN_shifang) as GameObject;
-		obj.GetComponent<Timer>().timer = time;
+		obj.GetComponent<Timer>().duration = time;
 		obj.SetActive(true);
 	}
 

@@ -27,7 +27,7 @@ public class SelectLevelUI : MonoBehaviour
         get;
         set;
     }
-    bool Startbool = false;
+    bool started = false;
 
 
     int currentSelect;
@@ -39,7 +39,7 @@ public class SelectLevelUI : MonoBehaviour
         initLevelScorView();
         UpdateUI();
         difficulty = 0;
-        Startbool = true;
+        started = true;
         unlockAllLevel();
     }
     void OnEnable()
@@ -49,7 +49,7 @@ public class SelectLevelUI : MonoBehaviour
         diffcu.value = "简单";
         diffculabel.text = diffcu.value;
 
-        if (Startbool)
+        if (started)
         {
             UpdateUI();
         }

@@ -4,13 +4,13 @@ using System.Collections;
 public class SpiderWeb : MonoBehaviour {
     public static SpiderWeb Instance;
 
-    private float timee=4;
+    private float holdTime=4;
 	// Use this for initialization
 	void Start () {
         Instance = this;
 
         transform.position = GameManager.Instance.CurrentPlayer.transform.position;
-        StartCoroutine(BomUpdate());
+        StartCoroutine(DestroyAfterHold());
 	}
     void OnTriggerEnter(Collider other)
     {
@@ -18,12 +18,12 @@ public class SpiderWeb : MonoBehaviour {
         if (other.gameObject.layer == (int)(Layers.LAYER_MONSTER))
         {
             Monster m = other.gameObject.GetComponent<Monster>();
-            m.AI.PushCommand(new CommandStopMonster(m, timee));
+            m.AI.PushCommand(new CommandStopMonster(m, holdTime));
         }
     }
-    IEnumerator BomUpdate()
+    IEnumerator DestroyAfterHold()
     {
-        yield return new WaitForSeconds(timee);
+        yield return new WaitForSeconds(holdTime);
         Destroy(gameObject, 0.1f);
     }
 }

@@ -3,16 +3,16 @@ using UnityEngine;
 public class StartUI : MonoBehaviour
 {
     public GameObject setting;
-    public UISlider Sound;
-    public UISlider Muisc;
+    public UISlider soundSlider;
+    public UISlider musicSlider;
     public GameObject aboutPanel;
     public GameObject aboutBtn, moregameBtn;
     bool enterMainFlag = false;
 
     void Start()
     {
-        Muisc.value = DataCenter.Instance.MusicValue;
-        Sound.value = DataCenter.Instance.SoundValue;
+        musicSlider.value = DataCenter.Instance.MusicValue;
+        soundSlider.value = DataCenter.Instance.SoundValue;
         SoundManager.Instance.PlayMainUIMusic();
         aboutBtn.SetActive(true);
     }
@@ -50,9 +50,9 @@ public class StartUI : MonoBehaviour
 //音量
     public void SetMuisc()
     {
-        SoundManager.Instance.AllBackGroundSounds[35].volume = Muisc.value;
-        DataCenter.Instance.MusicValue = Muisc.value;
-        if (Muisc.value <= 0.01f)
+        SoundManager.Instance.AllBackGroundSounds[35].volume = musicSlider.value;
+        DataCenter.Instance.MusicValue = musicSlider.value;
+        if (musicSlider.value <= 0.01f)
         {
             DataCenter.Instance.MusicValue = 0;
             SoundManager.Instance.AllBackGroundSounds[35].volume = 0;
@@ -60,8 +60,8 @@ public class StartUI : MonoBehaviour
     }
     public void SetSonud()
     {
-        DataCenter.Instance.SoundValue = Sound.value;
-        if (Sound.value <= 0.01f)
+        DataCenter.Instance.SoundValue = soundSlider.value;
+        if (soundSlider.value <= 0.01f)
         {
             DataCenter.Instance.SoundValue = 0;
         }

@@ -11,7 +11,7 @@ public class StickBullet : Bullet
     public float SplitAngle = 10f;
 
 
-    public bool haveSplit
+    public bool isSplitCopy
     {
         get;
         set;
@@ -30,7 +30,7 @@ public class StickBullet : Bullet
     /// </summary>
     public StickBullet()
     {
-        haveSplit = false;
+        isSplitCopy = false;
         skipMonster = null;
     }
 
@@ -54,11 +54,11 @@ public class StickBullet : Bullet
         {
             OnHitMonster(locMon);
             locMon.Damage(parentWeapon.GetDamage(), flyDirection);
-            if (haveSplit == false)
+            if (isSplitCopy == false)
             {
-                bool equip1Effect = GameManager.Instance.CurrentPlayer.PlayerID == (int)GameManager.Instance.currentEquipType;
+                bool isOwnEquip = GameManager.Instance.CurrentPlayer.PlayerID == (int)GameManager.Instance.currentEquipType;
                 Split3Bullet(flyDirection, locMon);
-                if (equip1Effect)
+                if (isOwnEquip)
                 {
                     Split3Bullet(-flyDirection, locMon);
                 }
@@ -88,7 +88,7 @@ public class StickBullet : Bullet
         var bullet = (GameObject.Instantiate((parentWeapon as Gun).bulletTemplate) as GameObject);
         bullet.transform.position = transform.position;
         StickBullet locBulletScript = bullet.GetComponent<StickBullet>();
-        locBulletScript.haveSplit = true;
+        locBulletScript.isSplitCopy = true;
         locBulletScript.skipMonster = skipMonster;
         locBulletScript.StartFly(direction, parentWeapon);
     }

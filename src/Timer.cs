@@ -1,5 +1,5 @@
 /*
- * Keeps a protection effect on the player for timer seconds: Start begins the player's protection
+ * Keeps a protection effect on the player for duration seconds: Start begins the player's protection
  * for that span, and Update follows the player and destroys the object when time runs out.
  */
 using UnityEngine;
@@ -8,18 +8,18 @@ public class Timer : MonoBehaviour {
     /// <summary>
     ///  计时器
     /// </summary>
-    public float timer {get;set;}
-    float timer1;
+    public float duration {get;set;}
+    float startTime;
    // Use this for initialization
 	void Start () {
-        timer1 = Time.time;
+        startTime = Time.time;
         
-        GameManager.Instance.CurrentPlayer.StartProtect(timer);
+        GameManager.Instance.CurrentPlayer.StartProtect(duration);
 	}
 	
 	// Update is called once per frame
 	void Update () {
-        if (Time.time - timer1 >= timer)
+        if (Time.time - startTime >= duration)
         {
             Destroy(gameObject);
         }

@@ -7,7 +7,7 @@ public class UIBarAim : MonoBehaviour
     int barItemcount = 30;
     List<GameObject> AllBarItem = new List<GameObject>();
     float BarItemWidth;
-    bool Startbool;
+    bool started;
     //进度条长度设置
     public int BarItemCount
     {
@@ -18,7 +18,7 @@ public class UIBarAim : MonoBehaviour
         set
         {
             barItemcount = value;
-            if (Startbool == true)
+            if (started == true)
             {
                 OnDisable();
                 Start();
@@ -43,7 +43,7 @@ public class UIBarAim : MonoBehaviour
         BarItemWidth = (float)BarItem.GetComponent<UISprite>().width / BarItemCount;
        
         CreateBarItem();
-        Startbool = true;
+        started = true;
     }
     void CreateBarItem()
     {

@@ -176,7 +176,7 @@ public class UIManager : MonoBehaviour
 	{
 		Instance.ShowUI(UIType.Skill);
     }
-	public void EnterSignUI()
+	public void EnterTaskUI()
 	{
 		Instance.ShowUI(UIType.SignUI);
 

@@ -63,7 +63,7 @@ public class Utility
     }
 
 
-    public static GameObject GetMinPosition(Monster character)
+    public static GameObject GetNearestMonster(Monster character)
     {
         return GetNearestMonster(character.transform.position);
     }
