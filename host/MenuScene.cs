@@ -257,11 +257,11 @@ public static class MenuScene
         var s = g.gameObject.AddComponent<Score>();
         s.ScoreUi = Child(t, "ScorePanel", active: false);
         var p = s.ScoreUi.transform;
-        s.TongJi = new[] { "Kills", "KillScore", "Gold", "GoldScore", "Total", "Best" }.Select(n => Label(p, n)).ToArray();
+        s.statLabels = new[] { "Kills", "KillScore", "Gold", "GoldScore", "Total", "Best" }.Select(n => Label(p, n)).ToArray();
         s.Awarditem = Sprite(p, "Award", "", active: false).gameObject;
         Label(s.Awarditem.transform, "shuzhi");
         s.uigrid = Add<UIGrid>(p, "Awards").gameObject;
-        s.bg = Add<UIScrollBar>(p, "Scroll");
+        s.awardScrollBar = Add<UIScrollBar>(p, "Scroll");
         Button(p, "Return", s, "FanHui");
         Button(p, "Retry", s, "ZaiLai");
         Button(p, "BuyCoin", g, "showBuyCoin");

@@ -370,11 +370,11 @@ public static class Prefabs
         BattleBuild.Sphere(rm.gold, 0.3f, false);
         rm.gold.AddComponent<Gold>();
         rm.shadowGo = Fx("Shadow");
-        rm.zhuanhuan = Fx("PetShadow");
-        rm.TongyongShouji = Fx("HitSpark", 0.3f);
-        rm.shiqujinbi = Fx("GoldPick", 0.5f);
-        rm.ZJ_JN_shifang = Timed("SkillCast");
+        rm.petShadowGo = Fx("PetShadow");
+        rm.HitEffect = Fx("HitSpark", 0.3f);
+        rm.GoldPickupEffect = Fx("GoldPick", 0.5f);
+        rm.SkillCastEffect = Timed("SkillCast");
         rm.PropUse = Timed("PropCast");
-        rm.AllDethPlay = new[] { Fx("RobotDeath", 1), Fx("BeastDeath", 1) };
+        rm.AllDeathEffects = new[] { Fx("RobotDeath", 1), Fx("BeastDeath", 1) };
     }
 }

@@ -285,7 +285,7 @@ public class GameManager : MonoBehaviour
         }
     }
 
-    public bool IsPlayerZSEquip()
+    public bool IsPlayerOwnEquip()
     {
         return CurrentPlayer.PlayerID == (int)currentEquipType;
     }

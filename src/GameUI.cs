@@ -273,13 +273,13 @@ public class GameUI : MonoBehaviour
 		// Gold counts double: 30 kills and 50 gold score 130.
 		int Totlescore = KillValue + Goldvalue * 2;
 		int hisScore = DataCenter.Instance.GetHighScore (selelevel);
-		Score.Instance.TongJi [0].text = KillValue.ToString ();
-		Score.Instance.TongJi [1].text = KillValue.ToString ();
+		Score.Instance.statLabels [0].text = KillValue.ToString ();
+		Score.Instance.statLabels [1].text = KillValue.ToString ();
 
-		Score.Instance.TongJi [2].text = Goldvalue.ToString ();
-		Score.Instance.TongJi [3].text = (Goldvalue * 2).ToString ();
-		Score.Instance.TongJi [4].text = Totlescore.ToString ();
-		Score.Instance.TongJi [5].text = (Score.Instance.TongJi [5].text = (Totlescore < hisScore ? hisScore : Totlescore).ToString ());
+		Score.Instance.statLabels [2].text = Goldvalue.ToString ();
+		Score.Instance.statLabels [3].text = (Goldvalue * 2).ToString ();
+		Score.Instance.statLabels [4].text = Totlescore.ToString ();
+		Score.Instance.statLabels [5].text = (Score.Instance.statLabels [5].text = (Totlescore < hisScore ? hisScore : Totlescore).ToString ());
 		hisScore = Totlescore < hisScore ? hisScore : Totlescore;
 		DataCenter.Instance.SetHighScore (selelevel, hisScore);
 

@@ -61,7 +61,7 @@ public class Gold : MonoBehaviour
 		}
 		else if (other.gameObject.layer == 17)
 		{
-			ResourcesManager.Instance.Createshiqujinbi();
+			ResourcesManager.Instance.CreateGoldPickupEffect();
 
 			Destroy(gameObject);
 

@@ -1,7 +1,7 @@
 /*
  * A trigger area that freezes each enemy-layer monster entering it: it queues a stop command on
  * the monster's AI and places an ice effect on it. The stop lasts 2 seconds, or 3 when
- * IsPlayerZSEquip is true.
+ * IsPlayerOwnEquip is true.
  */
 using UnityEngine;
 
@@ -23,7 +23,7 @@ public class IceBomb : MonoBehaviour
         if (locMon != null)
         {
             float stopTime = 2f;
-            if (GameManager.Instance.IsPlayerZSEquip())
+            if (GameManager.Instance.IsPlayerOwnEquip())
             {
                 stopTime += 1f;
             }

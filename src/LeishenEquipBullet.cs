@@ -1,7 +1,7 @@
 /*
  * An expanding blast: its sphere collider grows every frame at BulletRangeSpeed until it reaches
  * BaseRange × (1 + level value), and then the object is destroyed. Every monster the edge reaches
- * takes the weapon's damage, doubled when IsPlayerZSEquip is true. Monsters that survive are
+ * takes the weapon's damage, doubled when IsPlayerOwnEquip is true. Monsters that survive are
  * stopped for Life seconds.
  */
 using UnityEngine;
@@ -42,7 +42,7 @@ public class LeishenEquipBullet : Bullet
         if (locMon != null)
         {
             int damageNum = parentWeapon.GetDamage();
-            if (GameManager.Instance.IsPlayerZSEquip())
+            if (GameManager.Instance.IsPlayerOwnEquip())
             {
                 damageNum *= 2;
             }

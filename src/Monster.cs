@@ -71,7 +71,7 @@ public class Monster : Character
         Life -= damage;
         
         
-        GameObject g = Instantiate(ResourcesManager.Instance.TongyongShouji) as GameObject;
+        GameObject g = Instantiate(ResourcesManager.Instance.HitEffect) as GameObject;
         g.transform.position = transform.position;
        
 
@@ -130,7 +130,7 @@ public class Monster : Character
     public  virtual void OnDeath()
     {
         shuzhi = 1;
-        GameObject p = ResourcesManager.Instance.DethPlay(monstertype);
+        GameObject p = ResourcesManager.Instance.CreateDeathEffect(monstertype);
         p.transform.localPosition = Utility.GetCombineRenderBound(gameObject).center;
         
         MonsterManager.Instance.OnMonsterDeath(this);

@@ -64,7 +64,7 @@ public class Pet : Monster
         Bounds bound = Utility.GetCombineRenderBound(gameObject);
         float baseScale = (bound.size.x + bound.size.z) * 0.5f;
 
-        GameObject shadow = Instantiate(ResourcesManager.Instance.zhuanhuan) as GameObject;
+        GameObject shadow = Instantiate(ResourcesManager.Instance.petShadowGo) as GameObject;
         shadow.transform.parent = transform;
         shadow.transform.localPosition = new Vector3(0, -mAgent.baseOffset, 0);
         shadow.transform.localScale = Vector3.one * baseScale * 1 / transform.localScale.x;

@@ -29,9 +29,9 @@ public class PetManager : MonoBehaviour
 		return GetConfig().AliveTimes.Count;
 	}
 	
-	public float GetAliveTimes(int id)
+	public float GetAliveTimes(int level)
 	{
-		return GetConfig().AliveTimes[id];
+		return GetConfig().AliveTimes[level];
 	}
 	
 	public string GetPetName(int id)
@@ -64,13 +64,13 @@ public class PetManager : MonoBehaviour
 		return GetConfig().UpgradeCost[level];
 	}
 	
-	public int GetAwardPropCount(int level)
+	public int GetAwardMinScore(int level)
 	{
 		return GetConfig().AwardPropCount[level];
 	}
 
-	//获取level等级的奖励需要的金币数
-	public int GetAwardScoreLevel(int level)
+	//获取level等级的奖励物品数
+	public int GetAwardItemCount(int level)
 	{
 		return GetConfig().AwardScoreLevel[level];
 	}

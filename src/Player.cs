@@ -72,7 +72,7 @@ public class Player : Character
     {
         float speed = moveSpeed * SkillManager.Instance.GetMoveSpeedScale();
         
-        if (PlayerID == 6 && GameManager.Instance.IsPlayerZSEquip())
+        if (PlayerID == 6 && GameManager.Instance.IsPlayerOwnEquip())
         {
             speed *= 1.1f;
         }

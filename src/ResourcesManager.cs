@@ -21,13 +21,13 @@ public class ResourcesManager : MonoBehaviour
 	public GameObject GreedPig;
 	public GameObject shadowGo;
 	public GameObject RuneGO;
-	public GameObject ZJ_JN_shifang;
+	public GameObject SkillCastEffect;
 	public GameObject PropUse;
 	public GameObject gold;
-	public GameObject TongyongShouji;
-	public GameObject zhuanhuan;
-	public GameObject shiqujinbi;
-	public GameObject[] AllDethPlay;
+	public GameObject HitEffect;
+	public GameObject petShadowGo;
+	public GameObject GoldPickupEffect;
+	public GameObject[] AllDeathEffects;
 	void Start () {
 		Instance = this;
 	}
@@ -74,22 +74,22 @@ public class ResourcesManager : MonoBehaviour
 	/// <summary>
 	/// 生成人物移动金币数
 	/// </summary>
-	public void Createshiqujinbi()
+	public void CreateGoldPickupEffect()
 	{
-		GameObject shiqujinbis = Instantiate(shiqujinbi) as GameObject;
-		shiqujinbis.transform.localPosition = GameManager.Instance.CurrentPlayer.transform.position;
+		GameObject goldPickup = Instantiate(GoldPickupEffect) as GameObject;
+		goldPickup.transform.localPosition = GameManager.Instance.CurrentPlayer.transform.position;
 	}
 
-	public void CreateZJ_JN_shifang(float time)
+	public void CreateSkillCastEffect(float time)
 	{
-		GameObject obj = Instantiate(ZJ_JN_shifang) as GameObject;
+		GameObject obj = Instantiate(SkillCastEffect) as GameObject;
 		obj.GetComponent<Timer>().duration = time;
 		obj.SetActive(true);
 	}
 
-	public GameObject DethPlay(MonsterType monstertype)
+	public GameObject CreateDeathEffect(MonsterType monstertype)
 	{
-		GameObject obj = Instantiate(AllDethPlay[(int)monstertype]) as GameObject;
+		GameObject obj = Instantiate(AllDeathEffects[(int)monstertype]) as GameObject;
 		return obj;
 	}
 }

@@ -3,12 +3,12 @@ using System.Collections.Generic;
 public class Score : MonoBehaviour {
 	public static Score Instance;
 	public GameObject ScoreUi;
-	public UILabel[] TongJi=new UILabel[6];
+	public UILabel[] statLabels=new UILabel[6];
 	public GameObject[] Jiangli = new GameObject[4];
 	public GameObject Awarditem;
 	public GameObject uigrid;
-	public UIScrollBar bg;
-	private List<GameObject> itemclone = new List<GameObject>();
+	public UIScrollBar awardScrollBar;
+	private List<GameObject> awardItems = new List<GameObject>();
 	// Use this for initialization
 	void Start () {
 		Instance = this;
@@ -32,11 +32,11 @@ public class Score : MonoBehaviour {
 		DataCenter.Instance.Gold += GameManager.Instance.GoldNumber;
 		SoundManager.Instance.uiSoundEnabled = true;
 		DataCenter.Instance.KillNumber += GameManager.Instance.KillNumber;
-		foreach(GameObject a in itemclone)
+		foreach(GameObject a in awardItems)
 		{
 			Destroy(a);
 		}
-		itemclone.Clear();
+		awardItems.Clear();
 
 		SoundManager.Instance.StopBackgroundSound(SoundType.GameOverUI);
 		SoundManager.Instance.PlayOpenUISound(true);
@@ -54,57 +54,57 @@ public class Score : MonoBehaviour {
 		item.transform.FindChild("shuzhi").GetComponent<UILabel>().text = content;
 		item.GetComponent<UISprite>().spriteName = spriteName;
  		item.SetActive(true);
-		itemclone.Add(item);
+		awardItems.Add(item);
 		uigrid.GetComponent<UIGrid>().Reposition();
-		bg.value = 0.5f;
+		awardScrollBar.value = 0.5f;
 	}
 
 	public void ProduceAwardProp(int score)
 	{
 		int awardnumber = 0;
-		int[] awardcount = new int[8];
-		for(int i=0;i<8;i++)
+		int[] awardcount = new int[(int)PropType.PropCount];
+		for(int i=0;i<(int)PropType.PropCount;i++)
 		{
 			awardcount[i] = 0;
 		}
-		if(score>=PetManager.Instance.GetAwardPropCount(6))
+		if(score>=PetManager.Instance.GetAwardMinScore(6))
 		{
-			awardnumber = PetManager.Instance.GetAwardScoreLevel(6);
-		}else if(score>=PetManager.Instance.GetAwardPropCount(5))
+			awardnumber = PetManager.Instance.GetAwardItemCount(6);
+		}else if(score>=PetManager.Instance.GetAwardMinScore(5))
 		{
-			awardnumber = PetManager.Instance.GetAwardScoreLevel(5);
-		}else if(score>=PetManager.Instance.GetAwardPropCount(4))
+			awardnumber = PetManager.Instance.GetAwardItemCount(5);
+		}else if(score>=PetManager.Instance.GetAwardMinScore(4))
 		{
-			awardnumber = PetManager.Instance.GetAwardScoreLevel(4);
-		}else if(score>=PetManager.Instance.GetAwardPropCount(3))
+			awardnumber = PetManager.Instance.GetAwardItemCount(4);
+		}else if(score>=PetManager.Instance.GetAwardMinScore(3))
 		{
-			awardnumber = PetManager.Instance.GetAwardScoreLevel(3);
-		}else if(score>=PetManager.Instance.GetAwardPropCount(2))
+			awardnumber = PetManager.Instance.GetAwardItemCount(3);
+		}else if(score>=PetManager.Instance.GetAwardMinScore(2))
 		{
-			awardnumber = PetManager.Instance.GetAwardScoreLevel(2);
-		}else if(score>=PetManager.Instance.GetAwardPropCount(1))
+			awardnumber = PetManager.Instance.GetAwardItemCount(2);
+		}else if(score>=PetManager.Instance.GetAwardMinScore(1))
 		{
-			awardnumber = PetManager.Instance.GetAwardScoreLevel(1);
-		}else if(score>=PetManager.Instance.GetAwardPropCount(0))
+			awardnumber = PetManager.Instance.GetAwardItemCount(1);
+		}else if(score>=PetManager.Instance.GetAwardMinScore(0))
 		{
-			awardnumber = PetManager.Instance.GetAwardScoreLevel(0);
+			awardnumber = PetManager.Instance.GetAwardItemCount(0);
 		}
 		for(int j = 0;j<awardnumber;j++)
 		{
-			int number = Random.Range(0,8);
-			if(number==1&&DataCenter.Instance.SelectedPet!=5)
+			int number = Random.Range(0,(int)PropType.PropCount);
+			if(number==(int)PropType.Life&&DataCenter.Instance.SelectedPet!=5)
 			{
 				j--;
 			}else
-			if(number==2&&DataCenter.Instance.SelectedPet!=6)
+			if(number==(int)PropType.Magic&&DataCenter.Instance.SelectedPet!=6)
 			{
 				j--;
 			}else
-			if(number==3)
+			if(number==(int)PropType.DoubleGold)
 			{
 				j--;
 			}else
-			if(number==7&&DataCenter.Instance.SelectedPet!=7)
+			if(number==(int)PropType.Runes&&DataCenter.Instance.SelectedPet!=7)
 			{
 				j--;
 			}else
@@ -113,7 +113,7 @@ public class Score : MonoBehaviour {
 				awardcount[number]++;
 			}
 		}
-		for(int i=0;i<8;i++)
+		for(int i=0;i<(int)PropType.PropCount;i++)
 		{
 			if(awardcount[i]!=0)
 			AwarditemShow(PropManager.Instance.GetPropIcon((PropType)i),PropManager.Instance.GetPropName((PropType)i)+"X"+awardcount[i]);
@@ -122,10 +122,10 @@ public class Score : MonoBehaviour {
 
 	void OnDisable()
 	{
-		foreach(GameObject a in itemclone)
+		foreach(GameObject a in awardItems)
 		{
 			Destroy(a);
 		}
-		itemclone.Clear();
+		awardItems.Clear();
 	}
 }

@@ -36,7 +36,7 @@ public class SkillBase : MonoBehaviour
             return false;
         }
         GameManager.Instance.Magic -= cost;
-        ResourcesManager.Instance.CreateZJ_JN_shifang(0.5f);
+        ResourcesManager.Instance.CreateSkillCastEffect(0.5f);
         UIManager.Instance.gameUI.skillbool = false;
         return true;
     }
