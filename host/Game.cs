@@ -174,7 +174,7 @@ public class Game
         var gm = GameManager.Instance;
         if (Scene.CurrentScene == null || gm.CurrentPlayer == null) { o.AppendLine("no battle running"); return; }
         o.AppendLine(string.Format(CultureInfo.InvariantCulture, "time {0:0.0}s  kills {1}  gold {2}  magic {3:0.#}/{4:0.#}  runes {5}  equip {6}",
-            Time.time, gm.KillNumber, gm.GoldNumber, gm.Magic, gm.magicmax, gm.Runes, gm.currentEquipType));
+            Time.time, gm.KillNumber, gm.GoldNumber, gm.Magic, gm.maxMagic, gm.Runes, gm.currentEquipType));
         void Walk(GameObject go)
         {
             var p = go.GetComponent<Player>();

@@ -221,7 +221,7 @@ public static class MenuScene
         g.killNumber = Label(t, "Kills", "0", -100, 270);
         g.goldNumber = Label(t, "Gold", "0", 100, 270);
         g.Mpbar = Slider(t, "Magic");
-        g.Timedown = Slider(t, "PetTime", active: false).gameObject;
+        g.petTimeBar = Slider(t, "PetTime", active: false).gameObject;
         g.AmmoSurplus = Add<UIBarAim>(t, "Ammo", 0, -270, false);
         var bit = Sprite(g.AmmoSurplus.transform, "Bit", "ammo", active: false);
         bit.width = 300;
@@ -234,7 +234,7 @@ public static class MenuScene
         var hints = Child(t, "Hints").transform;
         string[] texts = { "按住摇杆移动", "按住开火键射击", "点击道具键使用道具", "点击技能键释放技能" };
         float[] hx = { -380, 400, 250, 400 }, hy = { -120, -120, -160, 0 };
-        g.Leader = Enumerable.Range(0, 4).Select(i =>
+        g.hints = Enumerable.Range(0, 4).Select(i =>
         {
             var l = Label(hints, "Hint", texts[i], hx[i], hy[i]);
             Sprite(l.transform, "Arrow", "arrow").gameObject.AddComponent<LeadMove>();

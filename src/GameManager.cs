@@ -11,7 +11,7 @@ public class GameManager : MonoBehaviour
 
     public GreedPig GreedPigobj;
 
-    private bool Magicbool;
+    private bool magicSetBefore;
     
     void Awake()
     {
@@ -69,7 +69,7 @@ public class GameManager : MonoBehaviour
         get { return goldNumber; }
     }
 
-    public float magicmax { get; set; }
+    public float maxMagic { get; set; }
 
      public float magic { get; set; }
 
@@ -83,13 +83,13 @@ public class GameManager : MonoBehaviour
         set
         {
             magic = value;
-            if (Magicbool)
+            if (magicSetBefore)
             {
                 UIManager.Instance.gameUI.MpbarChange(magic);
             }
             else
             {
-                Magicbool = true;
+                magicSetBefore = true;
             }
         }
     }
@@ -114,7 +114,7 @@ public class GameManager : MonoBehaviour
         goldNumber = 0;
         Runes = 0;
         Magic = 6 + 3 * DataCenter.Instance.GetData().HeroSkillsLevel[(int)DataCenter.Instance.SelectedHero][0];
-        magicmax = magic;
+        maxMagic = magic;
         currentEquipType = EquipType.EquipNone;
 
     }
@@ -127,9 +127,9 @@ public class GameManager : MonoBehaviour
         Destroy(Scene.CurrentScene.gameObject);
         Destroy(CurrentPlayer.gameObject);
 
-        if(go!=null)
+        if(petGo!=null)
         {
-            Destroy(go);
+            Destroy(petGo);
         }
         
     }
@@ -196,7 +196,7 @@ public class GameManager : MonoBehaviour
             runes = value;
             UIManager.Instance.gameUI.UpdateRunesUI();
 
-            if (go == null)
+            if (petGo == null)
             {
                 if (runes >= 3)
                 {
@@ -222,18 +222,18 @@ public class GameManager : MonoBehaviour
         SoundManager.Instance.PlayUISoundIfEnabled(6);
         Runes = 0;
         Vector3 randPos = RandomPositionGenerator.Instance.GetPlayerAroundRandomPosition();
-        go = Instantiate(ResourcesManager.Instance.AllPets[DataCenter.Instance.SelectedPet]) as GameObject;
-        go.transform.position = randPos;
-        Pet pet = go.GetComponent<Pet>();
+        petGo = Instantiate(ResourcesManager.Instance.AllPets[DataCenter.Instance.SelectedPet]) as GameObject;
+        petGo.transform.position = randPos;
+        Pet pet = petGo.GetComponent<Pet>();
         pet.enabled = false;
-        go.GetComponent<NavMeshAgent>().enabled = false;
+        petGo.GetComponent<NavMeshAgent>().enabled = false;
         yield return new WaitForSeconds(0.1f);
         pet.enabled = true;
-        go.GetComponent<NavMeshAgent>().enabled = true;
+        petGo.GetComponent<NavMeshAgent>().enabled = true;
     }
 
     private const int MaxEquipBullet = 30;
-    GameObject go;
+    GameObject petGo;
     #endregion
 
     #region 装备系统
@@ -374,7 +374,7 @@ public class GameManager : MonoBehaviour
             SoundManager.Instance.PlayOpenUISound(true);
             UIManager.Instance.gameUI.ReviveDlg.SetActive(false);
             Instance.CurrentPlayer.Revive();
-            Instance.Magic = Instance.magicmax;
+            Instance.Magic = Instance.maxMagic;
             SoundManager.Instance.PauseBackgroundSound(36 + DataCenter.Instance.Selectedlevel);
             UIManager.Instance.gameUI.PropGoldobj.SetActive(false);
             if(Instance.GreedPigobj!=null)

@@ -22,7 +22,7 @@ public class GameUI : MonoBehaviour
 	public UILabel killNumber;
 	public UILabel goldNumber;
 	public GameObject[] Runes;
-	public GameObject Timedown;
+	public GameObject petTimeBar;
 	public UIBarAim AmmoSurplus;
 	public UISprite PropTakeIcon;
 	public UILabel PropTakeCount;
@@ -31,44 +31,44 @@ public class GameUI : MonoBehaviour
 	public GameObject bosstips;
 	private Vector2 moveCenterScreenPosition;
 	public float Gametimer;
-	int RealityTake;
+	int carriedPropCount;
 	float skilltimer;
 	float skillTime;
 	public UISprite skillCD;
 	public UISprite ScreenIndicator;
-	public GameObject[] Leader;
+	public GameObject[] hints;
 	public GameObject endGameBuyUI;
-	int selelevel;
+	int selectedLevel;
 
 	void Start ()
 	{
 		 // Screen position of the joystick centre, taken once; drag offsets are measured from it.
 		 moveCenterScreenPosition = (Vector2)UIManager.Instance.UICamera.WorldToScreenPoint (MoveCenter.transform.position);
-		StartCoroutine (LeaderBOOT (DataCenter.Instance.LeaderID));
+		StartCoroutine (ShowHint (DataCenter.Instance.LeaderID));
 	}
 
-	public bool skillbool { get; set; }
+	public bool skillReady { get; set; }
 
 
 	void OnEnable ()
 
 	{
 
-		selelevel = DataCenter.Instance.Selectedlevel;
+		selectedLevel = DataCenter.Instance.Selectedlevel;
 		//场景Title
 		TweenPosition.Begin (UIManager.Instance.selectLevelUI.load1, 0.5f, new Vector3 (-1000, 0, 0));
 		TweenPosition.Begin (UIManager.Instance.selectLevelUI.load2, 0.5f, new Vector3 (1000, 0, 0));
 
         
-		StartCoroutine (yanshi ());
+		StartCoroutine (HideLoadingPanels ());
         
         // Entry 1 of the hero's skill levels sets magic regeneration in Update; a value of 0 turns
         // it off.
         skilllevel = DataCenter.Instance.GetData().HeroSkillsLevel[(int)DataCenter.Instance.SelectedHero][1];
-        magicmax = GameManager.Instance.magicmax;
+        maxMagic = GameManager.Instance.maxMagic;
 		Gametimer = Time.time;
 		skilltimer = Time.time;
-		skillbool = true;
+		skillReady = true;
 
 		skillCD.fillAmount = 0;
 
@@ -79,16 +79,16 @@ public class GameUI : MonoBehaviour
 			PropTakeIcon.spriteName = "GameUI12";
 		} else {
 			PropTakeCount.transform.gameObject.SetActive (true);
-			int actulTake = PropManager.Instance.GetPropMaxTake (DataCenter.Instance.GetUsedProp ());
-			int propTake = DataCenter.Instance.GetPropNumber (DataCenter.Instance.GetUsedProp ());
+			int maxTake = PropManager.Instance.GetPropMaxTake (DataCenter.Instance.GetUsedProp ());
+			int ownedCount = DataCenter.Instance.GetPropNumber (DataCenter.Instance.GetUsedProp ());
 			// The carried count is the smaller of the prop's take limit and the owned amount: a
 			// limit of 3 with 5 owned gives 3.
-			if (actulTake >= propTake) {
-				RealityTake = propTake;
+			if (maxTake >= ownedCount) {
+				carriedPropCount = ownedCount;
 			} else {
-				RealityTake = actulTake;
+				carriedPropCount = maxTake;
 			}
-			PropTakeCount.text = RealityTake.ToString ();
+			PropTakeCount.text = carriedPropCount.ToString ();
 			PropTakeIcon.spriteName = PropManager.Instance.GetPropIcon (DataCenter.Instance.GetUsedProp ());
 		}
 		//根据英雄设置初始血量
@@ -101,7 +101,7 @@ public class GameUI : MonoBehaviour
 		}
 	}
 
-	IEnumerator yanshi ()
+	IEnumerator HideLoadingPanels ()
 	{
 		yield return new WaitForSeconds (0.5f);
 		UIManager.Instance.selectLevelUI.load.SetActive (false);
@@ -110,7 +110,7 @@ public class GameUI : MonoBehaviour
 
 	}
 
-	IEnumerator LeaderBOOT (int ID)
+	IEnumerator ShowHint (int ID)
 	{
 		yield return new WaitForSeconds (2f);
         
@@ -119,30 +119,30 @@ public class GameUI : MonoBehaviour
 		if (ID < 4) {
 			if (ID == 2) {
 				DataCenter.Instance.AddProp (PropType.Faker, 1);
-				RealityTake++;
-				PropTakeCount.text = RealityTake.ToString ();
+				carriedPropCount++;
+				PropTakeCount.text = carriedPropCount.ToString ();
 			}
-			Leader [ID].SetActive (true);
-			// With time frozen, the WaitForSeconds below does not finish until CloseLeaderBOOT
+			hints [ID].SetActive (true);
+			// With time frozen, the WaitForSeconds below does not finish until CloseHint
 			// restores the time scale, which happens when the player uses the hinted control.
 			Time.timeScale = 0;
 			yield return new WaitForSeconds (2f);
 			DataCenter.Instance.LeaderID++;
-			Leader [ID].SetActive (false);
+			hints [ID].SetActive (false);
 		}
 
 		// Moves on to the next hint index after every pass.
-		StartCoroutine (LeaderBOOT (++ID));
+		StartCoroutine (ShowHint (++ID));
 	}
 
-	IEnumerator CloseLeaderBOOT (int ID)
+	IEnumerator CloseHint (int ID)
 	{
 		// Does nothing unless that hint is showing. Hint 0 closes on move, 1 on fire, 2 on prop
 		// use and 3 on skill use.
-		if (Leader [ID].activeSelf) {
+		if (hints [ID].activeSelf) {
 			Time.timeScale = 1;
 			yield return new WaitForSeconds (0.5f);
-			Leader [ID].SetActive (false);
+			hints [ID].SetActive (false);
 		}
 
 	}
@@ -172,7 +172,7 @@ public class GameUI : MonoBehaviour
 	void BeginFire ()
 	{
 		GameManager.Instance.CurrentPlayer.BeginFire ();
-		StartCoroutine (CloseLeaderBOOT (1));
+		StartCoroutine (CloseHint (1));
 	}
 
 	void EndFire ()
@@ -186,7 +186,7 @@ public class GameUI : MonoBehaviour
 
 	void PressMove ()
 	{
-		StartCoroutine (CloseLeaderBOOT (0));
+		StartCoroutine (CloseHint (0));
 		movePressed = true;
 		lastPressePosition = UICamera.lastTouchPosition;
 		UpdateMoveIndicator ();
@@ -200,7 +200,7 @@ public class GameUI : MonoBehaviour
 	}
 
 	int skilllevel;
-	float magicmax;
+	float maxMagic;
 	public UISlider Mpbar;
 
 	void Update ()
@@ -209,23 +209,23 @@ public class GameUI : MonoBehaviour
 			GameManager.Instance.Move (MoveDirection);
 		}
 		if (skilllevel != 0) {
-			// Regeneration ticks about once a second and adds skilllevel/180 of magicmax while
+			// Regeneration ticks about once a second and adds skilllevel/180 of maxMagic while
 			// magic is below the maximum: level 3 with a maximum of 180 adds 3 per tick.
 			if (Time.time - Gametimer > 1f) {
 				Gametimer = Time.time; 
-				if (GameManager.Instance.Magic < magicmax) {
-					GameManager.Instance.Magic += ((float)skilllevel / 180 * magicmax);
+				if (GameManager.Instance.Magic < maxMagic) {
+					GameManager.Instance.Magic += ((float)skilllevel / 180 * maxMagic);
 
 				}
 			}
 		}
-		if (!skillbool) {
+		if (!skillReady) {
 			// The fill runs from 1 down to 0 over skillTime: with a 10 second cooldown, 4 seconds
 			// in it reads 0.6.
 			skillCD.fillAmount = 1f - (Time.time - skilltimer) / skillTime;
 		}
 		if (Time.time - skilltimer >= skillTime) {
-			skillbool = true;
+			skillReady = true;
 			skillCD.fillAmount = 0;
 		}
 	}
@@ -271,17 +271,17 @@ public class GameUI : MonoBehaviour
 		int KillValue = GameManager.Instance.KillNumber;
 		int Goldvalue = GameManager.Instance.GoldNumber;
 		// Gold counts double: 30 kills and 50 gold score 130.
-		int Totlescore = KillValue + Goldvalue * 2;
-		int hisScore = DataCenter.Instance.GetHighScore (selelevel);
+		int totalScore = KillValue + Goldvalue * 2;
+		int hisScore = DataCenter.Instance.GetHighScore (selectedLevel);
 		Score.Instance.statLabels [0].text = KillValue.ToString ();
 		Score.Instance.statLabels [1].text = KillValue.ToString ();
 
 		Score.Instance.statLabels [2].text = Goldvalue.ToString ();
 		Score.Instance.statLabels [3].text = (Goldvalue * 2).ToString ();
-		Score.Instance.statLabels [4].text = Totlescore.ToString ();
-		Score.Instance.statLabels [5].text = (Score.Instance.statLabels [5].text = (Totlescore < hisScore ? hisScore : Totlescore).ToString ());
-		hisScore = Totlescore < hisScore ? hisScore : Totlescore;
-		DataCenter.Instance.SetHighScore (selelevel, hisScore);
+		Score.Instance.statLabels [4].text = totalScore.ToString ();
+		Score.Instance.statLabels [5].text = (Score.Instance.statLabels [5].text = (totalScore < hisScore ? hisScore : totalScore).ToString ());
+		hisScore = totalScore < hisScore ? hisScore : totalScore;
+		DataCenter.Instance.SetHighScore (selectedLevel, hisScore);
 
 		int selecthero = (int)DataCenter.Instance.SelectedHero;
 		if (HeroManager.Instance.GetHeroLevel ((HeroType)selecthero) >= 0) {
@@ -289,7 +289,7 @@ public class GameUI : MonoBehaviour
 			// probability roll succeeds grants the reward, and a failed roll falls through to
 			// lower tiers.
 			for (int i = 4; i >= 0; i--) {
-				if (Totlescore >= HeroManager.Instance.GetHeroUpdateProb (i, 0)) {
+				if (totalScore >= HeroManager.Instance.GetHeroUpdateProb (i, 0)) {
 					if (Utility.Probability (HeroManager.Instance.GetHeroUpdateProb (i, 1))) {
 						// Below 10 advance parts the hero gets a part; otherwise 1000 gold is
 						// given instead.
@@ -306,14 +306,14 @@ public class GameUI : MonoBehaviour
 				}
 			}
 		}
-		Score.Instance.ProduceAwardProp (Totlescore);
+		Score.Instance.ProduceAwardProp (totalScore);
 		//判断地图难度是否变化
-		if (Totlescore >= LevelManager.Instance.GetLevelConfig ((LevelType)selelevel).StarScore1 && DataCenter.Instance.GetMapDifficulty ((LevelType)selelevel) == UIManager.Instance.selectLevelUI.difficulty) {
-			DataCenter.Instance.RaiseMapDifficulty ((LevelType)selelevel);
+		if (totalScore >= LevelManager.Instance.GetLevelConfig ((LevelType)selectedLevel).StarScore1 && DataCenter.Instance.GetMapDifficulty ((LevelType)selectedLevel) == UIManager.Instance.selectLevelUI.difficulty) {
+			DataCenter.Instance.RaiseMapDifficulty ((LevelType)selectedLevel);
 			Main.Instance.ShowTips ("恭喜您解锁本地图的困难难度！", "知道了", Color.yellow);
 		}
-		if (Totlescore >= LevelManager.Instance.GetLevelConfig ((LevelType)selelevel).StarScore2 && DataCenter.Instance.GetMapDifficulty ((LevelType)selelevel) == UIManager.Instance.selectLevelUI.difficulty) {
-			DataCenter.Instance.RaiseMapDifficulty ((LevelType)selelevel);
+		if (totalScore >= LevelManager.Instance.GetLevelConfig ((LevelType)selectedLevel).StarScore2 && DataCenter.Instance.GetMapDifficulty ((LevelType)selectedLevel) == UIManager.Instance.selectLevelUI.difficulty) {
+			DataCenter.Instance.RaiseMapDifficulty ((LevelType)selectedLevel);
 			Main.Instance.ShowTips ("恭喜您解锁本地图的噩梦难度！", "知道了", Color.yellow);
 		}
 	}
@@ -323,13 +323,13 @@ public class GameUI : MonoBehaviour
 		SoundManager.Instance.PlayOpenUISound (true);
 		Time.timeScale = 0;
 		PauseUI.SetActive (false);
-		Timedown.SetActive (false);
+		petTimeBar.SetActive (false);
 		int KillValue = GameManager.Instance.KillNumber;
 		int Goldvalue = GameManager.Instance.GoldNumber;
-		int Totlescore = KillValue + Goldvalue * 2;
-		int hisScore = DataCenter.Instance.GetHighScore (selelevel);
-		hisScore = Totlescore < hisScore ? hisScore : Totlescore;
-		DataCenter.Instance.SetHighScore (selelevel, hisScore);
+		int totalScore = KillValue + Goldvalue * 2;
+		int hisScore = DataCenter.Instance.GetHighScore (selectedLevel);
+		hisScore = totalScore < hisScore ? hisScore : totalScore;
+		DataCenter.Instance.SetHighScore (selectedLevel, hisScore);
 
 
 		SoundManager.Instance.uiSoundEnabled = false;
@@ -403,16 +403,16 @@ public class GameUI : MonoBehaviour
 	//使用道具
 	public void UseProp ()
 	{
-		StartCoroutine (CloseLeaderBOOT (2));
+		StartCoroutine (CloseHint (2));
 		SoundManager.Instance.PlayUISoundIfEnabled (13);
 		if (DataCenter.Instance.GetUsedProp () == PropType.PropNone) {
 			Main.Instance.ShowTips (1, "没有携带任何道具！", Color.red);
-		} else if (RealityTake > 0) {
+		} else if (carriedPropCount > 0) {
 			PropManager.Instance.UseProp ();
 
 			ResourcesManager.Instance.CreatePropUse ();
-			RealityTake--;
-			PropTakeCount.text = RealityTake.ToString ();
+			carriedPropCount--;
+			PropTakeCount.text = carriedPropCount.ToString ();
 			DataCenter.Instance.AddUsePropCount ();
 		} else {
 			Main.Instance.ShowTips (1, "该道具不足！", Color.red);
@@ -422,10 +422,10 @@ public class GameUI : MonoBehaviour
 	//使用特殊技能
 	public void UseSpecialSkill ()
 	{
-		StartCoroutine (CloseLeaderBOOT (3));
+		StartCoroutine (CloseHint (3));
 		// While the skill is cooling down, only a tip is shown; a release sets the fill to full,
 		// and Update drains it.
-		if (skillbool) {
+		if (skillReady) {
 			skilltimer = Time.time;
 			skillCD.fillAmount = 1;
 			GameManager.Instance.CurrentPlayer.heroSkill.ReleaseSkill ();
@@ -447,7 +447,7 @@ public class GameUI : MonoBehaviour
 	public void MpbarChange (float magic)
 	{
 		// Shows magic as a fraction of GameManager's maximum.
-		Mpbar.value = magic / GameManager.Instance.magicmax;
+		Mpbar.value = magic / GameManager.Instance.maxMagic;
 	}
 	//主角的护盾
 	public void UpdateRunesUI ()

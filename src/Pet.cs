@@ -13,8 +13,8 @@ public class Pet : Monster
     private Pets pets;
     void Start()
     {
-        UIManager.Instance.gameUI.Timedown.SetActive(true);
-        UIManager.Instance.gameUI.Timedown.GetComponent<UISlider>().value = 1;
+        UIManager.Instance.gameUI.petTimeBar.SetActive(true);
+        UIManager.Instance.gameUI.petTimeBar.GetComponent<UISlider>().value = 1;
         AI = new AIManager(this, aiType);
         SetLayer(15);
         InitAgent();
@@ -50,10 +50,10 @@ public class Pet : Monster
     {
         float Time1 = PetManager.Instance.GetAliveTimes(DataCenter.Instance.GetPetLevel(DataCenter.Instance.SelectedPet));
         Time1 += GameManager.Instance.PetAddTime;
-        UIManager.Instance.gameUI.Timedown.GetComponent<UISlider>().value = (Time1 - Time.time + Starttime) / Time1;
+        UIManager.Instance.gameUI.petTimeBar.GetComponent<UISlider>().value = (Time1 - Time.time + Starttime) / Time1;
         if (Time.time-Starttime> Time1)
         {
-            UIManager.Instance.gameUI.Timedown.SetActive(false);
+            UIManager.Instance.gameUI.petTimeBar.SetActive(false);
             GameManager.Instance.PetAddTime = 0;
             SoundManager.Instance.PlayUISoundIfEnabled(9);
             Destroy(gameObject);

@@ -71,7 +71,7 @@ public class PropManager : MonoBehaviour
 			}
 			else if (prop == PropType.Magic)
 			{
-				GameManager.Instance.Magic = GameManager.Instance.magicmax;
+				GameManager.Instance.Magic = GameManager.Instance.maxMagic;
 
 			}
 			else if (prop == PropType.DoubleGold)

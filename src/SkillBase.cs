@@ -37,7 +37,7 @@ public class SkillBase : MonoBehaviour
         }
         GameManager.Instance.Magic -= cost;
         ResourcesManager.Instance.CreateSkillCastEffect(0.5f);
-        UIManager.Instance.gameUI.skillbool = false;
+        UIManager.Instance.gameUI.skillReady = false;
         return true;
     }
 }
