@@ -74,7 +74,7 @@ public static class MenuScene
         um.background2 = Background(c, "Bg2");
 
         var m = main.AddComponent<Main>();
-        m.camera = camGo;
+        m.uiCamera = camGo;
         Tips(m);
 
         um.mainUI = MainUI(c, um);
@@ -124,12 +124,12 @@ public static class MenuScene
         return (bar, Sprite(bar.transform, "Selected", "xuanzhong", active: false).gameObject);
     }
 
-    // Main.tips floats a line up; Main.tips1 is the dialog whose OK runs the asked handler (button1) and closes.
+    // Main.tipPrefab floats a line up; Main.dialogPrefab is the dialog whose OK runs the asked handler (button1) and closes.
     static void Tips(Main m)
     {
         var tip = Child(prefabs, "Tip", active: false);
         Label(tip.transform, "Tips");
-        m.tips = tip;
+        m.tipPrefab = tip;
         var d = Add<Tipsitem>(prefabs, "Dialog", active: false);
         d.title = Label(d.transform, "Title");
         d.button1Label = Label(d.transform, "OK", "", -80, -65);
@@ -137,7 +137,7 @@ public static class MenuScene
         Msg(d.button1Label.gameObject, d, "deltip");
         d.button2Label = LabelButton(d.transform, "Cancel", d, "deltip", "", 80, -65);
         d.button2 = d.button2Label.gameObject;
-        m.tips1 = d.gameObject;
+        m.dialogPrefab = d.gameObject;
     }
 
     static StartUI StartUI(Transform c)
@@ -308,8 +308,8 @@ public static class MenuScene
         l.load1 = Sprite(l.loadp.transform, "Left", "curtain", -1000).gameObject;
         l.load2 = Sprite(l.loadp.transform, "Right", "curtain", 1000).gameObject;
         var lt = Add<LoadTime>(l.loadp.transform, "Bar", active: false);
-        lt.uibar = Slider(lt.transform, "Progress");
-        lt.bar = Sprite(lt.transform, "Hero", "");
+        lt.progressBar = Slider(lt.transform, "Progress");
+        lt.heroIcon = Sprite(lt.transform, "Hero", "");
         l.load = lt.gameObject;
         return l;
     }

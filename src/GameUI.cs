@@ -293,8 +293,8 @@ public class GameUI : MonoBehaviour
 					if (Utility.Probability (HeroManager.Instance.GetHeroUpdateProb (i, 1))) {
 						// Below 10 advance parts the hero gets a part; otherwise 1000 gold is
 						// given instead.
-						if (HeroManager.Instance.GetHeroAdvanceParts (selecthero) < 10) {
-							HeroManager.Instance.SetHeroAdvanceParts ();
+						if (HeroManager.Instance.GetHeroAdvanceParts (selecthero) < HeroManager.AdvanceNeedParts) {
+							HeroManager.Instance.AddHeroAdvancePart ();
 							Score.Instance.AwarditemShow (HeroManager.Instance.GetUpdateString (0), HeroManager.Instance.GetUpdateString (1));
 						} else {
 							DataCenter.Instance.Gold += 1000;

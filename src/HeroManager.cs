@@ -153,7 +153,7 @@ public class HeroManager : MonoBehaviour
     /// <summary>
     /// 当前英雄加1片碎片
     /// </summary>
-    public void SetHeroAdvanceParts()
+    public void AddHeroAdvancePart()
     {
         DataCenter.Instance.GetData().AdvanceParts[(int)DataCenter.Instance.SelectedHero] ++;
 

@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class LoadTime : MonoBehaviour 
 {
-	private float timee;
-	public UISlider uibar;
-	public UISprite bar;
+	private float startTime;
+	public UISlider progressBar;
+	public UISprite heroIcon;
 	// Use this for initialization
 	void Start () 
 	{
@@ -12,15 +12,15 @@ public class LoadTime : MonoBehaviour
 
 	void OnEnable()
 	{
-		timee = Time.time;
-		uibar.value = 0;
-		bar.spriteName = HeroManager.Instance.GetHeroConfig((int)DataCenter.Instance.SelectedHero).SpriteName;
-		uibar.gameObject.SetActive(true);
+		startTime = Time.time;
+		progressBar.value = 0;
+		heroIcon.spriteName = HeroManager.Instance.GetHeroConfig((int)DataCenter.Instance.SelectedHero).SpriteName;
+		progressBar.gameObject.SetActive(true);
 	}
 	void Update () 
 	{
-		uibar.value = (Time.time-timee)/1f;
-		if(Time.time-timee>=1f)
-		   uibar.gameObject.SetActive(false);
+		progressBar.value = (Time.time-startTime)/1f;
+		if(Time.time-startTime>=1f)
+		   progressBar.gameObject.SetActive(false);
 	}
 }

@@ -4,9 +4,9 @@ public class Main : MonoBehaviour
 {
     public static Main Instance;
 
-    public GameObject tips;
-    public GameObject camera;
-    public GameObject tips1;
+    public GameObject tipPrefab;
+    public GameObject uiCamera;
+    public GameObject dialogPrefab;
 
     void Awake()
     {
@@ -28,11 +28,11 @@ public class Main : MonoBehaviour
     }
     public void ShowTips(float ShowTime, string ShowContent,Color color)
     {
-        GameObject Obj = Instantiate(tips) as GameObject;
+        GameObject Obj = Instantiate(tipPrefab) as GameObject;
         UILabel label = Obj.transform.FindChild("Tips").GetComponent<UILabel>();
         label.text = ShowContent;
         label.color = color;
-        Obj.transform.parent = camera.transform;
+        Obj.transform.parent = uiCamera.transform;
         Obj.transform.localScale = Vector3.one;
         Obj.SetActive(true);
         Obj.transform.localPosition = new Vector3(0, -100, 0);
@@ -41,15 +41,15 @@ public class Main : MonoBehaviour
     }
     public void ShowTips(string ShowContent,Vector3 vec)
     {
-        GameObject Obj = Instantiate(tips) as GameObject;
-        Vector3 temp = Scene.CurrentScene.sceneCamera.WorldToViewportPoint(vec);
-        Vector3 pos = UIManager.Instance.UICamera.ViewportToWorldPoint(new Vector3(temp.x, temp.y, 0));
+        GameObject Obj = Instantiate(tipPrefab) as GameObject;
+        Vector3 viewportPos = Scene.CurrentScene.sceneCamera.WorldToViewportPoint(vec);
+        Vector3 pos = UIManager.Instance.UICamera.ViewportToWorldPoint(new Vector3(viewportPos.x, viewportPos.y, 0));
         Obj.gameObject.transform.localPosition = pos;
         UILabel label = Obj.transform.FindChild("Tips").GetComponent<UILabel>();
         label.text = ShowContent;
         label.color = new Color(0.6f, 50f / 255f, 0.8f);
         label.fontSize = 22;
-        Obj.transform.parent = camera.transform;
+        Obj.transform.parent = uiCamera.transform;
         Obj.transform.localScale = Vector3.one;
         TweenScale.Begin(Obj, 0.3f, Vector3.one * 1.5f);
         Obj.transform.localPosition -= new Vector3(0, -40, 0);
@@ -62,15 +62,15 @@ public class Main : MonoBehaviour
         ShowTips(null, Titlecontent, button1content, string.Empty, string.Empty, color, new Vector3(0, 0, 0));
     }
      
-    public void ShowTips(GameObject obj,string Titlecontent,string button1content,string button2content,string means1,Color color)
+    public void ShowTips(GameObject obj,string Titlecontent,string button1content,string button2content,string button1Function,Color color)
     {
-        ShowTips(obj, Titlecontent, button1content, button2content, means1, color, new Vector3(0, 0, 0));
+        ShowTips(obj, Titlecontent, button1content, button2content, button1Function, color, new Vector3(0, 0, 0));
     }
 
-    public void ShowTips(GameObject obj, string Titlecontent, string button1content, string button2content, string means1, Color color,Vector3 vec)
+    public void ShowTips(GameObject obj, string Titlecontent, string button1content, string button2content, string button1Function, Color color,Vector3 vec)
     {
-        GameObject go = Instantiate(tips1) as GameObject;
-        go.transform.parent =  camera.transform;
+        GameObject go = Instantiate(dialogPrefab) as GameObject;
+        go.transform.parent =  uiCamera.transform;
         go.transform.localScale = Vector3.one;
         go.transform.localPosition = vec;
         Tipsitem item = go.GetComponent<Tipsitem>();
@@ -82,10 +82,10 @@ public class Main : MonoBehaviour
             item.button1.gameObject.transform.localPosition = new Vector3(0, -65, 0);
             item.button2.SetActive(false);
         }
-        if (means1 != string.Empty)
+        if (button1Function != string.Empty)
         {
             item.button1.target = obj;
-            item.button1.functionName = means1;
+            item.button1.functionName = button1Function;
         }
         go.SetActive(true);
 

@@ -18,7 +18,7 @@ public class MainUI : MonoBehaviour
 	public GameObject starView;
 	public GameObject Upgrade;
 	public GameObject Upgraded;
-    GameObject[] starc = new GameObject[5];
+    GameObject[] stars = new GameObject[5];
 
 	public Transform HeroModelPoint;
 	private PlayerItemUI[] allPlayerItems;
@@ -32,7 +32,7 @@ public class MainUI : MonoBehaviour
 	{
 		CreateHeroListView();
 		OnSelectPlayer((int)DataCenter.Instance.SelectedHero);
-		initHeroScorView();
+		InitHeroScrollView();
 		started = true;
 	}
 
@@ -148,9 +148,9 @@ public class MainUI : MonoBehaviour
 	{
 		for(int j =0;j<5;j++)
  		{
- 			if(starc[j] != null)
+ 			if(stars[j] != null)
  			{
- 				DestroyImmediate(starc[j]);
+ 				DestroyImmediate(stars[j]);
  			}
  		}
 		heroConfig = HeroManager.Instance.GetHeroConfig(currentSelect);
@@ -165,16 +165,16 @@ public class MainUI : MonoBehaviour
  			starNew.transform.parent = starView.transform;
 			starNew.transform.localScale = new Vector3(1,1,1);
 
- 			starc[i] = starNew;
+ 			stars[i] = starNew;
  			starNew.SetActive(true);
  		}
 		starView.GetComponent<UIGrid>().Reposition();
 
 		selectHeroDescLabel.text = heroConfig.HeroDesc;
 		selectHeroBuyPriceLabel.text = "解锁需要杀敌数:"+heroConfig.UnlockKillNumber;
-		selectHeroUpgradePartLabel.text = HeroManager.Instance.GetHeroAdvanceParts(currentSelect)+"/"+10;
+		selectHeroUpgradePartLabel.text = HeroManager.Instance.GetHeroAdvanceParts(currentSelect)+"/"+HeroManager.AdvanceNeedParts;
 
-		ProgressBar.value = (float)HeroManager.Instance.GetHeroAdvanceParts(currentSelect) /10;
+		ProgressBar.value = (float)HeroManager.Instance.GetHeroAdvanceParts(currentSelect) /HeroManager.AdvanceNeedParts;
 		buyHeroButton.SetActive(!HeroManager.Instance.IsHeroUnlock((HeroType)currentSelect));
 		if(HeroManager.Instance.GetHeroLevel((HeroType)currentSelect) >0)
 		{
@@ -197,7 +197,7 @@ public class MainUI : MonoBehaviour
 	public void UpgradeHero()      //按钮  升级英雄
 	{
 		SoundManager.Instance.PlayOpenUISound(true);
-		if(HeroManager.Instance.GetHeroAdvanceParts(currentSelect) == 10)
+		if(HeroManager.Instance.GetHeroAdvanceParts(currentSelect) == HeroManager.AdvanceNeedParts)
 		{
 			Main.Instance.ShowTips(this.gameObject,"英雄进阶需要消耗"+HeroManager.Instance.GetHeroUpKillNumber(currentSelect)+"杀敌数","确定","取消","AffirmUpgradeHero", Color.yellow, new Vector3(150, 0, 0));
 		}
@@ -241,13 +241,13 @@ public class MainUI : MonoBehaviour
 		}
 	}
 
-	void initHeroScorView()
+	void InitHeroScrollView()
 	{
-		float HeroScorViewOffset = allPlayerItems[0].GetComponent<BoxCollider>().size.x;
+		float itemWidth = allPlayerItems[0].GetComponent<BoxCollider>().size.x;
 		int curHero = (int)DataCenter.Instance.SelectedHero;
 		int curLineHero = curHero/4;
 		int offsetNumber = (curLineHero-1)*4+(curHero%4+1);
-		float hSoffset = offsetNumber*HeroScorViewOffset;
+		float hSoffset = offsetNumber*itemWidth;
 		HeroScrollViewPanel.transform.localPosition += new Vector3(-hSoffset,0,0);
 		HeroScrollViewPanel.clipOffset += new Vector2(hSoffset,0);
 		HeroScrollViewPanel.gameObject.GetComponent<UIScrollView>().UpdateScrollbars(false);

@@ -9,7 +9,7 @@ public class MoneyMonster:Monster {
     public override void OnDeath()
     {
         base.OnDeath();
-        ThrowGold(GetGoldNumber() * shuzhi, transform.position);
+        ThrowGold(GetGoldNumber() * killMultiplier, transform.position);
     }
 
     public static void ThrowGold(int goldNumber, Vector3 position)

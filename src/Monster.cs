@@ -126,21 +126,21 @@ public class Monster : Character
     {
         return BaseSpeed;
     }
-    public int shuzhi { get; set; }
+    public int killMultiplier { get; set; }
     public  virtual void OnDeath()
     {
-        shuzhi = 1;
+        killMultiplier = 1;
         GameObject p = ResourcesManager.Instance.CreateDeathEffect(monstertype);
         p.transform.localPosition = Utility.GetCombineRenderBound(gameObject).center;
         
         MonsterManager.Instance.OnMonsterDeath(this);
-        float tips = 0.1f * DataCenter.Instance.GetData().HeroSkillsLevel[(int)(DataCenter.Instance.SelectedHero)][4];
-        if (Utility.Probability(tips))
+        float doubleKillChance = 0.1f * DataCenter.Instance.GetData().HeroSkillsLevel[(int)(DataCenter.Instance.SelectedHero)][4];
+        if (Utility.Probability(doubleKillChance))
         {
-            shuzhi = 2;
+            killMultiplier = 2;
             Main.Instance.ShowTips("X2", transform.localPosition);
         }
-        GameManager.Instance.KillNumber += KillNumber * shuzhi;
+        GameManager.Instance.KillNumber += KillNumber * killMultiplier;
         DataCenter.Instance.AddKillM();
         if (CanBreak == false)
         {
