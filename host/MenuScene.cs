@@ -49,7 +49,7 @@ public static class MenuScene
         sphere.isTrigger = true;
         sphere.radius = 3;
         var pick = Add<PickupTrigger>(aim.transform, "Pickup");
-        pick.gameObject.layer = 17;
+        pick.gameObject.layer = LayerManager.PickupLayer;
         var cap = pick.gameObject.AddComponent<CapsuleCollider>();
         cap.isTrigger = true;
         cap.radius = pick.BaseRange;

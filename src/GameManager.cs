@@ -113,7 +113,7 @@ public class GameManager : MonoBehaviour
         KillNumber = 0;
         goldNumber = 0;
         Runes = 0;
-        Magic = 6 + 3 * DataCenter.Instance.GetData().HeroSkillsLevel[(int)DataCenter.Instance.SelectedHero][0];
+        Magic = 6 + 3 * DataCenter.Instance.GetData().HeroSkillsLevel[(int)DataCenter.Instance.SelectedHero][(int)SkillType.MagicExplode];
         maxMagic = magic;
         currentEquipType = EquipType.EquipNone;
 

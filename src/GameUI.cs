@@ -62,9 +62,9 @@ public class GameUI : MonoBehaviour
         
 		StartCoroutine (HideLoadingPanels ());
         
-        // Entry 1 of the hero's skill levels sets magic regeneration in Update; a value of 0 turns
+        // The hero's MagicRebirth level sets magic regeneration in Update; a value of 0 turns
         // it off.
-        skilllevel = DataCenter.Instance.GetData().HeroSkillsLevel[(int)DataCenter.Instance.SelectedHero][1];
+        magicRebirthLevel = DataCenter.Instance.GetData().HeroSkillsLevel[(int)DataCenter.Instance.SelectedHero][(int)SkillType.MagicRebirth];
         maxMagic = GameManager.Instance.maxMagic;
 		Gametimer = Time.time;
 		skilltimer = Time.time;
@@ -199,7 +199,7 @@ public class GameUI : MonoBehaviour
 		MoveIndicator.transform.localPosition = Vector3.zero;
 	}
 
-	int skilllevel;
+	int magicRebirthLevel;
 	float maxMagic;
 	public UISlider Mpbar;
 
@@ -208,13 +208,13 @@ public class GameUI : MonoBehaviour
 		if (movePressed) {
 			GameManager.Instance.Move (MoveDirection);
 		}
-		if (skilllevel != 0) {
-			// Regeneration ticks about once a second and adds skilllevel/180 of maxMagic while
+		if (magicRebirthLevel != 0) {
+			// Regeneration ticks about once a second and adds magicRebirthLevel/180 of maxMagic while
 			// magic is below the maximum: level 3 with a maximum of 180 adds 3 per tick.
 			if (Time.time - Gametimer > 1f) {
 				Gametimer = Time.time; 
 				if (GameManager.Instance.Magic < maxMagic) {
-					GameManager.Instance.Magic += ((float)skilllevel / 180 * maxMagic);
+					GameManager.Instance.Magic += ((float)magicRebirthLevel / 180 * maxMagic);
 
 				}
 			}

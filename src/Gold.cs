@@ -52,14 +52,14 @@ public class Gold : MonoBehaviour
 	{
 		if (!canPick)
 		{
-			if (other.gameObject.layer == 0 || other.gameObject.layer == 12)
+			if (other.gameObject.layer == LayerManager.DefaultLayer || other.gameObject.layer == 12)
 			{
 				currentSpeed.y = 0;
 				currentPosition.y = throwY;
 			}
 			return;
 		}
-		else if (other.gameObject.layer == 17)
+		else if (other.gameObject.layer == LayerManager.PickupLayer)
 		{
 			ResourcesManager.Instance.CreateGoldPickupEffect();
 

@@ -10,7 +10,7 @@ public class GreedPig : Monster
 		PigGoldNumber = doublegold;
 		GameManager.Instance.NotDoubleGold = false;
 		UIManager.Instance.gameUI.PropGoldobj.SetActive(true);
-		SetLayer(9);
+		SetLayer(LayerManager.MonsterLayer);
 
 
 		transform.position = RandomPositionGenerator.Instance.GetPlayerAroundRandomPosition();

@@ -118,7 +118,7 @@ public class MainUI : MonoBehaviour
 		currentHeroModel.transform.localScale = Vector3.one;
 		currentHeroModel.transform.localPosition = Vector3.zero;
 		currentHeroModel.transform.localRotation = Quaternion.identity;
-		Utility.SetGameObjectLayer(currentHeroModel,5);
+		Utility.SetGameObjectLayer(currentHeroModel,LayerManager.UILayer);
 		Renderer[] rs = currentHeroModel.GetComponentsInChildren<Renderer>();
 		rs[0].useLightProbes= false;
 		ShowHero();

@@ -21,7 +21,7 @@ public class Monster : Character
     void Start()
     {
         AI = new AIManager(this, aiType);
-        SetLayer(9);
+        SetLayer(LayerManager.MonsterLayer);
         InitAgent();
         SimpleMoveDistance = GameManager.Instance.CurrentPlayer.charController.radius + (gameObject.GetComponent<CapsuleCollider>()).radius * transform.localScale.x;
         CreateShadow();
@@ -134,7 +134,7 @@ public class Monster : Character
         p.transform.localPosition = Utility.GetCombineRenderBound(gameObject).center;
         
         MonsterManager.Instance.OnMonsterDeath(this);
-        float doubleKillChance = 0.1f * DataCenter.Instance.GetData().HeroSkillsLevel[(int)(DataCenter.Instance.SelectedHero)][4];
+        float doubleKillChance = 0.1f * DataCenter.Instance.GetData().HeroSkillsLevel[(int)(DataCenter.Instance.SelectedHero)][(int)SkillType.RP];
         if (Utility.Probability(doubleKillChance))
         {
             killMultiplier = 2;
@@ -150,7 +150,7 @@ public class Monster : Character
 
     public virtual void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.layer == 10)
+        if (other.gameObject.layer == LayerManager.PlayerLayer)
         {
             Character cha = Utility.GetTopCharacterObject(other.gameObject);
             if (cha is Player)

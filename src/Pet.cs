@@ -16,7 +16,7 @@ public class Pet : Monster
         UIManager.Instance.gameUI.petTimeBar.SetActive(true);
         UIManager.Instance.gameUI.petTimeBar.GetComponent<UISlider>().value = 1;
         AI = new AIManager(this, aiType);
-        SetLayer(15);
+        SetLayer(LayerManager.PetLayer);
         InitAgent();
         CreateShadow();
         Starttime =Time.time;
@@ -27,7 +27,7 @@ public class Pet : Monster
     void OnTriggerEnter(Collider other)
     {
         DamageTime = Time.time - DamageTimer;
-        if (other.gameObject.layer == 9)
+        if (other.gameObject.layer == LayerManager.MonsterLayer)
         {
             Character cha = Utility.GetTopCharacterObject(other.gameObject);
             cha = AIPet.cha;

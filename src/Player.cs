@@ -10,10 +10,10 @@ public class Player : Character
     private float moveSpeed;
     private Weapon currentWeapon;
     private int life;
-    private float Timer;
+    private float lastLifeLossTime;
     private bool isProtected;
-    private float ProtectTimer;
-    private float ProtectedTimer;
+    private float protectStartTime;
+    private float protectDuration;
     private CharacterStatus currentMoveShootAnim;
     private CharacterStatus currentShootAnim;
     public CharacterController charController { get; set; }
@@ -90,9 +90,9 @@ public class Player : Character
     /// </summary>
     /// <returns>the instance of the new weapon.</returns>
     /// <param name="weaponIndex">Weapon index.</param>
-    public Weapon ChangeWeapon(int weaponIndex,bool isWeaponOrEquip=true)
+    public Weapon ChangeWeapon(int weaponIndex,bool isWeapon=true)
     {
-        if (!isWeaponOrEquip)
+        if (!isWeapon)
         {
             SoundManager.Instance.FireSound = weaponIndex;
         }
@@ -107,7 +107,7 @@ public class Player : Character
                 SoundManager.Instance.FireSound = 17;
             }
         }
-        GameObject weaponObj = Instantiate(isWeaponOrEquip?ResourcesManager.Instance.AllWeapons[weaponIndex]:ResourcesManager.Instance.AllEquips[weaponIndex]) as GameObject;
+        GameObject weaponObj = Instantiate(isWeapon?ResourcesManager.Instance.AllWeapons[weaponIndex]:ResourcesManager.Instance.AllEquips[weaponIndex]) as GameObject;
         Weapon weapon = weaponObj.GetComponent<Weapon>();
 
         if (currentWeapon != null)
@@ -206,20 +206,20 @@ public class Player : Character
         {
             return;
         }
-        float scale;
-        if (Time.time - Timer >= 3 + DataCenter.Instance.GetData().HeroSkillsLevel[(int)DataCenter.Instance.SelectedHero][6] || Timer == 0)
+        float hitChance;
+        if (Time.time - lastLifeLossTime >= 3 + DataCenter.Instance.GetData().HeroSkillsLevel[(int)DataCenter.Instance.SelectedHero][(int)SkillType.InvincibleTime] || lastLifeLossTime == 0)
         {
-            scale = 1 - 0.05f * DataCenter.Instance.GetData().HeroSkillsLevel[(int)DataCenter.Instance.SelectedHero][5];
+            hitChance = 1 - 0.05f * DataCenter.Instance.GetData().HeroSkillsLevel[(int)DataCenter.Instance.SelectedHero][(int)SkillType.Avoid];
         }
         else
         {
-            scale = 0;
+            hitChance = 0;
         }
-        if (Utility.Probability(scale))
+        if (Utility.Probability(hitChance))
         {
             Life -= 1;
-            StartProtect(3 + DataCenter.Instance.GetData().HeroSkillsLevel[(int)DataCenter.Instance.SelectedHero][6]);
-            Timer = Time.time;
+            StartProtect(3 + DataCenter.Instance.GetData().HeroSkillsLevel[(int)DataCenter.Instance.SelectedHero][(int)SkillType.InvincibleTime]);
+            lastLifeLossTime = Time.time;
         }
         else
         {
@@ -242,21 +242,21 @@ public class Player : Character
 
     public void StartProtect(float time)
     {
-        if(ProtectedTimer!=0)
+        if(protectDuration!=0)
         {
-            if (Time.time - ProtectTimer >= ProtectedTimer)
+            if (Time.time - protectStartTime >= protectDuration)
             {
-                ProtectTimer = Time.time;
-                ProtectedTimer = time;
+                protectStartTime = Time.time;
+                protectDuration = time;
                 StopCoroutine("_StartProtect");
                 StartCoroutine("_StartProtect", time);
             }
             else
             {
-                ProtectTimer = Time.time;
-                ProtectedTimer = time + ProtectedTimer - (Time.time - ProtectTimer);
+                protectStartTime = Time.time;
+                protectDuration = time + protectDuration - (Time.time - protectStartTime);
                 StopCoroutine("_StartProtect");
-                StartCoroutine("_StartProtect", time + ProtectedTimer - (Time.time - ProtectTimer));
+                StartCoroutine("_StartProtect", time + protectDuration - (Time.time - protectStartTime));
             }
 
         }

@@ -45,7 +45,7 @@ public class RandomPositionGenerator : MonoBehaviour
 			Vector3 pos = center + dir * radom;
 			pos.y += 10000;
 			RaycastHit hit;
-			bool ok = Physics.Raycast(new Ray(pos, -Vector3.up), out hit, Mathf.Infinity, 1 << 19);
+			bool ok = Physics.Raycast(new Ray(pos, -Vector3.up), out hit, Mathf.Infinity, LayerManager.TerrainLayerMask);
 			if (!ok)
 			{
 				if (--currSearchCount <= 0)
@@ -89,7 +89,7 @@ public class RandomPositionGenerator : MonoBehaviour
 		Vector3 center = b.center;
 		center.y += 10000;
 		RaycastHit hit;
-		bool ok = Physics.Raycast(new Ray(center, -Vector3.up), out hit, Mathf.Infinity, 1 << 19);
+		bool ok = Physics.Raycast(new Ray(center, -Vector3.up), out hit, Mathf.Infinity, LayerManager.TerrainLayerMask);
 		if (!ok)
 		{
 			Debug.LogError("error RandomPositionGenerator");

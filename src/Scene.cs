@@ -29,7 +29,7 @@ public class Scene : MonoBehaviour
 					Vector3 v = t.transform.position;
 					v.y += 10000;
 					RaycastHit hit;
-					bool ok = Physics.Raycast(new Ray(v, -Vector3.up), out hit, Mathf.Infinity, 1 << 19);
+					bool ok = Physics.Raycast(new Ray(v, -Vector3.up), out hit, Mathf.Infinity, LayerManager.TerrainLayerMask);
 					if (ok)
 					{
 						v = hit.point;

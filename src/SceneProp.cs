@@ -31,7 +31,7 @@ public class SceneProp : MonoBehaviour
 	}
 	void OnTriggerEnter(Collider other)
 	{
-		if (other.gameObject.layer == 10)
+		if (other.gameObject.layer == LayerManager.PlayerLayer)
 		{
 			if (propType == ScenePropType.Rune)
 			{

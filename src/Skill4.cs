@@ -35,7 +35,7 @@ public class Skill4 : SkillBase
         PlayerCopyGo = Instantiate(ResourcesManager.Instance.AllPlayers[GameManager.Instance.CurrentPlayer.PlayerID]) as GameObject;
         PlayerCopyGo.transform.position = RandomPositionGenerator.Instance.GetPlayerAroundRandomPosition();
         StartCoroutine("SkillProducre");
-        Utility.SetGameObjectLayer(PlayerCopyGo, 0);
+        Utility.SetGameObjectLayer(PlayerCopyGo, LayerManager.DefaultLayer);
         playerCopy = PlayerCopyGo.GetComponent<Player>();
         Weapon w = playerCopy.ChangeWeapon(GameManager.Instance.CurrentPlayer.PlayerID, true);
         w.Damage = Damage[0];
