@@ -35,7 +35,7 @@ public static class MenuScene
         Mgr<PropManager>(main).PropConfigText = Config("Prop");
         Mgr<PetManager>(main).PetConfigText = Config("Pet");
         Mgr<TaskManager>(main).taskConfig = Config("Task");
-        Mgr<SignManager>(main).signConfig = Config("Sign");
+        Mgr<SignManager>(main).SignConfigText = Config("Sign");
         Prefabs.Fill(Mgr<ResourcesManager>(main), prefabs);
         Mgr<SceneManager>(main);
         Mgr<MonsterManager>(main);
@@ -457,14 +457,14 @@ public static class MenuScene
     {
         var s = Add<SignUI>(c, "SignUI", active: false);
         var t = s.transform;
-        s.signui = Child(t, "Days");
+        s.daysRoot = Child(t, "Days");
         var d = Add<SignItem>(t, "Day", active: false);
         Msg(d.gameObject, null, "Signing");
         d.Signlabel = Label(d.transform, "Reward");
         d.Signlabel1 = Label(d.transform, "Reward1");
         d.Signlabel2 = Label(d.transform, "Reward2");
-        d.SignSprite = Sprite(d.transform, "Signed", "signed", active: false).gameObject;
-        s.signitem = d.gameObject;
+        d.signedMark = Sprite(d.transform, "Signed", "signed", active: false).gameObject;
+        s.signItemTemplate = d.gameObject;
         Button(t, "Tasks", s, "ShowTaskUI");
         return s;
     }

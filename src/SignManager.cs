@@ -4,14 +4,14 @@ using Newtonsoft.Json;
 public class SignManager : MonoBehaviour
 {
 	public static SignManager Instance;
-	public TextAsset signConfig; 
+	public TextAsset SignConfigText; 
 	private SignConfig[] allSignConfig;
 
 	
 	void Start ()
 	{
 		Instance = this;
-		allSignConfig = JsonConvert.DeserializeObject<SignConfig[]>(signConfig.text);
+		allSignConfig = JsonConvert.DeserializeObject<SignConfig[]>(SignConfigText.text);
 	}
 
 	public SignConfig GetSignConfig(Sign Signday)
