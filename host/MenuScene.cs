@@ -297,20 +297,20 @@ public static class MenuScene
         var pop = Add<UIPopupList>(l.Difficultyobj.transform, "Popup");
         pop.items.AddRange(new[] { "简单", "困难", "噩梦" });
         pop.onChange.Add(new EventDelegate(l, "openDifficultychang"));
-        l.diffcu = pop;
+        l.difficultyPopup = pop;
         l.DifficultySprite = pop.gameObject.AddComponent<UISprite>();
         l.DifficultySprite.spriteName = "difficulty";
         l.Difficultybutton = Box(pop, 100);
-        l.diffculabel = pop.textLabel = Label(pop.transform, "Label");
+        l.difficultyLabel = pop.textLabel = Label(pop.transform, "Label");
         Button(t, "OK", l, "OK", 400, -250);
         // The loading curtain lies over the game screen too, so it sits beside the screens.
-        l.loadp = Child(c, "Loading", active: false);
-        l.load1 = Sprite(l.loadp.transform, "Left", "curtain", -1000).gameObject;
-        l.load2 = Sprite(l.loadp.transform, "Right", "curtain", 1000).gameObject;
-        var lt = Add<LoadTime>(l.loadp.transform, "Bar", active: false);
+        l.loadingPanel = Child(c, "Loading", active: false);
+        l.leftCurtain = Sprite(l.loadingPanel.transform, "Left", "curtain", -1000).gameObject;
+        l.rightCurtain = Sprite(l.loadingPanel.transform, "Right", "curtain", 1000).gameObject;
+        var lt = Add<LoadTime>(l.loadingPanel.transform, "Bar", active: false);
         lt.progressBar = Slider(lt.transform, "Progress");
         lt.heroIcon = Sprite(lt.transform, "Hero", "");
-        l.load = lt.gameObject;
+        l.loadingBar = lt.gameObject;
         return l;
     }
 

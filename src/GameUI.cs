@@ -56,8 +56,8 @@ public class GameUI : MonoBehaviour
 
 		selectedLevel = DataCenter.Instance.Selectedlevel;
 		//场景Title
-		TweenPosition.Begin (UIManager.Instance.selectLevelUI.load1, 0.5f, new Vector3 (-1000, 0, 0));
-		TweenPosition.Begin (UIManager.Instance.selectLevelUI.load2, 0.5f, new Vector3 (1000, 0, 0));
+		TweenPosition.Begin (UIManager.Instance.selectLevelUI.leftCurtain, 0.5f, new Vector3 (-1000, 0, 0));
+		TweenPosition.Begin (UIManager.Instance.selectLevelUI.rightCurtain, 0.5f, new Vector3 (1000, 0, 0));
 
         
 		StartCoroutine (HideLoadingPanels ());
@@ -104,9 +104,9 @@ public class GameUI : MonoBehaviour
 	IEnumerator HideLoadingPanels ()
 	{
 		yield return new WaitForSeconds (0.5f);
-		UIManager.Instance.selectLevelUI.load.SetActive (false);
+		UIManager.Instance.selectLevelUI.loadingBar.SetActive (false);
 		yield return new WaitForSeconds (0.5f);
-		UIManager.Instance.selectLevelUI.loadp.SetActive (false);
+		UIManager.Instance.selectLevelUI.loadingPanel.SetActive (false);
 
 	}
 

@@ -12,25 +12,25 @@ public class PetUI : MonoBehaviour {
 	public UILabel ExEX;
 	public UILabel Exmoney;
 	public UILabel BuyorUp;
-	private int takePet;
-	private bool peticon = true;
+	private int shownPet;
+	private bool firstStart = true;
 	// Use this for initialization
 	void Start () {
 		//根据宠物当前状态显示宠物信息
 		//所有以购买宠物显示为解锁状态
-		if(peticon)
+		if(firstStart)
 		{
 			ShowPetEx(DataCenter.Instance.SelectedPet);
 			ShowPet(DataCenter.Instance.SelectedPet);
-			takePet = DataCenter.Instance.SelectedPet;
-			peticon = false;
+			shownPet = DataCenter.Instance.SelectedPet;
+			firstStart = false;
 		}
 		else
 		{
-			ShowPetEx(takePet);
+			ShowPetEx(shownPet);
 		}
 
-		for(int i  = 0 ; i<5;i++)
+		for(int i  = 0 ; i<(int)PetTypes.PetCount;i++)
 		{
 			if(DataCenter.Instance.GetPetLevel(i)>=0)
 			{
@@ -47,49 +47,49 @@ public class PetUI : MonoBehaviour {
 	public void Pet0()
 	{
 		SoundManager.Instance.PlayOpenUISound(true);
-		takePet = 0;
-		ShowPetEx(takePet);
-		ShowPet(takePet);
+		shownPet = 0;
+		ShowPetEx(shownPet);
+		ShowPet(shownPet);
 	}
 	public void Pet1()
 	{
 		SoundManager.Instance.PlayOpenUISound(true);
-		takePet = 1;
-		ShowPetEx(takePet);
-		ShowPet(takePet);
+		shownPet = 1;
+		ShowPetEx(shownPet);
+		ShowPet(shownPet);
 	}
 	public void Pet2()
 	{
 		SoundManager.Instance.PlayOpenUISound(true);
-		takePet = 2;
-		ShowPetEx(takePet);
-		ShowPet(takePet);
+		shownPet = 2;
+		ShowPetEx(shownPet);
+		ShowPet(shownPet);
 	}
 	public void Pet3()
 	{
 		SoundManager.Instance.PlayOpenUISound(true);
-		takePet = 3;
-		ShowPetEx(takePet);
-		ShowPet(takePet);
+		shownPet = 3;
+		ShowPetEx(shownPet);
+		ShowPet(shownPet);
 	}
 	public void Pet4()
 	{
 		SoundManager.Instance.PlayOpenUISound(true);
-		takePet = 4;
-		ShowPetEx(takePet);
-		ShowPet(takePet);
+		shownPet = 4;
+		ShowPetEx(shownPet);
+		ShowPet(shownPet);
 	}
 	//如果宠物已经解锁则升级，如果宠物没解锁就购买
 	public void BuyPet()
 	{
 		SoundManager.Instance.PlayOpenUISound(true);
 		//p宠物购买
-		if(DataCenter.Instance.GetPetLevel(takePet) == -1)
+		if(DataCenter.Instance.GetPetLevel(shownPet) == -1)
 		{
-			if(PetManager.Instance.GetPetPrice(takePet) <= DataCenter.Instance.Gold)
+			if(PetManager.Instance.GetPetPrice(shownPet) <= DataCenter.Instance.Gold)
 			{
-				DataCenter.Instance.Gold = DataCenter.Instance.Gold - PetManager.Instance.GetPetPrice(takePet);
-				DataCenter.Instance.BuyPet((PetTypes)takePet);
+				DataCenter.Instance.Gold = DataCenter.Instance.Gold - PetManager.Instance.GetPetPrice(shownPet);
+				DataCenter.Instance.BuyPet((PetTypes)shownPet);
 				Start();
 			}else
 			{
@@ -99,15 +99,15 @@ public class PetUI : MonoBehaviour {
 		//宠物升级
 		else
 		{
-			int upgradeCost = PetManager.Instance.GetUpgradeCost(DataCenter.Instance.GetPetLevel(takePet));
+			int upgradeCost = PetManager.Instance.GetUpgradeCost(DataCenter.Instance.GetPetLevel(shownPet));
 			if(upgradeCost<0)
 			{
 				Main.Instance.ShowTips("宠物已经最高级！", "知道了", Color.yellow);
 			}
 			else if(upgradeCost <= DataCenter.Instance.Gold)
 			{
-				DataCenter.Instance.Gold = DataCenter.Instance.Gold - PetManager.Instance.GetUpgradeCost(DataCenter.Instance.GetPetLevel(takePet));
-				DataCenter.Instance.UpgradePet((PetTypes)takePet);
+				DataCenter.Instance.Gold = DataCenter.Instance.Gold - PetManager.Instance.GetUpgradeCost(DataCenter.Instance.GetPetLevel(shownPet));
+				DataCenter.Instance.UpgradePet((PetTypes)shownPet);
 				Start();
 			}else
 			{
@@ -119,9 +119,9 @@ public class PetUI : MonoBehaviour {
 	public void TakePet()
 	{
 		SoundManager.Instance.PlayOpenUISound(true);
-		if(DataCenter.Instance.GetPetLevel(takePet) >= 0)
+		if(DataCenter.Instance.GetPetLevel(shownPet) >= 0)
 		{
-			DataCenter.Instance.SelectedPet = takePet;
+			DataCenter.Instance.SelectedPet = shownPet;
 			Start();
 		}else{
 			Main.Instance.ShowTips("请先购买！", "知道了", Color.yellow);
@@ -162,7 +162,7 @@ public class PetUI : MonoBehaviour {
 
 	private void ShowPet(int peti)
 	{
-		for(int i = 0;i<5;i++)
+		for(int i = 0;i<(int)PetTypes.PetCount;i++)
 		{
 			pet[i].spriteName = "2";
 			petobj[i].transform.localScale = Vector3.one;

@@ -13,14 +13,14 @@ public class SelectLevelUI : MonoBehaviour
     LevelItemUI[] allLevelItems;
     public GameObject scrollViewRoot;
     public GameObject levelItemTemplate;
-    public GameObject loadp;
-    public GameObject load;
-    public GameObject load1;
-    public GameObject load2;
+    public GameObject loadingPanel;
+    public GameObject loadingBar;
+    public GameObject leftCurtain;
+    public GameObject rightCurtain;
     public GameObject Difficultyobj;
     public UISprite DifficultySprite;
-    public UIPopupList diffcu;
-    public UILabel diffculabel;
+    public UIPopupList difficultyPopup;
+    public UILabel difficultyLabel;
     public BoxCollider Difficultybutton;
     public int difficulty//难度0为简单，1为困难，2为噩梦
     {
@@ -36,18 +36,18 @@ public class SelectLevelUI : MonoBehaviour
         CreateLevelItemList();
 
         OnSelectLevel(DataCenter.Instance.Selectedlevel);
-        initLevelScorView();
+        InitLevelScrollView();
         UpdateUI();
         difficulty = 0;
         started = true;
-        unlockAllLevel();
+        unlockAllDifficulties();
     }
     void OnEnable()
     {
-        loadp.SetActive(true);
+        loadingPanel.SetActive(true);
         difficulty = 0;
-        diffcu.value = "简单";
-        diffculabel.text = diffcu.value;
+        difficultyPopup.value = "简单";
+        difficultyLabel.text = difficultyPopup.value;
 
         if (started)
         {
@@ -63,8 +63,8 @@ public class SelectLevelUI : MonoBehaviour
         currentSelect = index;
 
         difficulty = 0;
-        diffcu.value = "简单";
-        diffculabel.text = diffcu.value;
+        difficultyPopup.value = "简单";
+        difficultyLabel.text = difficultyPopup.value;
         UpdateUI();
 
     }
@@ -76,20 +76,20 @@ public class SelectLevelUI : MonoBehaviour
     {
         GameManager.Instance.StartGame();
 
-        TweenPosition.Begin(load1, 0.5f, new Vector3(2, 0, 0));
-        TweenPosition.Begin(load2, 0.5f, new Vector3(-2, 0, 0));
+        TweenPosition.Begin(leftCurtain, 0.5f, new Vector3(2, 0, 0));
+        TweenPosition.Begin(rightCurtain, 0.5f, new Vector3(-2, 0, 0));
         yield return new WaitForSeconds(0.5f);
-        load.SetActive(true);
+        loadingBar.SetActive(true);
         yield return new WaitForSeconds(1f);
         UIManager.Instance.ShowUI(UIType.Game);
     }
     public void openDifficultychang()
     {
-        if (diffcu.value == "简单")
+        if (difficultyPopup.value == "简单")
         {
             difficulty = 0;
         }
-        else if (diffcu.value == "困难")
+        else if (difficultyPopup.value == "困难")
         {
             if (DataCenter.Instance.GetMapDifficulty((LevelType)currentSelect) >= 1)////未解锁难度
             {
@@ -97,12 +97,12 @@ public class SelectLevelUI : MonoBehaviour
             }
             else
             {
-                diffcu.value = "简单";
-                diffculabel.text = diffcu.value;
+                difficultyPopup.value = "简单";
+                difficultyLabel.text = difficultyPopup.value;
                 Main.Instance.ShowTips("您还没有解锁该难度！", "知道了", Color.yellow);
             }
         }
-        else if (diffcu.value == "噩梦")
+        else if (difficultyPopup.value == "噩梦")
         {
             if (DataCenter.Instance.GetMapDifficulty((LevelType)currentSelect) >= 2)////未解锁难度
             {
@@ -110,8 +110,8 @@ public class SelectLevelUI : MonoBehaviour
             }
             else
             {
-                diffcu.value = "简单";
-                diffculabel.text = diffcu.value;
+                difficultyPopup.value = "简单";
+                difficultyLabel.text = difficultyPopup.value;
                 Main.Instance.ShowTips("您还没有解锁该难度！", "知道了", Color.yellow);
             }
         }
@@ -155,14 +155,14 @@ public class SelectLevelUI : MonoBehaviour
         {
             ButtonObj.SetActive(false);
             Difficultyobj.SetActive(true);
-            diffculabel.applyGradient = false;
+            difficultyLabel.applyGradient = false;
             DifficultySprite.color = new Color(255 / 255.0f, 255 / 255.0f, 255 / 255.0f);
             Difficultybutton.enabled = true;
             DataCenter.Instance.Selectedlevel = currentSelect; 
         }
         else
         {
-            diffculabel.applyGradient = true;
+            difficultyLabel.applyGradient = true;
             Difficultyobj.SetActive(false);
             DifficultySprite.color = new Color(158 / 255.0f, 158 / 255.0f, 158 / 255.0f);
             Difficultybutton.enabled = false;
@@ -214,7 +214,7 @@ public class SelectLevelUI : MonoBehaviour
         scrollViewRoot.GetComponent<UIGrid>().Reposition();
     }
     public UIPanel LevelScrollViewPanel;
-    void initLevelScorView()
+    void InitLevelScrollView()
     {
         float boxWidthSize = allLevelItems[0].GetComponent<BoxCollider>().size.x;
         int currentLevel = DataCenter.Instance.Selectedlevel;
@@ -225,7 +225,7 @@ public class SelectLevelUI : MonoBehaviour
         LevelScrollViewPanel.clipOffset += new Vector2(distance, 0);
         LevelScrollViewPanel.GetComponent<UIScrollView>().UpdateScrollbars(false);
     }
-    void unlockAllLevel()
+    void unlockAllDifficulties()
     {
         for (int i = 0; i < 8; i++)
         {
