@@ -40,35 +40,35 @@ public class Data
     public float Musicvalue = 1f;
     public Data(bool init)
     {
-        for (int i=0;i<22;i++)
+        for (int i=0;i<(int)HeroType.HeroCount;i++)
         {
-            int[] _HeroSkillLevel = new int[8];
-            HeroSkillsLevel.Add(_HeroSkillLevel);
-            for (int j=0;j<8;j++)
+            int[] skillLevels = new int[(int)SkillType.SkillCount];
+            HeroSkillsLevel.Add(skillLevels);
+            for (int j=0;j<(int)SkillType.SkillCount;j++)
             {
-                _HeroSkillLevel[j] = 0;
+                skillLevels[j] = 0;
             }
-            int[] EquipSlot = new int[2];
-            EquipSlot[0] = 0;
-            EquipSlot[1] = 4;
-            AllHeroUsedEquips.Add(EquipSlot);
+            int[] usedEquips = new int[2];
+            usedEquips[0] = 0;
+            usedEquips[1] = 4;
+            AllHeroUsedEquips.Add(usedEquips);
 
         }
-       HerosLevel = new int[22]; 
-       for(int shelf=0;shelf<22; shelf++)
+       HerosLevel = new int[(int)HeroType.HeroCount]; 
+       for(int hero=0;hero<(int)HeroType.HeroCount; hero++)
         {
-            HerosLevel[shelf] = -1;
+            HerosLevel[hero] = -1;
         }
         HerosLevel[0] = 0;
         HerosLevel[1] = 0;
         HerosLevel[2] = 0;
         HerosLevel[3] = 0;
-        AdvanceParts = new int[22];
-        levelsUnlock = new bool[16];
+        AdvanceParts = new int[(int)HeroType.HeroCount];
+        levelsUnlock = new bool[(int)LevelType.LevelCount];
         //第一关解锁
         levelsUnlock[0] = true;
 
-        OwnEquipsLevel = new int[8];
+        OwnEquipsLevel = new int[(int)EquipType.EquipCount];
         for (int index = 0; index < OwnEquipsLevel.Length; index++)
         {
             OwnEquipsLevel[index] = -1;
@@ -77,18 +77,18 @@ public class Data
         OwnEquipsLevel[4] = 0;
         OwnEquipsLevel[1] = 0;
         OwnEquipsLevel[3] = 0;
-        OwnProps = new int[8];
-        HiSScore = new int[16];
-        MapDifficulty = new int[16];
-        for (int item = 0; item < HiSScore.Length; item++)
+        OwnProps = new int[(int)PropType.PropCount];
+        HiSScore = new int[(int)LevelType.LevelCount];
+        MapDifficulty = new int[(int)LevelType.LevelCount];
+        for (int level = 0; level < HiSScore.Length; level++)
         {
-            HiSScore[item] = -1;
-            MapDifficulty[item] = 0;
+            HiSScore[level] = -1;
+            MapDifficulty[level] = 0;
         }
         HiSScore[0] = 0;
         InitPetData();
-        Taskbool = new int[100];
-        for (int i=0;i<100;i++)
+        Taskbool = new int[(int)TaskType.TaskCount];
+        for (int i=0;i<(int)TaskType.TaskCount;i++)
         {
             Taskbool[i] = 0;
         }
@@ -101,7 +101,7 @@ public class Data
     private void InitPetData()
     {
         //宠物
-        PetsUnlock = new int[5];
+        PetsUnlock = new int[(int)PetTypes.PetCount];
         for (int index = 0; index < PetsUnlock.Length; index++)
         {
             PetsUnlock[index] = -1;
