@@ -7,7 +7,7 @@ using UnityEngine;
 
 public class AIPet : AIBase
 {
-    public static Character cha;
+    public static Character target;
 
     public AIPet(Monster character)
         : base(character)
@@ -20,9 +20,9 @@ public class AIPet : AIBase
         if(obj!=null)
         {
 
-            // cha is static, so it is shared by all pets and holds the character of the object
+            // target is static, so it is shared by all pets and holds the character of the object
             // found most recently.
-            cha = Utility.GetTopCharacterObject(obj);
+            target = Utility.GetTopCharacterObject(obj);
 
         if (!GameManager.Instance.CurrentPlayer.IsDead())
         {

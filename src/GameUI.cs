@@ -267,7 +267,7 @@ public class GameUI : MonoBehaviour
 	public void ShowPlayerScore ()
 	{
 		Score.Instance.ScoreUi.SetActive (true);
-		SoundManager.Instance.PlaySound (7,false);
+		SoundManager.Instance.PlaySound (SoundType.GameOverUI,false);
 		int KillValue = GameManager.Instance.KillNumber;
 		int Goldvalue = GameManager.Instance.GoldNumber;
 		// Gold counts double: 30 kills and 50 gold score 130.

@@ -3,11 +3,11 @@ using UnityEngine;
 public class GreedPig : Monster
 {
 	public static GreedPig Instance;
-	int doublegold = 0;
+	int storedGold = 0;
 	void Start()
 	{
-		doublegold = 0;
-		PigGoldNumber = doublegold;
+		storedGold = 0;
+		PigGoldNumber = storedGold;
 		GameManager.Instance.NotDoubleGold = false;
 		UIManager.Instance.gameUI.PropGoldobj.SetActive(true);
 		SetLayer(LayerManager.MonsterLayer);
@@ -18,7 +18,7 @@ public class GreedPig : Monster
 	
 	public override void Damage (int damage, Vector3 direction)
 	{
-		if (doublegold != 0)
+		if (storedGold != 0)
 		{
 			Life -= damage;
 			AnimColor(Color.white * 0.5f, 0.3f);
@@ -26,8 +26,8 @@ public class GreedPig : Monster
 			{
 				GameManager.Instance.NotDoubleGold = true;
 				UIManager.Instance.gameUI.PropGoldobj.SetActive(false);
-				GameManager.Instance.AddGold(doublegold);
-				doublegold = 0;
+				GameManager.Instance.AddGold(storedGold);
+				storedGold = 0;
 				Destroy(gameObject);
 			}
 		}
@@ -45,12 +45,12 @@ public class GreedPig : Monster
 	{
 		set
 		{
-			doublegold = value;
-			UIManager.Instance.gameUI.PropGold.text = doublegold.ToString() ;
+			storedGold = value;
+			UIManager.Instance.gameUI.PropGold.text = storedGold.ToString() ;
 		}
 		get
 		{
-			return doublegold;
+			return storedGold;
 		}
 	}
 }

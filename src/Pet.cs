@@ -30,7 +30,7 @@ public class Pet : Monster
         if (other.gameObject.layer == LayerManager.MonsterLayer)
         {
             Character cha = Utility.GetTopCharacterObject(other.gameObject);
-            cha = AIPet.cha;
+            cha = AIPet.target;
             if (cha && (DamageTime > 1f/PetManager.Instance.GetConfig().pets[DataCenter.Instance.SelectedPet].AttackSpeed))
             {
                 DamageTimer = Time.time;

@@ -40,7 +40,7 @@ public class PetUI : MonoBehaviour {
 		}
 		Lockobj[DataCenter.Instance.SelectedPet].spriteName = "111";
 		Lockobj[DataCenter.Instance.SelectedPet].transform.localPosition = new Vector3(-30,30,0);
-		Lockobj[DataCenter.Instance.SelectedPet].GetComponent<UISprite>().SetDimensions(30,30);
+		Lockobj[DataCenter.Instance.SelectedPet].SetDimensions(30,30);
 		Lockobj[DataCenter.Instance.SelectedPet].gameObject.SetActive(true);
 	}
 	//显示第一个宠物的信息

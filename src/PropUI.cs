@@ -53,7 +53,7 @@ public class PropUI : MonoBehaviour
 	{
 		if(DataCenter.Instance.Gold>=PropManager.Instance.GetPropPrice(currentProp.type))
 		{
-			if(DataCenter.Instance.GetPropNumber(currentProp.type) <999)
+			if(DataCenter.Instance.GetPropNumber(currentProp.type) <PropManager.MaxProp)
 			{
 				DataCenter.Instance.AddProp(currentProp.type,1);
 				DataCenter.Instance.Gold-=PropManager.Instance.GetPropPrice(currentProp.type);
@@ -75,7 +75,7 @@ public class PropUI : MonoBehaviour
 	{
 		propPriceDesc.text ="价格:"+ PropManager.Instance.GetPropPrice(currentProp.type).ToString();
 		PropDescName.text = PropManager.Instance.GetPropConfig(currentProp.type).name;
-		Propconunt.text = "携带数量：" + DataCenter.Instance.GetPropNumber(currentProp.type) + "/" + 999;
+		Propconunt.text = "携带数量：" + DataCenter.Instance.GetPropNumber(currentProp.type) + "/" + PropManager.MaxProp;
 		propDesc.text = PropManager.Instance.GetPropConfig(currentProp.type).desc;
 		PropType useType = DataCenter.Instance.GetUsedProp();
 		for(int i=0;i<AllPropItmes.Length;i++)
