@@ -16,8 +16,7 @@ public class EquipGun : Gun
 
     protected override void Fire()
     {
-        bool locResult = GameManager.Instance.OnEquipShoot();
-        if (!locResult)
+        if (!GameManager.Instance.OnEquipShoot())
         {
             enableFire = false;
             return;

@@ -174,8 +174,7 @@ public class Monster : Character
 
     public void FaceToPlayer()
     {
-        Quaternion newRotation = Quaternion.LookRotation(GetToPlayerDirection());
-        transform.rotation = newRotation;
+        transform.rotation = Quaternion.LookRotation(GetToPlayerDirection());
     }
 
     public void MoveTo(Vector3 dest)

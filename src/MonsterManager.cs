@@ -229,8 +229,7 @@ public class MonsterManager : MonoBehaviour {
     {
         Transform[] bornPoints = Scene.CurrentScene.MonsterRebornPositions;
         int posIndex = UnityEngine.Random.Range(0, bornPoints.Length);
-        Vector3 pos = bornPoints[posIndex].position;
-        return pos;
+        return bornPoints[posIndex].position;
     }
 
     /// <summary>
@@ -539,14 +538,14 @@ public class MonsterManager : MonoBehaviour {
         GameObject monsterTemplate = ResourcesManager.Instance.AllMonsters[monsterID];
         List<GameObject> ret = new List<GameObject>();
 
-        Vector3 position2Player = position - GameManager.Instance.CurrentPlayer.transform.position;
+        Vector3 playerToPosition = position - GameManager.Instance.CurrentPlayer.transform.position;
         for (int i = 0; i < count; ++i)
         {
             GameObject newMonster = GameObject.Instantiate(monsterTemplate) as GameObject;
             
             Vector3 newMonsterPos = RandomPositionGenerator.Instance.GetRandomPosition(position, range, range, false);
            
-            if (Vector3.Dot(position2Player, (newMonsterPos - position)) < 0)
+            if (Vector3.Dot(playerToPosition, (newMonsterPos - position)) < 0)
             {
                 newMonsterPos += (2f * (position - newMonsterPos));
             }

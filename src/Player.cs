@@ -43,8 +43,7 @@ public class Player : Character
         if (AutoAimManager.Instance.CurrentAimedMonster == null || !isFire)
         {
             direction.y = 0;
-            Quaternion newRotation = Quaternion.LookRotation((isFire ? -1 : 1) * direction);
-            transform.rotation = newRotation;
+            transform.rotation = Quaternion.LookRotation((isFire ? -1 : 1) * direction);
         }
 
         PlayAnimtion(isFire ? currentMoveShootAnim : CharacterStatus.Move);

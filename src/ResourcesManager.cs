@@ -34,22 +34,22 @@ public class ResourcesManager : MonoBehaviour
 	
 	public void CreateFaker()
 	{
-		GameObject obj = Instantiate(FakerGO) as GameObject;
+		Instantiate(FakerGO);
 	}
 	
 	public void CreateSpiderWeb()
 	{
-		GameObject obj = Instantiate(SpiderWeb) as GameObject;
+		Instantiate(SpiderWeb);
 	}
 	
 	public void CreateSmallMine()
 	{
-		GameObject obj = Instantiate(SmallMine) as GameObject;
+		Instantiate(SmallMine);
 	}
 	
 	public void CreateBigMine()
 	{
-		GameObject obj = Instantiate(BigMine) as GameObject;
+		Instantiate(BigMine);
 	}
 	public void CreateGreedPig()
 	{
@@ -68,8 +68,7 @@ public class ResourcesManager : MonoBehaviour
 	}
 	public GameObject CreateShadow()
 	{
-		GameObject obj = Instantiate(shadowGo) as GameObject;
-		return obj;
+		return Instantiate(shadowGo) as GameObject;
 	}
 	/// <summary>
 	/// 生成人物移动金币数
@@ -89,7 +88,6 @@ public class ResourcesManager : MonoBehaviour
 
 	public GameObject CreateDeathEffect(MonsterType monstertype)
 	{
-		GameObject obj = Instantiate(AllDeathEffects[(int)monstertype]) as GameObject;
-		return obj;
+		return Instantiate(AllDeathEffects[(int)monstertype]) as GameObject;
 	}
 }

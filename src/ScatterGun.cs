@@ -16,9 +16,7 @@ public class ScatterGun : EquipGun
 
     protected override void Fire()
     {
-		bool isSuccess = GameManager.Instance.OnEquipShoot ();
-
-		if(isSuccess == false)
+		if(!GameManager.Instance.OnEquipShoot ())
 		{
 			enableFire = false;
 			return;
@@ -38,7 +36,6 @@ public class ScatterGun : EquipGun
     {
         GameObject bulletObject = GameObject.Instantiate(bulletTemplate) as GameObject;
         bulletObject.transform.position = FirePoint.transform.position;
-        Bullet bullet = bulletObject.GetComponent<Bullet>();
-        bullet.StartFly(direction, this);
+        bulletObject.GetComponent<Bullet>().StartFly(direction, this);
     }
 }

@@ -16,8 +16,7 @@ public class SceneManager : MonoBehaviour
 	
 	IEnumerator ProcessLoadScene(int index)
 	{
-		AsyncOperation ao = Application.LoadLevelAsync(index);
-		yield return ao;
+		yield return Application.LoadLevelAsync(index);
 		while (Scene.CurrentScene == null)
 		{
 			yield return null;

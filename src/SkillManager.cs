@@ -61,8 +61,7 @@ public class SkillManager : MonoBehaviour
 
     public float GetAutoAimDistance()
     {
-        float distance = (1 + GetSkillValue(DataCenter.Instance.SelectedHero, SkillType.AutoAimRange)) * 3f;
-        return distance;
+        return (1 + GetSkillValue(DataCenter.Instance.SelectedHero, SkillType.AutoAimRange)) * 3f;
     }
 
     public float GetMoveSpeedScale()
