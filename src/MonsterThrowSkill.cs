@@ -9,7 +9,7 @@ public class MonsterThrowSkill : MonsterSkillBase
 	public float BulletSpeed = 10f;
 
 	private GameObject  currentBullet;
-	private Vector3 startSootPlayerPos;
+	private Vector3 targetPosition;
 
 	public bool PlayThrowAnimation = true;
 
@@ -43,7 +43,7 @@ public class MonsterThrowSkill : MonsterSkillBase
 
 	private void BeginShoot()
 	{
-		startSootPlayerPos = GameManager.Instance.GetPlayerPosition();
+		targetPosition = GameManager.Instance.GetPlayerPosition();
 		if (PlayThrowAnimation)
 		{
 			CurrentMonster.PlayAnimtion(CharacterStatus.Attack);
@@ -56,7 +56,7 @@ public class MonsterThrowSkill : MonsterSkillBase
 		currentBullet = Instantiate(this.Bullet) as GameObject;
 		currentBullet.transform.position = ShootPoint.transform.position;
 		
-		Vector3 v = startSootPlayerPos - ShootPoint.transform.position;
+		Vector3 v = targetPosition - ShootPoint.transform.position;
 		Vector3 v2 = v;
 		v.y = 0;
 		v.Normalize();

@@ -5,11 +5,11 @@ public class Pet : Monster
     /// <summary>
     /// 伤害时间
     /// </summary>
-    float DamageTime;
+    float timeSinceAttack;
     /// <summary>
     /// 伤害计时器
     /// </summary>
-    float DamageTimer;
+    float lastAttackTime;
     private Pets pets;
     void Start()
     {
@@ -20,20 +20,20 @@ public class Pet : Monster
         InitAgent();
         CreateShadow();
         Starttime =Time.time;
-        DamageTimer = Starttime;
+        lastAttackTime = Starttime;
         InvokeRepeating("PetTime", 0, 0.01f);
     }
 
     void OnTriggerEnter(Collider other)
     {
-        DamageTime = Time.time - DamageTimer;
+        timeSinceAttack = Time.time - lastAttackTime;
         if (other.gameObject.layer == LayerManager.MonsterLayer)
         {
             Character cha = Utility.GetTopCharacterObject(other.gameObject);
             cha = AIPet.target;
-            if (cha && (DamageTime > 1f/PetManager.Instance.GetConfig().pets[DataCenter.Instance.SelectedPet].AttackSpeed))
+            if (cha && (timeSinceAttack > 1f/PetManager.Instance.GetConfig().pets[DataCenter.Instance.SelectedPet].AttackSpeed))
             {
-                DamageTimer = Time.time;
+                lastAttackTime = Time.time;
                 PlayAnimtion(CharacterStatus.Attack);
                 cha.Damage(PetManager.Instance.GetConfig().pets[DataCenter.Instance.SelectedPet].AttackPower, cha.transform.position - transform.position);
             }
@@ -48,10 +48,10 @@ public class Pet : Monster
 
     private void PetTime()
     {
-        float Time1 = PetManager.Instance.GetAliveTimes(DataCenter.Instance.GetPetLevel(DataCenter.Instance.SelectedPet));
-        Time1 += GameManager.Instance.PetAddTime;
-        UIManager.Instance.gameUI.petTimeBar.GetComponent<UISlider>().value = (Time1 - Time.time + Starttime) / Time1;
-        if (Time.time-Starttime> Time1)
+        float aliveTime = PetManager.Instance.GetAliveTimes(DataCenter.Instance.GetPetLevel(DataCenter.Instance.SelectedPet));
+        aliveTime += GameManager.Instance.PetAddTime;
+        UIManager.Instance.gameUI.petTimeBar.GetComponent<UISlider>().value = (aliveTime - Time.time + Starttime) / aliveTime;
+        if (Time.time-Starttime> aliveTime)
         {
             UIManager.Instance.gameUI.petTimeBar.SetActive(false);
             GameManager.Instance.PetAddTime = 0;

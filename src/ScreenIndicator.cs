@@ -63,35 +63,35 @@ public class ScreenIndicator : MonoBehaviour
 		dir.Normalize();
 		Vector2 pos;
 		float offset = 0.04f;
-		bool isYAxis = Mathf.Abs(v.x) > Mathf.Abs(v.y);
-		bool kBoth;
-		float kval;
+		bool onSideEdge = Mathf.Abs(v.x) > Mathf.Abs(v.y);
+		bool onTopOrBottomEdge;
+		float edge;
 		if (v.y > 0)
 		{
 			if (v.x > 0)
 			{
-				if (isYAxis)
+				if (onSideEdge)
 				{
-					kBoth = false;
-					kval = 1;
+					onTopOrBottomEdge = false;
+					edge = 1;
 				}
 				else
 				{
-					kBoth = true;
-					kval = 1;
+					onTopOrBottomEdge = true;
+					edge = 1;
 				}
 			}
 			else
 			{
-				if (isYAxis)
+				if (onSideEdge)
 				{
-					kBoth = false;
-					kval = 0;
+					onTopOrBottomEdge = false;
+					edge = 0;
 				}
 				else
 				{
-					kBoth = true;
-					kval = 1;
+					onTopOrBottomEdge = true;
+					edge = 1;
 				}
 			}
 		}
@@ -99,45 +99,44 @@ public class ScreenIndicator : MonoBehaviour
 		{
 			if (v.x > 0)
 			{
-				if (isYAxis)
+				if (onSideEdge)
 				{
-					kBoth = false;
-					kval = 1;
+					onTopOrBottomEdge = false;
+					edge = 1;
 				}
 				else
 				{
-					kBoth = true;
-					kval = 0;
+					onTopOrBottomEdge = true;
+					edge = 0;
 				}
 			}
 			else
 			{
-				if (isYAxis)
+				if (onSideEdge)
 				{
-					kBoth = false;
-					kval = 0;
+					onTopOrBottomEdge = false;
+					edge = 0;
 				}
 				else
 				{
-					kBoth = true;
-					kval = 0;
+					onTopOrBottomEdge = true;
+					edge = 0;
 				}
 			}
 		}
 		
 		float k ;
-		if (kBoth)
+		if (onTopOrBottomEdge)
 		{
-			k = (kval - 0.5f) / dir.y;
+			k = (edge - 0.5f) / dir.y;
 		}
 		else
 		{
-			k = (kval - 0.5f) / dir.x;
+			k = (edge - 0.5f) / dir.x;
 		}
 		
 		k -= offset;
 		pos = center + k * dir;
-		Vector3 wp = UIManager.Instance.UICamera.ViewportToWorldPoint(new Vector3(pos.x, pos.y, 0));
-		return wp;
+		return UIManager.Instance.UICamera.ViewportToWorldPoint(new Vector3(pos.x, pos.y, 0));
 	}
 }
