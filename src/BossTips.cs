@@ -18,10 +18,10 @@ public class BossTips : MonoBehaviour {
         TweenPosition.Begin(gameObject, 0.5f, new Vector3(100, 40, 0));
         // Unity stops these coroutines when the object is deactivated, so both restart on the next
         // enable.
-        StartCoroutine(Action());
-        StartCoroutine(Actionsound());
+        StartCoroutine(Rock());
+        StartCoroutine(PlayWarningSounds());
     }
-    IEnumerator Action()
+    IEnumerator Rock()
     {
         yield return new WaitForSeconds(0.5f);
         TweenRotation.Begin(gameObject, 0.1f,new Quaternion(0, 0, 0.2f, 1));
@@ -32,9 +32,9 @@ public class BossTips : MonoBehaviour {
         yield return new WaitForSeconds(0.1f);
         TweenRotation.Begin(gameObject, 0.1f,Quaternion.identity);
         // Restarts itself, so the rocking repeats for as long as the object stays active.
-        StartCoroutine(Action());
+        StartCoroutine(Rock());
     }
-    IEnumerator Actionsound()
+    IEnumerator PlayWarningSounds()
     {
         SoundManager.Instance.PlayUISoundIfEnabled(26);
         yield return new WaitForSeconds(1.1f);

@@ -104,21 +104,21 @@ public class Character : MonoBehaviour
     /// Anim the color.
     /// </summary>
     /// <param name="color">Color.</param>
-    /// <param name="T">Duration of one pulse.</param>
-    public void AnimColor(Color color, float T)
+    /// <param name="duration">Duration of one pulse.</param>
+    public void AnimColor(Color color, float duration)
     {
         if(!isAnimColor)
         {
-            StartCoroutine(_AnimColor(color, T));
+            StartCoroutine(_AnimColor(color, duration));
         }
     }
 
     bool isAnimColor;
-    IEnumerator _AnimColor(Color color, float T)
+    IEnumerator _AnimColor(Color color, float duration)
     {
         isAnimColor = true;
         float angle = -0.5f * Mathf.PI;
-        float speed = 2 * Mathf.PI / T;
+        float speed = 2 * Mathf.PI / duration;
         while (angle < 1.5f * Mathf.PI)
         {
             yield return null;

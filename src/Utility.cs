@@ -150,10 +150,10 @@ public class Utility
         return closestEnemy;
     }
 
-    public static bool Probability(float happen)
+    public static bool Probability(float chance)
     {
-        int a = Random.Range(0, 10000);
-        return a < (int)(happen * 10000);
+        int roll = Random.Range(0, 10000);
+        return roll < (int)(chance * 10000);
     }
 
 }
