@@ -272,16 +272,16 @@ public class GameUI : MonoBehaviour
 		int Goldvalue = GameManager.Instance.GoldNumber;
 		// Gold counts double: 30 kills and 50 gold score 130.
 		int totalScore = KillValue + Goldvalue * 2;
-		int hisScore = DataCenter.Instance.GetHighScore (selectedLevel);
+		int highScore = DataCenter.Instance.GetHighScore (selectedLevel);
 		Score.Instance.statLabels [0].text = KillValue.ToString ();
 		Score.Instance.statLabels [1].text = KillValue.ToString ();
 
 		Score.Instance.statLabels [2].text = Goldvalue.ToString ();
 		Score.Instance.statLabels [3].text = (Goldvalue * 2).ToString ();
 		Score.Instance.statLabels [4].text = totalScore.ToString ();
-		Score.Instance.statLabels [5].text = (Score.Instance.statLabels [5].text = (totalScore < hisScore ? hisScore : totalScore).ToString ());
-		hisScore = totalScore < hisScore ? hisScore : totalScore;
-		DataCenter.Instance.SetHighScore (selectedLevel, hisScore);
+		Score.Instance.statLabels [5].text = (Score.Instance.statLabels [5].text = (totalScore < highScore ? highScore : totalScore).ToString ());
+		highScore = totalScore < highScore ? highScore : totalScore;
+		DataCenter.Instance.SetHighScore (selectedLevel, highScore);
 
 		int selecthero = (int)DataCenter.Instance.SelectedHero;
 		if (HeroManager.Instance.GetHeroLevel ((HeroType)selecthero) >= 0) {
@@ -327,9 +327,9 @@ public class GameUI : MonoBehaviour
 		int KillValue = GameManager.Instance.KillNumber;
 		int Goldvalue = GameManager.Instance.GoldNumber;
 		int totalScore = KillValue + Goldvalue * 2;
-		int hisScore = DataCenter.Instance.GetHighScore (selectedLevel);
-		hisScore = totalScore < hisScore ? hisScore : totalScore;
-		DataCenter.Instance.SetHighScore (selectedLevel, hisScore);
+		int highScore = DataCenter.Instance.GetHighScore (selectedLevel);
+		highScore = totalScore < highScore ? highScore : totalScore;
+		DataCenter.Instance.SetHighScore (selectedLevel, highScore);
 
 
 		SoundManager.Instance.uiSoundEnabled = false;
